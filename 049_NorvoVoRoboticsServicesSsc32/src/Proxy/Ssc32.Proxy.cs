@@ -186,6 +186,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
     {
         ServoMove = 1,
         QueryPulseWidth = 5,
+        QueryPulseWidthIndex = 6,
     }
 
     /// <summary>

@@ -81,10 +81,9 @@ namespace NorvoVo.Robotics.Services.Ssc32
             {
                 _sPort.Write(query);
 
-                // This counts loop passes, not elapsed time. The loop polls without waiting, so it
-                // gives up after 1000 checks however long those take, and a partial reply then
-                // returns null.
-                int failureCounter = 0;
+                // Gives up when the whole reply has not come within the port's read timeout, and a
+                // partial reply then returns null.
+                DateTime deadline = DateTime.Now.AddMilliseconds(_sPort.ReadTimeout);
                 while (totalBytes < responseSize)
                 {
                     // read each number of characters actually supplied by the board
@@ -94,10 +93,13 @@ namespace NorvoVo.Robotics.Services.Ssc32
                         // the count actually read.
                         totalBytes += _sPort.Read(response, totalBytes, responseSize - totalBytes);
                     }
-                    failureCounter++;
-                    if (failureCounter > 1000)
+                    else if (DateTime.Now > deadline)
                     {
                         break;
+                    }
+                    else
+                    {
+                        System.Threading.Thread.Sleep(1);
                     }
                 }
 

@@ -143,6 +143,41 @@ namespace NorvoVo.Robotics.Services.Ssc32
 
     }
 
+    /// <summary>
+    /// Serial port settings of the SSC32 board. Only CommPort is set by SSC32Comm; the port name follows
+    /// from it ("COM" + CommPort) unless one is given.
+    /// </summary>
+    [DataContract]
+    public class SerialPortConfig
+    {
+        private string _portName = null;
+
+        [DataMember]
+        public int CommPort { get; set; }
+
+        [DataMember]
+        public string PortName
+        {
+            get { return _portName ?? "COM" + CommPort; }
+            set { _portName = value; }
+        }
+
+        [DataMember]
+        public int BaudRate { get; set; } = 115200;
+
+        [DataMember]
+        public System.IO.Ports.Parity Parity { get; set; } = System.IO.Ports.Parity.None;
+
+        [DataMember]
+        public int DataBits { get; set; } = 8;
+
+        [DataMember]
+        public System.IO.Ports.StopBits StopBits { get; set; } = System.IO.Ports.StopBits.One;
+
+        [DataMember]
+        public int QueryTimeOut { get; set; } = 1000;
+    }
+
     public sealed class Contract
     {
         public const string Identifier = "http://www.norvovo.com/2007/01/ssc32.html";

@@ -35,7 +35,7 @@ namespace NorvoVo.Robotics.Services.Ssc32
 
 			// The error is only recorded here; the static constructor has no service log, so Start
 			// reports recorded errors later.
-			if (!XMLConfig.XMLConfig.GetAsInt("CommPort", out COMM_PORT))
+			if (!XMLConfig.XMLConfig.GetAsInt("CommPort", ref COMM_PORT))
 			{
 				XMLConfig.XMLConfig.FlagError("Failed to get SSC32/CommPort from config file, using default: " + COMM_PORT);
 			}
@@ -54,7 +54,7 @@ namespace NorvoVo.Robotics.Services.Ssc32
         private SSC32Operations _mainPort = new SSC32Operations();
 
         [Partner("SubMgr", 
-            Contract=SubscriptionManager.Contract.Identifier,
+            Contract=Microsoft.Dss.Services.SubscriptionManager.Contract.Identifier,
             CreationPolicy=PartnerCreationPolicy.CreateAlways)]
         private SubscriptionManagerPort _submgrPort = new SubscriptionManagerPort();
 
@@ -425,6 +425,7 @@ namespace NorvoVo.Robotics.Services.Ssc32
 	{
 		ServoMove = 1,
 		QueryPulseWidth = 5,
+		QueryPulseWidthIndex = 6,
 	}
 
 }

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading;
+using Microsoft.Ccr.Core;
+using Microsoft.Dss.Hosting;
+using Xunit;
+
+namespace CoroBot.Tests
+{
+    /// <summary>
+    /// The robot as the start command runs it, once for all tests: a node with the robot manifest, in a working
+    /// directory where C:/config.xml is the shipped settings and COM1 the SSC-32 board stand-in (socat).
+    /// </summary>
+    public static class Robot
+    {
+        public const int Port = 50123;
+        private static readonly List<string> _deviceLines = new List<string>();
+        private static DssNode _node;
+
+        public static readonly string Top = FindTop();
+
+        public static DssNode Node
+        {
+            get
+            {
+                lock (typeof(Robot))
+                {
+                    if (_node == null)
+                        _node = Start();
+                    return _node;
+                }
+            }
+        }
+
+        private static string FindTop()
+        {
+            string dir = Path.GetDirectoryName(typeof(Robot).Assembly.Location);
+            while (!File.Exists(Path.Combine(dir, "Directory.Build.props")))
+                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            return dir;
+        }
+
+        private static DssNode Start()
+        {
+            string run = Path.Combine(Top, "tests", "run");
+            Directory.CreateDirectory(run);
+            if (!Directory.Exists(Path.Combine(run, "C:")))
+                Process.Start("ln", "-sfn ../../config \"" + Path.Combine(run, "C:") + "\"").WaitForExit();
+            File.Delete(Path.Combine(run, "COM1"));
+            ProcessStartInfo socat = new ProcessStartInfo("socat",
+                "PTY,link=" + Path.Combine(run, "COM1") + ",raw,echo=0 EXEC:\"mono " + Path.Combine(Top, "bin", "Ssc32Device.exe") + "\"");
+            socat.UseShellExecute = false;
+            socat.RedirectStandardError = true;
+            Process device = Process.Start(socat);
+            device.ErrorDataReceived += delegate(object sender, DataReceivedEventArgs e)
+            {
+                if (e.Data != null)
+                    lock (_deviceLines) _deviceLines.Add(e.Data);
+            };
+            device.BeginErrorReadLine();
+            AppDomain.CurrentDomain.ProcessExit += delegate { try { device.Kill(); } catch (Exception) { } };
+            for (int i = 0; i < 100 && !File.Exists(Path.Combine(run, "COM1")); i++)
+                Thread.Sleep(100);
+            Directory.SetCurrentDirectory(run);
+            DssNode node = DssNode.Start(Port, Path.GetDirectoryName(typeof(Robot).Assembly.Location));
+            node.LoadManifest(Path.Combine(Top, "manifests", "robot.manifest.xml"));
+            WaitUntil(() => DeviceLines().Any(l => l.Contains("QP 31")), 30000);
+            return node;
+        }
+
+        public static T Forwarder<T>(string path) where T : IPortSet, new()
+        {
+            return Node.Forwarder<T>("http://localhost:" + Port + path);
+        }
+
+        public static string[] DeviceLines()
+        {
+            lock (_deviceLines) return _deviceLines.ToArray();
+        }
+
+        /// <summary>The device lines that arrive while the action runs (and shortly after).</summary>
+        public static string[] DeviceLinesDuring(Action action, int settleMilliseconds = 300)
+        {
+            int before = DeviceLines().Length;
+            action();
+            Thread.Sleep(settleMilliseconds);
+            return DeviceLines().Skip(before).ToArray();
+        }
+
+        public static void WaitUntil(Func<bool> condition, int milliseconds = 5000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(watch.ElapsedMilliseconds < milliseconds, "timed out");
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>The first response on a port set, as the code's Choice would take it.</summary>
+        public static object Receive<T0, T1>(PortSet<T0, T1> port, int milliseconds = 5000)
+        {
+            object result = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            Arbiter.Choice(port, delegate(T0 a) { result = a; done.Set(); }, delegate(T1 b) { result = b; done.Set(); }).Run(null);
+            Assert.True(done.WaitOne(milliseconds), "no response");
+            return result;
+        }
+
+        /// <summary>The next item of type T posted to a notification port.</summary>
+        public static T Next<T>(Port<T> port, int milliseconds = 5000)
+        {
+            T result = default(T);
+            ManualResetEvent done = new ManualResetEvent(false);
+            Arbiter.Receive(false, port, delegate(T item) { result = item; done.Set(); }).Run(null);
+            Assert.True(done.WaitOne(milliseconds), "no notification");
+            return result;
+        }
+
+        public static string Http(string path, string form = null)
+        {
+            using (HttpClient client = new HttpClient())
+            {
+                string uri = "http://127.0.0.1:" + Port + path;
+                HttpResponseMessage response = form == null ? client.GetAsync(uri).Result
+                    : client.PostAsync(uri, new StringContent(form, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
+                Assert.True(response.IsSuccessStatusCode, "HTTP " + (int)response.StatusCode);
+                return response.Content.ReadAsStringAsync().Result;
+            }
+        }
+    }
+}
