@@ -23,7 +23,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
         /// <summary>
         /// DSS Contract Identifier
         /// </summary>
-        public const String Identifier = "http://www.norvovo.example/2007/05/quaveza.html";
+        public const String Identifier = "http://www.norvovo.com/2007/05/quaveza.html";
         
         /// <summary>
         /// Retrieve a list of Service Summaries from the ServiceUtilities service
@@ -75,7 +75,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
     /// <summary>
     /// QuaveZa Service Semantic Model
     /// </summary>
-    [XmlRoot("QuaveZaState", Namespace = "http://www.norvovo.example/2007/05/quaveza.html")]
+    [XmlRoot("QuaveZaState", Namespace = "http://www.norvovo.com/2007/05/quaveza.html")]
     [DataContract()]
     public class QuaveZaState : System.ICloneable, Microsoft.Dss.Core.IDssSerializable
     {
@@ -241,7 +241,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
     /// RelativeMovementMessage
     /// </summary>
     [DataContract()]
-    [XmlRoot("RelativeMovementMessage", Namespace = "http://www.norvovo.example/2007/05/quaveza.html")]
+    [XmlRoot("RelativeMovementMessage", Namespace = "http://www.norvovo.com/2007/05/quaveza.html")]
     public class RelativeMovementMessage : System.ICloneable, Microsoft.Dss.Core.IDssSerializable
     {
         
@@ -379,7 +379,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
     /// AbsoluteGripperMovementMessage
     /// </summary>
     [DataContract()]
-    [XmlRoot("AbsoluteGripperMovementMessage", Namespace = "http://www.norvovo.example/2007/05/quaveza.html")]
+    [XmlRoot("AbsoluteGripperMovementMessage", Namespace = "http://www.norvovo.com/2007/05/quaveza.html")]
     public class AbsoluteGripperMovementMessage : System.ICloneable, Microsoft.Dss.Core.IDssSerializable
     {
         
@@ -460,7 +460,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
     /// AbsoluteWristMovementMessage
     /// </summary>
     [DataContract()]
-    [XmlRoot("AbsoluteWristMovementMessage", Namespace = "http://www.norvovo.example/2007/05/quaveza.html")]
+    [XmlRoot("AbsoluteWristMovementMessage", Namespace = "http://www.norvovo.com/2007/05/quaveza.html")]
     public class AbsoluteWristMovementMessage : System.ICloneable, Microsoft.Dss.Core.IDssSerializable
     {
         
@@ -536,7 +536,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
     /// AbsoluteOutwardMovementMessage
     /// </summary>
     [DataContract()]
-    [XmlRoot("AbsoluteOutwardMovementMessage", Namespace = "http://www.norvovo.example/2007/05/quaveza.html")]
+    [XmlRoot("AbsoluteOutwardMovementMessage", Namespace = "http://www.norvovo.com/2007/05/quaveza.html")]
     public class AbsoluteOutwardMovementMessage : System.ICloneable, Microsoft.Dss.Core.IDssSerializable
     {
         
@@ -613,7 +613,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
     /// AbsoluteUpwardMovementMessage
     /// </summary>
     [DataContract()]
-    [XmlRoot("AbsoluteUpwardMovementMessage", Namespace = "http://www.norvovo.example/2007/05/quaveza.html")]
+    [XmlRoot("AbsoluteUpwardMovementMessage", Namespace = "http://www.norvovo.com/2007/05/quaveza.html")]
     public class AbsoluteUpwardMovementMessage : System.ICloneable, Microsoft.Dss.Core.IDssSerializable
     {
         
@@ -684,5 +684,104 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
 			this.Upward = reader.ReadDouble();
 			return this;
         }
+    }
+
+    /// <summary>
+    /// QuaveZa Operations Port
+    /// </summary>
+    [ServicePort]
+    [XmlType(IncludeInSchema = false)]
+    public class QuaveZaOperations : PortSet<DsspDefaultLookup, DsspDefaultDrop, Microsoft.Dss.Core.DsspHttp.HttpGet, Get, Replace,
+        Microsoft.Dss.Core.DsspHttp.HttpPost, Subscribe, RelativeMove, AbsoluteGripperMove, AbsoluteWristMove, AbsoluteOutwardMove,
+        AbsoluteUpwardMove>
+    {
+    }
+
+    /// <summary>
+    /// The operation class for inbound 'Get' messages.
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class Get : Get<GetRequestType, PortSet<QuaveZaState, Fault>>
+    {
+        public Get() : base(new GetRequestType()) {}
+
+        public Get(GetRequestType body) : base(body) {}
+    }
+
+    /// <summary>
+    /// The operation class for inbound 'Replace' messages.
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class Replace : Replace<QuaveZaState, PortSet<DefaultReplaceResponseType, Fault>>
+    {
+        public Replace() : base(new QuaveZaState()) {}
+
+        public Replace(QuaveZaState body) : base(body) {}
+    }
+
+    /// <summary>
+    /// The operation class for inbound 'Subscribe' messages.
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class Subscribe : Subscribe<SubscribeRequestType, PortSet<SubscribeResponseType, Fault>>
+    {
+        public Subscribe() : base(new SubscribeRequestType()) {}
+
+        public Subscribe(SubscribeRequestType body) : base(body) {}
+    }
+
+    /// <summary>
+    /// The operation class for inbound 'RelativeMove' messages.
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class RelativeMove : Submit<RelativeMovementMessage, PortSet<DefaultSubmitResponseType, Fault>>
+    {
+        public RelativeMove() : base(new RelativeMovementMessage()) {}
+
+        public RelativeMove(RelativeMovementMessage body) : base(body) {}
+    }
+
+    /// <summary>
+    /// The operation class for inbound 'AbsoluteGripperMove' messages.
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class AbsoluteGripperMove : Submit<AbsoluteGripperMovementMessage, PortSet<DefaultSubmitResponseType, Fault>>
+    {
+        public AbsoluteGripperMove() : base(new AbsoluteGripperMovementMessage()) {}
+
+        public AbsoluteGripperMove(AbsoluteGripperMovementMessage body) : base(body) {}
+    }
+
+    /// <summary>
+    /// The operation class for inbound 'AbsoluteWristMove' messages.
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class AbsoluteWristMove : Submit<AbsoluteWristMovementMessage, PortSet<DefaultSubmitResponseType, Fault>>
+    {
+        public AbsoluteWristMove() : base(new AbsoluteWristMovementMessage()) {}
+
+        public AbsoluteWristMove(AbsoluteWristMovementMessage body) : base(body) {}
+    }
+
+    /// <summary>
+    /// The operation class for inbound 'AbsoluteOutwardMove' messages.
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class AbsoluteOutwardMove : Submit<AbsoluteOutwardMovementMessage, PortSet<DefaultSubmitResponseType, Fault>>
+    {
+        public AbsoluteOutwardMove() : base(new AbsoluteOutwardMovementMessage()) {}
+
+        public AbsoluteOutwardMove(AbsoluteOutwardMovementMessage body) : base(body) {}
+    }
+
+    /// <summary>
+    /// The operation class for inbound 'AbsoluteUpwardMove' messages.
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class AbsoluteUpwardMove : Submit<AbsoluteUpwardMovementMessage, PortSet<DefaultSubmitResponseType, Fault>>
+    {
+        public AbsoluteUpwardMove() : base(new AbsoluteUpwardMovementMessage()) {}
+
+        public AbsoluteUpwardMove(AbsoluteUpwardMovementMessage body) : base(body) {}
     }
 }

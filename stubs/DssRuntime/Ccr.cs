@@ -453,6 +453,11 @@ namespace Microsoft.Ccr.Core
         {
         }
 
+        public Interleave(ExclusiveReceiverGroup exclusive, ConcurrentReceiverGroup concurrent)
+            : this(new TeardownReceiverGroup(), exclusive, concurrent)
+        {
+        }
+
         public Interleave(TeardownReceiverGroup teardown, ExclusiveReceiverGroup exclusive, ConcurrentReceiverGroup concurrent)
         {
             Add(teardown, InterleaveKind.Teardown);

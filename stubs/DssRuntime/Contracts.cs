@@ -39,3 +39,9 @@ namespace Microsoft.Dss.Core.XmlSerializer
     /// <summary>Placeholder: the runtime's namespace, imported by files that use none of its types.</summary>
     public static class Namespace { }
 }
+
+namespace Microsoft.Ccr.Core.Arbiters
+{
+    /// <summary>Placeholder: the runtime's namespace, imported by files that use none of its types.</summary>
+    public static class Namespace { }
+}

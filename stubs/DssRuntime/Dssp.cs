@@ -97,6 +97,8 @@ namespace Microsoft.Dss.Core
 
 namespace Microsoft.Dss.Core.Attributes
 {
+    public delegate object Transform(object transformFrom);
+
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Interface)]
     public class DataContractAttribute : Attribute
     {
@@ -192,7 +194,7 @@ namespace Microsoft.Dss.Core.Attributes
 
 namespace Microsoft.Dss.Core.Transforms
 {
-    public delegate object Transform(object transformFrom);
+    using Microsoft.Dss.Core.Attributes;
 
     /// <summary>The registry of proxy-to-service and service-to-proxy transforms that the forwarder converts with.</summary>
     public class TransformBase
@@ -256,13 +258,22 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 
     public class DsspOperation<TBody, TResponse> : DsspOperation where TResponse : IPortSet, new()
     {
-        public DsspOperation() : this(default(TBody), new TResponse()) { }
+        /// <summary>A new operation carries a new body (when its type has a public parameterless constructor).</summary>
+        public DsspOperation() : this(NewBody(), new TResponse()) { }
         public DsspOperation(TBody body) : this(body, new TResponse()) { }
 
         public DsspOperation(TBody body, TResponse responsePort)
         {
             BodyObject = body;
             ResponsePortObject = responsePort;
+        }
+
+        private static TBody NewBody()
+        {
+            Type type = typeof(TBody);
+            if (type.IsClass && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
+                return (TBody)Activator.CreateInstance(type);
+            return default(TBody);
         }
 
         public TBody Body

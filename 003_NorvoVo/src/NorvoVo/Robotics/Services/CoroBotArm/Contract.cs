@@ -11,7 +11,7 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 using Error=W3C.Soap.Fault;
 using XMLConfig;
-using SSC32.Y2007.M01.Proxy;
+using NorvoVo.Robotics.Services.Ssc32.Proxy;
 
 namespace NorvoVo.Robotics.Services.CoroBotArm
 {

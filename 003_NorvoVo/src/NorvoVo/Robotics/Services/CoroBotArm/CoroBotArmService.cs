@@ -89,14 +89,14 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
         Proxy.ArticulatedArmOperations _alternatePort = new Proxy.ArticulatedArmOperations();
 
 
-        [Partner("ServoController", Contract = ssc32.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.CreateAlways)]
+        [Partner("ServoController", Contract = ssc32.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.UseExistingOrCreate)]
         ssc32.SSC32Operations _ssc32Port = new ssc32.SSC32Operations();
         
 
-        [Partner("SubMgr", Contract = SubscriptionManagerService.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.UsePartnerListEntry)]
+        [Partner("SubMgr", Contract = Microsoft.Dss.Services.SubscriptionManager.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.UsePartnerListEntry)]
         SubscriptionManagerPort _submgrPort = new SubscriptionManagerPort();
 
-        [Partner("MSSubMgr", Contract = SubscriptionManagerService.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.UsePartnerListEntry)]
+        [Partner("MSSubMgr", Contract = Microsoft.Dss.Services.SubscriptionManager.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.UsePartnerListEntry)]
         SubscriptionManagerPort _msSubmgrPort = new SubscriptionManagerPort();
 
         DsspHttpUtilitiesPort _httpUtilities = new DsspHttpUtilitiesPort();
@@ -389,7 +389,7 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
                 _ssc32Port.Post(new ssc32.SendSSC32Command(move));
                 // The stored joint state is not changed by this handler, so the notification
                 // carries the state as it was.
-                base.SendNotification<Replace>(_msSubmgrPort, _state.m_msArmState);
+                base.SendNotification<Proxy.Replace>(_msSubmgrPort, _state.m_msArmState);
                 sjtp.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             }
             else

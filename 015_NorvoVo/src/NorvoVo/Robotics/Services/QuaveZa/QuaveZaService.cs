@@ -45,7 +45,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa
 		[Partner("Arm", Contract = CoroBotArmProxy.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.UseExistingOrCreate)]
 		private NorvoVo.Robotics.Services.CoroBotArm.Proxy.CoroBotArmOperations _armPort = new NorvoVo.Robotics.Services.CoroBotArm.Proxy.CoroBotArmOperations();
 
-		[Partner("SubMgr", Contract = SubscriptionManagerContract.Identifier, CreationPolicy = PartnerCreationPolicy.CreateAlways)]
+		[Partner("SubMgr", Contract = Microsoft.Dss.Services.SubscriptionManager.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.CreateAlways)]
 		private SubscriptionManagerPort _submgrPort = new SubscriptionManagerPort();
 
 		// We need this operations port to be able to handle the form that the user
