@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Threading;
 using Microsoft.Ccr.Core;
 using Microsoft.Dss.Hosting;
+using Microsoft.Dss.ServiceModel.Dssp;
 using Xunit;
 
 namespace CoroBot.Tests
@@ -69,6 +70,9 @@ namespace CoroBot.Tests
             DssNode node = DssNode.Start(Port, Path.GetDirectoryName(typeof(Robot).Assembly.Location));
             node.LoadManifest(Path.Combine(Top, "manifests", "robot.manifest.xml"));
             WaitUntil(() => DeviceLines().Any(l => l.Contains("QP 31")), 30000);
+            // The services' start-up moves settle before the first test.
+            int count = -1;
+            WaitUntil(() => { Thread.Sleep(500); int now = DeviceLines().Length; bool quiet = now == count; count = now; return quiet; }, 30000);
             return node;
         }
 
@@ -108,6 +112,18 @@ namespace CoroBot.Tests
             ManualResetEvent done = new ManualResetEvent(false);
             Arbiter.Choice(port, delegate(T0 a) { result = a; done.Set(); }, delegate(T1 b) { result = b; done.Set(); }).Run(null);
             Assert.True(done.WaitOne(milliseconds), "no response");
+            return result;
+        }
+
+        /// <summary>Posts an operation (with a notification port, for a subscribe) and returns its response.</summary>
+        public static object Call(IPort port, DsspOperation operation, IPort notifications = null)
+        {
+            if (notifications != null)
+                ((ISubscribe)operation).NotificationPort = notifications;
+            Func<int, object> wait = DssNode.Expect(operation.GetResponsePort());
+            port.PostUnknownType(operation);
+            object result = wait(5000);
+            Assert.True(result != null, "no response");
             return result;
         }
 
