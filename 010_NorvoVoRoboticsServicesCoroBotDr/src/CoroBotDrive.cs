@@ -9,7 +9,7 @@ using Microsoft.Robotics.Services.Drive.Proxy;
 using W3C.Soap;
 using System;
 
-using pxssc = Microsoft.Robotics.Services.SSC32.Y2007.M01.Proxy;
+using pxssc = NorvoVo.Robotics.Services.Ssc32.Proxy;
 
 namespace NorvoVo.Robotics.Services.CoroBotDrive
 {
@@ -21,7 +21,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// <summary>
         /// Namespace for CoroBot Drive contract
         /// </summary>
-        public const string Identifier = "http://www.robotvendor.example/2007/05/corobotdrive.html";
+        public const string Identifier = "http://www.norvovo.com/2007/05/corobotdrive.html";
     }
 
 

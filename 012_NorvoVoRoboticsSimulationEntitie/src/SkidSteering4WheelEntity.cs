@@ -185,9 +185,9 @@ namespace NorvoVo.Robotics.Simulation.Entities
                 _leftBackWheel.Parent = this;
                 _rightBackWheel.Parent = this;
                 _leftFrontWheel.Initialize(device, physicsEngine);
-                _rightFrontWheel.Initialize(device, PhysicsEngine);
+                _rightFrontWheel.Initialize(device, physicsEngine);
                 _leftBackWheel.Initialize(device, physicsEngine);
-                _rightBackWheel.Initialize(device, PhysicsEngine);
+                _rightBackWheel.Initialize(device, physicsEngine);
                 base.Initialize(device, physicsEngine);
             }
             catch (Exception e)

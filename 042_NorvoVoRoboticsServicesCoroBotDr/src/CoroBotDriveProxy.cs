@@ -335,4 +335,26 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive.Proxy {
                 base(body, responsePort) {
         }
     }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false)]
+    public class Get : Microsoft.Dss.ServiceModel.Dssp.Get<Microsoft.Dss.ServiceModel.Dssp.GetRequestType, Microsoft.Ccr.Core.PortSet<CoroBotDriveState, W3C.Soap.Fault>> {
+        
+        public Get() {
+        }
+        
+        public Get(Microsoft.Dss.ServiceModel.Dssp.GetRequestType body) : 
+                base(body) {
+        }
+    }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false)]
+    public class Subscribe : Microsoft.Dss.ServiceModel.Dssp.Subscribe<Microsoft.Dss.ServiceModel.Dssp.SubscribeRequestType, Microsoft.Ccr.Core.PortSet<Microsoft.Dss.ServiceModel.Dssp.SubscribeResponseType, W3C.Soap.Fault>> {
+        
+        public Subscribe() {
+        }
+        
+        public Subscribe(Microsoft.Dss.ServiceModel.Dssp.SubscribeRequestType body) : 
+                base(body) {
+        }
+    }
 }

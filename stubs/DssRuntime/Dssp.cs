@@ -527,18 +527,21 @@ namespace Microsoft.Dss.Core.DsspHttp
 {
     using Microsoft.Dss.ServiceModel.Dssp;
 
-    public class HttpGetRequestType
+    public class HttpRequestType
     {
-        public HttpGetRequestType() { }
-        public HttpGetRequestType(HttpListenerContext context) { Context = context; }
         public HttpListenerContext Context { get; set; }
     }
 
-    public class HttpPostRequestType
+    public class HttpGetRequestType : HttpRequestType
+    {
+        public HttpGetRequestType() { }
+        public HttpGetRequestType(HttpListenerContext context) { Context = context; }
+    }
+
+    public class HttpPostRequestType : HttpRequestType
     {
         public HttpPostRequestType() { }
         public HttpPostRequestType(HttpListenerContext context) { Context = context; }
-        public HttpListenerContext Context { get; set; }
     }
 
     /// <summary>The reply to an HTTP request: a status and a state to write (as XML, through the XSLT when given).</summary>

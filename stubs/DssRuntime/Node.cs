@@ -645,9 +645,17 @@ namespace Microsoft.Dss.Hosting
             XslCompiledTransform transform = new XslCompiledTransform();
             using (Stream stream = resource.Key.GetManifestResourceStream(resource.Value))
                 transform.Load(XmlReader.Create(stream));
-            StringWriter html = new StringWriter();
+            StringWriter html = new Utf8Writer();
             transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, html);
             Write(context, http.StatusCode, "text/html", html.ToString());
+        }
+
+        private class Utf8Writer : StringWriter
+        {
+            public override Encoding Encoding
+            {
+                get { return Encoding.UTF8; }
+            }
         }
 
         private static void Write(HttpListenerContext context, HttpStatusCode status, string contentType, string text)

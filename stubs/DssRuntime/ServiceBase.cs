@@ -2,6 +2,7 @@
 // system services: subscription manager, constructor and directory. Only the members the project's code uses.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Xml;
@@ -68,36 +69,33 @@ namespace Microsoft.Dss.ServiceModel.DsspServiceBase
             List<ReceiverTask> exclusive = new List<ReceiverTask>();
             List<ReceiverTask> concurrent = new List<ReceiverTask>();
             List<IPortSet> ports = DssNode.Instance.PortsOf(this);
-            List<Type> handled = new List<Type>();
+            Dictionary<IPort, bool> handled = new Dictionary<IPort, bool>();
             foreach (MethodInfo method in GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
             {
                 ServiceHandlerAttribute attribute = (ServiceHandlerAttribute)Attribute.GetCustomAttribute(method, typeof(ServiceHandlerAttribute), true);
                 ParameterInfo[] parameters = method.GetParameters();
                 if (attribute == null || parameters.Length != 1)
                     continue;
-                Type operation = parameters[0].ParameterType;
-                foreach (IPortSet port in ports)
-                {
-                    IPort typed = FindPort(port, operation);
-                    if (typed == null)
-                        continue;
-                    ReceiverTask receiver = MakeReceiver(typed, operation, method);
-                    if (attribute.Behavior == ServiceHandlerBehavior.Teardown)
-                        teardown.Add(receiver);
-                    else if (attribute.Behavior == ServiceHandlerBehavior.Exclusive)
-                        exclusive.Add(receiver);
-                    else
-                        concurrent.Add(receiver);
-                    handled.Add(operation);
-                }
+                // A handler serves the first port (the main port, then the alternate ones) that takes its operation.
+                IPort typed = ports.Select(port => FindPort(port, parameters[0].ParameterType)).FirstOrDefault(port => port != null);
+                if (typed == null)
+                    continue;
+                ReceiverTask receiver = MakeReceiver(typed, parameters[0].ParameterType, method);
+                if (attribute.Behavior == ServiceHandlerBehavior.Teardown)
+                    teardown.Add(receiver);
+                else if (attribute.Behavior == ServiceHandlerBehavior.Exclusive)
+                    exclusive.Add(receiver);
+                else
+                    concurrent.Add(receiver);
+                handled[typed] = true;
             }
             foreach (IPortSet port in ports)
             {
                 IPort lookup = FindPort(port, typeof(DsspDefaultLookup));
-                if (lookup != null && !handled.Contains(typeof(DsspDefaultLookup)))
+                if (lookup != null && !handled.ContainsKey(lookup))
                     concurrent.Add(Arbiter.Receive<DsspDefaultLookup>(true, (Port<DsspDefaultLookup>)lookup, DefaultLookupHandler));
                 IPort drop = FindPort(port, typeof(DsspDefaultDrop));
-                if (drop != null && !handled.Contains(typeof(DsspDefaultDrop)))
+                if (drop != null && !handled.ContainsKey(drop))
                     teardown.Add(Arbiter.Receive<DsspDefaultDrop>(true, (Port<DsspDefaultDrop>)drop, DefaultDropHandler));
             }
             _mainInterleave = new Interleave(new TeardownReceiverGroup(teardown.ToArray()),

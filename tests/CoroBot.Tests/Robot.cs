@@ -67,6 +67,9 @@ namespace CoroBot.Tests
             for (int i = 0; i < 100 && !File.Exists(Path.Combine(run, "COM1")); i++)
                 Thread.Sleep(100);
             Directory.SetCurrentDirectory(run);
+            Environment.SetEnvironmentVariable("COROBOT_DEVICES", Path.Combine(run, "devices.txt"));
+            // The encoder boards are listed higher serial number first; the service orders them.
+            SetDevices("encoder.10002 = 0", "encoder.10001 = 0");
             DssNode node = DssNode.Start(Port, Path.GetDirectoryName(typeof(Robot).Assembly.Location));
             node.LoadManifest(Path.Combine(Top, "manifests", "robot.manifest.xml"));
             WaitUntil(() => DeviceLines().Any(l => l.Contains("QP 31")), 30000);
@@ -74,6 +77,13 @@ namespace CoroBot.Tests
             int count = -1;
             WaitUntil(() => { Thread.Sleep(500); int now = DeviceLines().Length; bool quiet = now == count; count = now; return quiet; }, 30000);
             return node;
+        }
+
+        /// <summary>Writes the device-state file the stand-in boards read.</summary>
+        public static void SetDevices(params string[] lines)
+        {
+            File.WriteAllLines(Path.Combine(Top, "tests", "run", "devices.txt"), lines);
+            Thread.Sleep(200);
         }
 
         public static T Forwarder<T>(string path) where T : IPortSet, new()

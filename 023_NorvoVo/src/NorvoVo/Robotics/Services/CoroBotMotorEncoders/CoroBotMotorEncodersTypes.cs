@@ -69,7 +69,9 @@ namespace NorvoVo.Robotics.Services.CoroBotMotorEncoders
 		{
 			// if not even use ceiling instead (not-exact encoders imply 3600 not evenly divisible by encoder ticks),
 			// but we're parameterized, so cannot assume constants above.
-			int rounding = serviceTickValue * CoroBotMotorEncodersService.ENC_TICKS_PER_REV % SERVICE_TICKS_PER_REV == 0 ? 0 : 1;
+			// A negative value's remainder is negative and its division already truncates upward,
+			// so only a positive remainder rounds up (-1 stays 0, not +1).
+			int rounding = serviceTickValue * CoroBotMotorEncodersService.ENC_TICKS_PER_REV % SERVICE_TICKS_PER_REV <= 0 ? 0 : 1;
 			// Rounds up whenever the conversion has a remainder, so a value written and read back
 			// is never below what was written. For example, if an encoder gave 1000 ticks per rev,
 			// 1 service tick gives 0 with remainder and becomes 1 encoder tick.
