@@ -438,4 +438,94 @@ namespace NorvoVo.Robotics.Services.CoroBotInterfaceBoard.Proxy
         {
         }
     }
+
+    [XmlType(IncludeInSchema=false)]
+    public sealed class Contract
+    {
+        public const string Identifier = "http://www.norvovo.com/2007/05/corobotinterfaceboard.html";
+    }
+
+    [DataContract]
+    [XmlRoot("CoroBotInterfaceBoardState", Namespace=Contract.Identifier)]
+    public class CoroBotInterfaceBoardState
+    {
+        [DataMember]
+        public int[] AnalogInputs { get; set; }
+
+        [DataMember]
+        public bool[] DigitalInputs { get; set; }
+
+        [DataMember]
+        public bool[] DigitalOutputs { get; set; }
+    }
+
+    [DataContract]
+    [XmlRoot("SensorChangeMessage", Namespace=Contract.Identifier)]
+    public class SensorChangeMessage
+    {
+        [DataMember]
+        public int SensorPort { get; set; }
+
+        [DataMember]
+        public int SensorValue { get; set; }
+    }
+
+    [DataContract]
+    [XmlRoot("InputChangeMessage", Namespace=Contract.Identifier)]
+    public class InputChangeMessage
+    {
+        [DataMember]
+        public int InputPort { get; set; }
+
+        [DataMember]
+        public bool InputValue { get; set; }
+    }
+
+    [DataContract]
+    [XmlRoot("OutputChangeMessage", Namespace=Contract.Identifier)]
+    public class OutputChangeMessage
+    {
+        [DataMember]
+        public int OutputPort { get; set; }
+
+        [DataMember]
+        public bool OutputValue { get; set; }
+    }
+
+    [DataContract]
+    [XmlRoot("SetOutputMessage", Namespace=Contract.Identifier)]
+    public class SetOutputMessage
+    {
+        [DataMember]
+        public int OutputPort { get; set; }
+
+        [DataMember]
+        public bool OutputValue { get; set; }
+    }
+
+    [XmlType(IncludeInSchema=false)]
+    public class Get : Get<GetRequestType, PortSet<CoroBotInterfaceBoardState, Fault>>
+    {
+        public Get()
+        {
+        }
+
+        public Get(GetRequestType body) : 
+                base(body)
+        {
+        }
+    }
+
+    [XmlType(IncludeInSchema=false)]
+    public class Subscribe : Subscribe<SubscribeRequestType, PortSet<SubscribeResponseType, Fault>>
+    {
+        public Subscribe()
+        {
+        }
+
+        public Subscribe(SubscribeRequestType body) : 
+                base(body)
+        {
+        }
+    }
 }

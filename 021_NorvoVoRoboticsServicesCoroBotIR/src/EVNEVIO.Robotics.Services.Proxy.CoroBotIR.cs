@@ -416,5 +416,49 @@ namespace NorvoVo.Robotics.Services.CoroBotIR.Proxy
         }
     }
 
+    /// <summary>
+    /// Get Operation
+    /// </summary>
+    [XmlType(IncludeInSchema=false)]
+    public class Get : Get<GetRequestType, PortSet<CoroBotIRState, Fault>>
+    {
+        /// <summary>
+        /// Get Constructor
+        /// </summary>
+        public Get()
+                : base()
+        {
+        }
+        /// <summary>
+        /// Get Constructor
+        /// </summary>
+        public Get(GetRequestType body)
+                : base(body)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Subscribe Operation
+    /// </summary>
+    [XmlType(IncludeInSchema=false)]
+    public class Subscribe : Subscribe<SubscribeRequestType, PortSet<SubscribeResponseType, Fault>>
+    {
+        /// <summary>
+        /// Subscribe Constructor
+        /// </summary>
+        public Subscribe()
+                : base()
+        {
+        }
+        /// <summary>
+        /// Subscribe Constructor
+        /// </summary>
+        public Subscribe(SubscribeRequestType body)
+                : base(body)
+        {
+        }
+    }
+
     #endregion
 }

@@ -45,3 +45,39 @@ namespace Microsoft.Ccr.Core.Arbiters
     /// <summary>Placeholder: the runtime's namespace, imported by files that use none of its types.</summary>
     public static class Namespace { }
 }
+
+namespace Microsoft.Dss.Runtime
+{
+    /// <summary>Placeholder: the runtime's namespace, imported by files that use none of its types.</summary>
+    public static class Namespace { }
+}
+
+namespace Microsoft.Dss.Core.Constants
+{
+    /// <summary>Placeholder: the runtime's namespace, imported by files that use none of its types.</summary>
+    public static class Namespace { }
+}
+
+namespace Microsoft.Dss.Core.DataContract
+{
+    /// <summary>Placeholder: the runtime's namespace, imported by files that use none of its types.</summary>
+    public static class Namespace { }
+}
+
+namespace Microsoft.Dss.Core.DataContracts
+{
+    /// <summary>Placeholder: the runtime's namespace, imported by files that use none of its types.</summary>
+    public static class Namespace { }
+}
+
+namespace Microsoft.Dss.Core.Encoding
+{
+    /// <summary>Placeholder: the runtime's namespace, imported by files that use none of its types.</summary>
+    public static class Namespace { }
+}
+
+namespace Microsoft.Dss.Core.Utilities
+{
+    /// <summary>Placeholder: the runtime's namespace, imported by files that use none of its types.</summary>
+    public static class Namespace { }
+}

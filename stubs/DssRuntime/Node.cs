@@ -631,7 +631,7 @@ namespace Microsoft.Dss.Hosting
                 Write(context, http.StatusCode, "text/plain", "");
                 return;
             }
-            StringWriter xml = new StringWriter();
+            StringWriter xml = new Utf8Writer();
             new XmlSerializer(http.Body.GetType()).Serialize(xml, http.Body);
             KeyValuePair<Assembly, string> resource = default(KeyValuePair<Assembly, string>);
             bool hasTransform;

@@ -16,6 +16,27 @@ namespace Phidgets.Events
         public Phidget Device { get; set; }
     }
 
+    public class SensorChangeEventArgs : EventArgs
+    {
+        public int Index { get; set; }
+        public int Value { get; set; }
+    }
+
+    public class InputChangeEventArgs : EventArgs
+    {
+        public int Index { get; set; }
+        public bool Value { get; set; }
+    }
+
+    public class OutputChangeEventArgs : EventArgs
+    {
+        public int Index { get; set; }
+        public bool Value { get; set; }
+    }
+
+    public delegate void SensorChangeEventHandler(object sender, SensorChangeEventArgs e);
+    public delegate void InputChangeEventHandler(object sender, InputChangeEventArgs e);
+    public delegate void OutputChangeEventHandler(object sender, OutputChangeEventArgs e);
     public delegate void ErrorEventHandler(object sender, ErrorEventArgs e);
     public delegate void DetachEventHandler(object sender, DetachEventArgs e);
 }
@@ -66,10 +87,15 @@ namespace Phidgets
                         _opened.Add(key);
                         _key = key;
                         SerialNumber = serial;
+                        Opened();
                         return;
                     }
                 }
             }
+        }
+
+        protected virtual void Opened()
+        {
         }
 
         public void close()
@@ -110,6 +136,77 @@ namespace Phidgets
             {
                 get { return (int)(DeviceState.Get("encoder." + _board.SerialNumber, 0) - _board._zero); }
                 set { _board._zero = DeviceState.Get("encoder." + _board.SerialNumber, 0) - value; }
+            }
+        }
+    }
+
+    /// <summary>
+    /// An interface kit ("interfacekit.SERIAL" in the file): 8 analog sensors ("sensor.N", 0..1000) and 8 digital
+    /// inputs ("input.N", 0 or 1), polled every 50 ms, changes raised as events; 8 outputs, printed when set.
+    /// </summary>
+    public class InterfaceKit : Phidget
+    {
+        public const int Count = 8;
+        private readonly int[] _sensors = new int[Count];
+        private readonly bool[] _inputs = new bool[Count];
+        private readonly bool[] _outputs = new bool[Count];
+        private System.Threading.Timer _poll;
+
+        public event Events.SensorChangeEventHandler SensorChange;
+        public event Events.InputChangeEventHandler InputChange;
+        public event Events.OutputChangeEventHandler OutputChange;
+
+        protected override string Kind
+        {
+            get { return "interfacekit"; }
+        }
+
+        public int[] sensors
+        {
+            get { return (int[])_sensors.Clone(); }
+        }
+
+        public bool[] inputs
+        {
+            get { return (bool[])_inputs.Clone(); }
+        }
+
+        public void SetOutput(int index, bool value)
+        {
+            _outputs[index] = value;
+            Console.WriteLine("InterfaceKit output " + index + " = " + value);
+            if (OutputChange != null)
+                OutputChange(this, new Events.OutputChangeEventArgs { Index = index, Value = value });
+        }
+
+        protected override void Opened()
+        {
+            _poll = new System.Threading.Timer(delegate { Poll(); }, null, 0, 50);
+        }
+
+        private void Poll()
+        {
+            lock (_sensors)
+            {
+                if (!Attached)
+                    return;
+                for (int i = 0; i < Count; i++)
+                {
+                    int sensor = (int)DeviceState.Get("sensor." + i, 0);
+                    if (sensor != _sensors[i])
+                    {
+                        _sensors[i] = sensor;
+                        if (SensorChange != null)
+                            SensorChange(this, new Events.SensorChangeEventArgs { Index = i, Value = sensor });
+                    }
+                    bool input = DeviceState.Get("input." + i, 0) != 0;
+                    if (input != _inputs[i])
+                    {
+                        _inputs[i] = input;
+                        if (InputChange != null)
+                            InputChange(this, new Events.InputChangeEventArgs { Index = i, Value = input });
+                    }
+                }
             }
         }
     }

@@ -69,7 +69,7 @@ namespace CoroBot.Tests
             Directory.SetCurrentDirectory(run);
             Environment.SetEnvironmentVariable("COROBOT_DEVICES", Path.Combine(run, "devices.txt"));
             // The encoder boards are listed higher serial number first; the service orders them.
-            SetDevices("encoder.10002 = 0", "encoder.10001 = 0");
+            SetDevices("encoder.10002 = 0", "encoder.10001 = 0", "interfacekit.10003 = 1", "sensor.0 = 700", "sensor.1 = 400", "sensor.2 = 400");
             DssNode node = DssNode.Start(Port, Path.GetDirectoryName(typeof(Robot).Assembly.Location));
             node.LoadManifest(Path.Combine(Top, "manifests", "robot.manifest.xml"));
             WaitUntil(() => DeviceLines().Any(l => l.Contains("QP 31")), 30000);
@@ -79,10 +79,21 @@ namespace CoroBot.Tests
             return node;
         }
 
-        /// <summary>Writes the device-state file the stand-in boards read.</summary>
+        private static readonly List<KeyValuePair<string, string>> _devices = new List<KeyValuePair<string, string>>();
+
+        /// <summary>Sets entries ("name = value") of the device-state file the stand-in boards read.</summary>
         public static void SetDevices(params string[] lines)
         {
-            File.WriteAllLines(Path.Combine(Top, "tests", "run", "devices.txt"), lines);
+            lock (_devices)
+            {
+                foreach (string line in lines)
+                {
+                    string[] parts = line.Split('=');
+                    _devices.RemoveAll(entry => entry.Key == parts[0].Trim());
+                    _devices.Add(new KeyValuePair<string, string>(parts[0].Trim(), parts[1].Trim()));
+                }
+                File.WriteAllLines(Path.Combine(Top, "tests", "run", "devices.txt"), _devices.Select(entry => entry.Key + " = " + entry.Value));
+            }
             Thread.Sleep(200);
         }
 

@@ -15,7 +15,7 @@ using XMLConfig;
 using Submgr		= Microsoft.Dss.Services.SubscriptionManager;
 using Message		= NorvoVo.Robotics.Services.CoroBotInterfaceBoard.Proxy.SensorChangeMessage;
 using Change		= NorvoVo.Robotics.Services.CoroBotInterfaceBoard.Proxy.SensorChange;
-using DssEnv		= Microsoft.Dss.ServiceModel.Dssp.DsspServiceBase;
+using DssEnv		= Microsoft.Dss.ServiceModel.DsspServiceBase.DsspServiceBase;
 using IfBoard		= NorvoVo.Robotics.Services.CoroBotInterfaceBoard.Proxy;
 
 namespace NorvoVo.Robotics.Services.CoroBotGripperSensor
@@ -107,7 +107,7 @@ namespace NorvoVo.Robotics.Services.CoroBotGripperSensor
 
 		[Partner("CoroBotInterfaceBoard",
 				 Contract = IfBoard.Contract.Identifier,
-				 CreationPolicy = PartnerCreationPolicy.CreateAlways)] 
+				 CreationPolicy = PartnerCreationPolicy.UseExistingOrCreate)] 
 		private IfBoard.CoroBotInterfaceBoardOperations _pIFB = new IfBoard.CoroBotInterfaceBoardOperations();
 		/// <summary>
 		/// No Partner attribute: this is only a local port that receives the interface board's
@@ -115,7 +115,7 @@ namespace NorvoVo.Robotics.Services.CoroBotGripperSensor
 		/// </summary>
 		private IfBoard.CoroBotInterfaceBoardOperations _pIFBNotify = new IfBoard.CoroBotInterfaceBoardOperations();
 
-		[Partner("SubMgr", Contract = Submgr.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.UseExistingOrCreate)]
+		[Partner("SubMgr", Contract = Submgr.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.CreateAlways)]
 		private Microsoft.Dss.Services.SubscriptionManager.SubscriptionManagerPort _submgrPort = new SubscriptionManagerPort();
 		#endregion
 
@@ -212,13 +212,11 @@ namespace NorvoVo.Robotics.Services.CoroBotGripperSensor
 										// The receiver is persistent and only activated once the
 										// subscription succeeds, so when the subscribe fails no
 										// sensor changes are ever processed.
-										Activate(Arbiter.Receive(true, _pIFBNotify, SensorChangeHandler));
+										Activate(Arbiter.Receive<Change>(true, _pIFBNotify, SensorChangeHandler));
 									},
 									delegate(W3C.Soap.Fault f)
 									{
-										// This message names CoroBotIR even though it comes from
-										// the gripper sensor service.
-										base.LogError("CoroBotIR subscribe to CoroBotInterfaceBoard failed");
+										base.LogError("CoroBotGripperSensor subscribe to CoroBotInterfaceBoard failed");
 										base.LogError(f);
 									} ));
 		}

@@ -86,7 +86,7 @@ namespace NorvoVo.Robotics.Services.CoroBotIR
     			XMLConfig.XMLConfig.FlagError("Failed to get CoroBotConfig/IR/BackAnalogInput from config file, using default: " + BACK_IR_INPUT);
     		// If both inputs are equal, every reading on that port updates both ranges.
     		if (FRONT_IR_INPUT == BACK_IR_INPUT)
-    			XMLConfig.XMLConfig.FlagError("Left IR Input and Back IR Input are the same: " + FRONT_IR_INPUT);
+    			XMLConfig.XMLConfig.FlagError("Front IR Input and Back IR Input are the same: " + FRONT_IR_INPUT);
     	}
 
 		/// <summary>

@@ -1,5 +1,5 @@
 <?xml version="1.0" encoding="utf-8"?>
-<!-- The CoroBotMotorEncoders service's page: every value of the state. -->
+<!-- The CoroBot Motor Encoders service's page: the values of its state. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
   <xsl:output method="html"/>
   <xsl:template match="/*">

@@ -1,0 +1,88 @@
+using Microsoft.Dss.ServiceModel.Dssp;
+using Xunit;
+using battery = NorvoVo.Robotics.Services.CoroBotBattery.Proxy;
+using board = NorvoVo.Robotics.Services.CoroBotInterfaceBoard.Proxy;
+using gripper = NorvoVo.Robotics.Services.CoroBotGripperSensor.Proxy;
+using ir = NorvoVo.Robotics.Services.CoroBotIR.Proxy;
+
+namespace CoroBot.Tests
+{
+    [Collection("robot")]
+    public class SensorTests
+    {
+        private readonly board.CoroBotInterfaceBoardOperations _board = Robot.Forwarder<board.CoroBotInterfaceBoardOperations>("/corobotinterfaceboard");
+        private readonly battery.CoroBotBatteryOperations _battery = Robot.Forwarder<battery.CoroBotBatteryOperations>("/corobotbattery");
+        private readonly ir.CoroBotIROperations _ir = Robot.Forwarder<ir.CoroBotIROperations>("/corobotir");
+        private readonly gripper.CoroBotGripperSensorOperations _gripper = Robot.Forwarder<gripper.CoroBotGripperSensorOperations>("/corobotgrippersensor");
+
+        [Fact]
+        public void TheBoardReportsItsInputsAndNotifiesTheirChanges()
+        {
+            board.CoroBotInterfaceBoardOperations notifications = new board.CoroBotInterfaceBoardOperations();
+            Robot.Call(_board, new board.Subscribe(), notifications);
+            Assert.Equal(8, Robot.Next<board.Replace>(notifications).Body.AnalogInputs.Length);
+
+            Robot.SetDevices("sensor.5 = 321", "input.4 = 1");
+            board.SensorChangeMessage sensor = Robot.Next<board.SensorChange>(notifications).Body;
+            Assert.Equal(new[] { 5, 321 }, new[] { sensor.SensorPort, sensor.SensorValue });
+            Assert.Equal(4, Robot.Next<board.InputChange>(notifications).Body.InputPort);
+            board.CoroBotInterfaceBoardState state = (board.CoroBotInterfaceBoardState)Robot.Call(_board, new board.Get());
+            Assert.Equal(321, state.AnalogInputs[5]);
+            Assert.True(state.DigitalInputs[4]);
+            Assert.Contains("<AnalogInputs>", Robot.Http("/corobotinterfaceboard"));
+        }
+
+        [Fact]
+        public void SetOutputSetsADigitalOutput()
+        {
+            board.CoroBotInterfaceBoardOperations notifications = new board.CoroBotInterfaceBoardOperations();
+            Robot.Call(_board, new board.Subscribe(), notifications);
+            Assert.IsType<DefaultSubmitResponseType>(Robot.Call(_board, new board.SetOutput(new board.SetOutputMessage { OutputPort = 2, OutputValue = true })));
+            Assert.Equal(2, Robot.Next<board.OutputChange>(notifications).Body.OutputPort);
+            Assert.True(((board.CoroBotInterfaceBoardState)Robot.Call(_board, new board.Get())).DigitalOutputs[2]);
+        }
+
+        [Fact]
+        public void TheBatteryVoltageFollowsInputZero()
+        {
+            Assert.Equal(12.0, ((battery.CoroBotBatteryState)Robot.Call(_battery, new battery.Get())).Voltage, 9);
+            battery.CoroBotBatteryOperations notifications = new battery.CoroBotBatteryOperations();
+            Robot.Call(_battery, new battery.Subscribe(), notifications);
+            Robot.Next<battery.Replace>(notifications);
+            Robot.SetDevices("sensor.0 = 750");
+            Assert.Equal(15.0, Robot.Next<battery.Replace>(notifications).Body.Voltage, 9);
+            Assert.Contains("Voltage", Robot.Http("/corobotbattery"));
+            Assert.IsType<DefaultReplaceResponseType>(Robot.Call(_battery, new battery.Replace(new battery.CoroBotBatteryState())));
+            Robot.SetDevices("sensor.0 = 700");
+        }
+
+        [Fact]
+        public void TheIrRangesComeFromInputsOneAndTwoThroughTheTable()
+        {
+            ir.CoroBotIROperations notifications = new ir.CoroBotIROperations();
+            Robot.Call(_ir, new ir.Subscribe(), notifications);
+            Robot.Next<ir.Replace>(notifications);
+
+            Robot.SetDevices("sensor.1 = 222", "sensor.2 = 50");
+            Robot.WaitUntil(() =>
+            {
+                ir.CoroBotIRState state = (ir.CoroBotIRState)Robot.Call(_ir, new ir.Get());
+                return System.Math.Abs(state.LastFrontRange - 0.254) < 1e-9 && state.LastBackRange == 25.400000000000002;
+            });
+            Robot.SetDevices("sensor.1 = 400");
+            Robot.WaitUntil(() => System.Math.Abs(Robot.Next<ir.Replace>(notifications).Body.LastFrontRange - (0.25 / -0.275 + 6) * 0.0254) < 1e-9);
+            Assert.Contains("LastBackRange", Robot.Http("/corobotir"));
+        }
+
+        [Fact]
+        public void TheGripperForceIsInputThreeInThousandths()
+        {
+            gripper.CoroBotGripperSensorOperations notifications = new gripper.CoroBotGripperSensorOperations();
+            Robot.Call(_gripper, new gripper.Subscribe(), notifications);
+            Robot.SetDevices("sensor.3 = 250");
+            Robot.WaitUntil(() => Robot.Next<gripper.Replace>(notifications).Body.GripperForce == 0.25);
+            Assert.Equal(0.25, ((gripper.CoroBotGripperSensorState)Robot.Call(_gripper, new gripper.Get())).GripperForce);
+            Assert.Contains("GripperForce", Robot.Http("/corobotgrippersensor"));
+        }
+    }
+}
