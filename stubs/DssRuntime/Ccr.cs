@@ -13,6 +13,7 @@ namespace Microsoft.Ccr.Core
     public delegate IEnumerator<ITask> IteratorHandler();
     public delegate IEnumerator<ITask> IteratorHandler<T0>(T0 parameter0);
     public delegate IEnumerator<ITask> IteratorHandler<T0, T1>(T0 parameter0, T1 parameter1);
+    public delegate IEnumerator<ITask> IteratorHandler<T0, T1, T2>(T0 parameter0, T1 parameter1, T2 parameter2);
 
     /// <summary>A unit of work; done is called once its handler (and any iterator it started) has finished.</summary>
     public interface ITask

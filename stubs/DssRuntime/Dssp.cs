@@ -240,6 +240,16 @@ namespace Microsoft.Dss.ServiceModel.Dssp
         public static readonly XmlQualifiedName ResponseTimeout = new XmlQualifiedName("ResponseTimeout", Ns);
     }
 
+    /// <summary>The kinds of operation a notification can carry.</summary>
+    public enum DsspActions
+    {
+        UpdateRequest,
+        ReplaceRequest,
+        InsertRequest,
+        DeleteRequest,
+        SubmitRequest
+    }
+
     public class DsspResponsePort<T> : PortSet<T, Fault>
     {
     }
@@ -249,6 +259,11 @@ namespace Microsoft.Dss.ServiceModel.Dssp
     {
         internal object BodyObject;
         internal IPortSet ResponsePortObject;
+
+        public static readonly TimeSpan DefaultShortTimeSpan = TimeSpan.FromSeconds(30);
+
+        /// <summary>How long the sender waits for the response (the stand-in does not time out).</summary>
+        public TimeSpan TimeSpan { get; set; }
 
         public object GetBody() { return BodyObject; }
         public void SetBody(object body) { BodyObject = body; }
@@ -461,6 +476,11 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 
     public class DsspDefaultDrop : DsspOperation<DropRequestType, PortSet<DefaultDropResponseType, Fault>>
     {
+        public static DsspDefaultDrop Instance
+        {
+            get { return new DsspDefaultDrop(); }
+        }
+
         public DsspDefaultDrop() { }
         public DsspDefaultDrop(DropRequestType body) : base(body) { }
         public DsspDefaultDrop(DropRequestType body, PortSet<DefaultDropResponseType, Fault> responsePort) : base(body, responsePort) { }

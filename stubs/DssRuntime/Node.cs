@@ -26,7 +26,7 @@ using W3C.Soap;
 
 namespace Microsoft.Dss.Hosting
 {
-    public class DssNode
+    public partial class DssNode
     {
         private class ServiceRecord
         {
@@ -180,6 +180,8 @@ namespace Microsoft.Dss.Hosting
                 ServicePortAttribute mainAttribute = MainPort(type, out mainField);
                 string path = FreePath(info.Service != null ? new Uri(new Uri(BaseUri), info.Service).AbsolutePath : mainAttribute.Path ?? "/" + type.Name.ToLowerInvariant(), mainAttribute.AllowMultipleInstances);
                 service.ServiceInfo = new ServiceInfoType(info.Contract, BaseUri + path);
+                if (info.PartnerList != null)
+                    service.ServiceInfo.PartnerList.AddRange(info.PartnerList);
                 foreach (FieldInfo field in Fields(type))
                 {
                     PartnerAttribute partner = (PartnerAttribute)Attribute.GetCustomAttribute(field, typeof(PartnerAttribute));
@@ -313,6 +315,8 @@ namespace Microsoft.Dss.Hosting
                     Log("ERROR", service, "Partner " + partner.Name + " (" + contract + ") not found");
                 return;
             }
+            if (entry != null)
+                service.ServiceInfo.PartnerList.Remove(entry);
             service.ServiceInfo.PartnerList.Add(new PartnerType(uri, contract, new XmlQualifiedName(partner.Name)));
             if (typeof(IPortSet).IsAssignableFrom(field.FieldType) && field.FieldType.GetConstructor(Type.EmptyTypes) != null)
                 field.SetValue(service, Forwarder(field.FieldType, uri));
@@ -422,8 +426,8 @@ namespace Microsoft.Dss.Hosting
             Deliver(record.Port, item);
         }
 
-        /// <summary>Sends a notification to a subscriber's port; false when the subscriber is gone.</summary>
-        public bool Notify(string subscriber, DsspOperation operation)
+        /// <summary>Sends a notification (its port's operation of that name) to a subscriber; false when it is gone.</summary>
+        public bool Notify(string subscriber, string operationName, object body)
         {
             IPort port;
             lock (_lock)
@@ -436,7 +440,7 @@ namespace Microsoft.Dss.Hosting
                     port = record.Port;
                 }
             }
-            Deliver(port, operation);
+            DeliverAs(port, operationName, body, null, null);
             return true;
         }
 
@@ -475,30 +479,35 @@ namespace Microsoft.Dss.Hosting
                 Log("ERROR", null, "Cannot deliver a " + item.GetType().FullName + " to a port of " + string.Join(", ", types.Select(t => t.Name)));
                 return;
             }
-            Type match = types.FirstOrDefault(t => t.Name == item.GetType().Name && typeof(DsspOperation).IsAssignableFrom(t));
-            if (match == null)
+            DsspOperation copy = DeliverAs(target, item.GetType().Name, operation.GetBody(), operation.GetResponsePort(), item as ISubscribe);
+            if (copy == null)
+                Fail(operation, DsspFaultCodes.ActionNotSupported, "The service has no operation " + item.GetType().Name + " for this body");
+        }
+
+        /// <summary>
+        /// Posts the target port's operation of the given name with the body converted to its type; its responses
+        /// go on to the original response port, converted back. Null when the port has no such operation.
+        /// </summary>
+        private static DsspOperation DeliverAs(IPort target, string name, object body, IPortSet original, ISubscribe subscribe)
+        {
+            foreach (Type type in ItemTypes(target).Where(t => t.Name == name && typeof(DsspOperation).IsAssignableFrom(t)))
             {
-                Fail(operation, DsspFaultCodes.ActionNotSupported, "The service has no operation " + item.GetType().Name);
-                return;
+                DsspOperation copy = (DsspOperation)Activator.CreateInstance(type);
+                object convertedBody = Convert(body, copy.BodyType);
+                if (body != null && convertedBody == null)
+                    continue;
+                copy.SetBody(convertedBody);
+                if (copy is ISubscribe && subscribe != null)
+                    ((ISubscribe)copy).NotificationPort = subscribe.NotificationPort;
+                if (original != null && copy.GetResponsePort() != null)
+                {
+                    foreach (IPort port in copy.GetResponsePort().Ports)
+                        ((IForwardable)port).SetForward(delegate(object response) { Deliver(original, response); });
+                }
+                target.PostUnknownType(copy);
+                return copy;
             }
-            DsspOperation copy = (DsspOperation)Activator.CreateInstance(match);
-            object body = operation.GetBody();
-            object convertedBody = Convert(body, copy.BodyType);
-            if (body != null && convertedBody == null)
-            {
-                Fail(operation, DsspFaultCodes.OperationFailed, "Cannot convert a " + body.GetType().FullName + " to " + copy.BodyType.FullName);
-                return;
-            }
-            copy.SetBody(convertedBody);
-            if (copy is ISubscribe && item is ISubscribe)
-                ((ISubscribe)copy).NotificationPort = ((ISubscribe)item).NotificationPort;
-            IPortSet original = operation.GetResponsePort();
-            if (original != null && copy.GetResponsePort() != null)
-            {
-                foreach (IPort port in copy.GetResponsePort().Ports)
-                    ((IForwardable)port).SetForward(delegate(object response) { Deliver(original, response); });
-            }
-            target.PostUnknownType(copy);
+            return null;
         }
 
         /// <summary>The value as the target type: itself, or what the transform registered for its type gives.</summary>

@@ -18,7 +18,7 @@ using W3C.Soap;
 
 namespace Microsoft.Dss.ServiceModel.DsspServiceBase
 {
-    public abstract class DsspServiceBase
+    public abstract partial class DsspServiceBase
     {
         private Interleave _mainInterleave;
 
@@ -185,6 +185,11 @@ namespace Microsoft.Dss.ServiceModel.DsspServiceBase
             TaskRunner.Queue(delegate { TaskRunner.RunIterator(handler(parameter0, parameter1), null); });
         }
 
+        protected void SpawnIterator<T0, T1, T2>(T0 parameter0, T1 parameter1, T2 parameter2, IteratorHandler<T0, T1, T2> handler)
+        {
+            TaskRunner.Queue(delegate { TaskRunner.RunIterator(handler(parameter0, parameter1, parameter2), null); });
+        }
+
         /// <summary>A port that receives the current time once, after the given milliseconds.</summary>
         protected Port<DateTime> TimeoutPort(int milliseconds)
         {
@@ -236,12 +241,23 @@ namespace Microsoft.Dss.ServiceModel.DsspServiceBase
 
         protected void SendNotification<T>(SubscriptionManagerPort submgrPort, string subscriber, object body) where T : DsspOperation, new()
         {
-            submgrPort.Post(new SubmitNotification(new NotificationMessage(typeof(T), body, subscriber)));
+            submgrPort.Post(new Submit(new SubmitRequestType(subscriber, typeof(T).Name, body)));
         }
 
         protected void SendNotification(SubscriptionManagerPort submgrPort, DsspOperation operation)
         {
-            submgrPort.Post(new SubmitNotification(new NotificationMessage(operation.GetType(), operation.GetBody(), null)));
+            submgrPort.Post(new Submit(new SubmitRequestType(null, operation.GetType().Name, operation.GetBody())));
+        }
+
+        /// <summary>Creates a service by contract (with partners) through the constructor.</summary>
+        protected DsspResponsePort<CreateResponse> CreateService(string contract, params PartnerType[] partners)
+        {
+            ServiceInfoType info = new ServiceInfoType(contract);
+            if (partners != null)
+                info.PartnerList.AddRange(partners);
+            Create create = new Create(info);
+            ConstructorPort.Post(create);
+            return create.ResponsePort;
         }
 
         protected void LogInfo(string message) { DssNode.Log("INFO", this, message); }
@@ -254,6 +270,16 @@ namespace Microsoft.Dss.ServiceModel.DsspServiceBase
         protected void LogError(Fault fault) { DssNode.Log("ERROR", this, fault == null ? "" : fault.ToString()); }
         protected void LogError(string message, Exception exception) { DssNode.Log("ERROR", this, message + " " + exception); }
         protected void LogError(string message, Fault fault) { DssNode.Log("ERROR", this, message + " " + fault); }
+    }
+}
+
+namespace Microsoft.Dss.ServiceModel.DsspServiceBase
+{
+    /// <summary>Log categories; the stand-in writes every category to the console.</summary>
+    public enum LogGroups
+    {
+        Console,
+        Activation
     }
 }
 
@@ -285,30 +311,37 @@ namespace Microsoft.Dss.Services.SubscriptionManager
         public DeleteSubscription(SubscribeRequestType body) : base(body) { }
     }
 
-    /// <summary>A notification: the operation type to send and its body, to every subscriber or to one.</summary>
-    public class NotificationMessage
+    /// <summary>A notification: the operation (by name) and its body, for every subscriber or for one.</summary>
+    public class SubmitRequestType
     {
-        public NotificationMessage() { }
+        public SubmitRequestType() { }
 
-        public NotificationMessage(Type operationType, object body, string subscriber)
+        public SubmitRequestType(string subscriber, string operationName, object body)
         {
-            OperationType = operationType;
-            Body = body;
             Subscriber = subscriber;
+            OperationName = operationName;
+            Body = body;
         }
 
-        public Type OperationType { get; set; }
-        public object Body { get; set; }
         public string Subscriber { get; set; }
+        public string OperationName { get; set; }
+        public object Body { get; set; }
     }
 
-    public class SubmitNotification : Submit<NotificationMessage, DsspResponsePort<DefaultSubmitResponseType>>
+    /// <summary>Sends a notification: the subscribers get the operation of their port named after the action.</summary>
+    public class Submit : Submit<SubmitRequestType, DsspResponsePort<DefaultSubmitResponseType>>
     {
-        public SubmitNotification() { }
-        public SubmitNotification(NotificationMessage body) : base(body) { }
+        public Submit() { }
+        public Submit(SubmitRequestType body) : base(body) { }
+        public Submit(object body, DsspActions action) : this(null, action, body, null) { }
+
+        public Submit(string subscriber, DsspActions action, object body, string[] typeFilter)
+            : base(new SubmitRequestType(subscriber, action.ToString().Replace("Request", ""), body))
+        {
+        }
     }
 
-    public class SubscriptionManagerPort : PortSet<DsspDefaultLookup, DsspDefaultDrop, InsertSubscription, DeleteSubscription, SubmitNotification>
+    public class SubscriptionManagerPort : PortSet<DsspDefaultLookup, DsspDefaultDrop, InsertSubscription, DeleteSubscription, Submit>
     {
     }
 
@@ -340,18 +373,16 @@ namespace Microsoft.Dss.Services.SubscriptionManager
         }
 
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
-        public void SubmitHandler(SubmitNotification submit)
+        public void SubmitHandler(Submit submit)
         {
-            NotificationMessage message = submit.Body;
+            SubmitRequestType message = submit.Body;
             foreach (SubscribeRequestType subscriber in _subscribers.ToArray())
             {
                 if (message.Subscriber != null && message.Subscriber != subscriber.Subscriber)
                     continue;
-                if (subscriber.TypeFilter != null && subscriber.TypeFilter.Count > 0 && !subscriber.TypeFilter.Contains(message.OperationType.Name))
+                if (subscriber.TypeFilter != null && subscriber.TypeFilter.Count > 0 && !subscriber.TypeFilter.Contains(message.OperationName))
                     continue;
-                DsspOperation operation = (DsspOperation)Activator.CreateInstance(message.OperationType);
-                operation.SetBody(message.Body);
-                if (!DssNode.Instance.Notify(subscriber.Subscriber, operation))
+                if (!DssNode.Instance.Notify(subscriber.Subscriber, message.OperationName, message.Body))
                     _subscribers.Remove(subscriber);
             }
             submit.ResponsePort.Post(DefaultSubmitResponseType.Instance);
