@@ -14,7 +14,7 @@ using SnapShot;
 using System.Drawing.Imaging;
 namespace NorvoVo.Robotics.Services.CoroBotCamera
 {
-	[Contract("http://www.norvovo.example/2007/05/corobotcamera.html")]
+	[Contract("http://www.norvovo.com/2007/05/corobotcamera.html")]
 	[DisplayName("CoroBot Camera")]
 	[Description("The CoroBotCamera Service allows the current image from the CoroBot's camera to be retrieved")]
 	public class CoroBotCameraService : DsspServiceBase

@@ -729,4 +729,19 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera.Proxy
         }
     }
 
+    /// <summary>
+    /// Sent as a Submit: the camera reopens with the given settings (-1 keeps one) and replies with the default
+    /// submit response, or a fault.
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class ConfigureCamera : global::Microsoft.Dss.ServiceModel.Dssp.Submit<global::NorvoVo.Robotics.Services.CoroBotCamera.Proxy.ConfigureCameraMessage, Microsoft.Ccr.Core.PortSet<Microsoft.Dss.ServiceModel.Dssp.DefaultSubmitResponseType, Fault>>
+    {
+        public ConfigureCamera()
+        {
+        }
+
+        public ConfigureCamera(global::NorvoVo.Robotics.Services.CoroBotCamera.Proxy.ConfigureCameraMessage body) : base(body)
+        {
+        }
+    }
 }

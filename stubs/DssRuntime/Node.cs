@@ -599,7 +599,12 @@ namespace Microsoft.Dss.Hosting
                     Write(context, HttpStatusCode.MethodNotAllowed, "text/plain", "The service does not take " + operation.GetType().Name);
                     return;
                 }
-                object response = wait(60000);
+                object response = null;
+                // A service may answer the request itself (writing and closing the response).
+                for (int waited = 0; response == null && waited < 60000 && !Closed(context.Response); waited += 20)
+                    response = wait(20);
+                if (response == null && Closed(context.Response))
+                    return;
                 HttpResponseType http = response as HttpResponseType;
                 if (http != null)
                     WriteState(context, http);
@@ -612,6 +617,13 @@ namespace Microsoft.Dss.Hosting
                 try { Write(context, HttpStatusCode.InternalServerError, "text/plain", e.Message); }
                 catch (Exception) { }
             }
+        }
+
+        private static readonly FieldInfo _disposed = typeof(HttpListenerResponse).GetField("disposed", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        private static bool Closed(HttpListenerResponse response)
+        {
+            return _disposed != null && (bool)_disposed.GetValue(response);
         }
 
         private static string SecurityElementEscape(string text)
