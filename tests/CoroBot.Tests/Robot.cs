@@ -18,11 +18,24 @@ namespace CoroBot.Tests
     /// </summary>
     public static class Robot
     {
-        public const int Port = 50123;
+        /// <summary>A free port, so that test runs side by side don't meet.</summary>
+        public static readonly int Port = FreePort();
+
+        private static int FreePort()
+        {
+            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
         private static readonly List<string> _deviceLines = new List<string>();
         private static DssNode _node;
 
         public static readonly string Top = FindTop();
+
+        /// <summary>The working directory of this test run (the node's, as run/ is the start command's).</summary>
+        private static readonly string Run = Path.Combine(Top, "tests", "run", Process.GetCurrentProcess().Id.ToString());
 
         public static DssNode Node
         {
@@ -47,10 +60,10 @@ namespace CoroBot.Tests
 
         private static DssNode Start()
         {
-            string run = Path.Combine(Top, "tests", "run");
+            string run = Run;
             Directory.CreateDirectory(run);
             if (!Directory.Exists(Path.Combine(run, "C:")))
-                Process.Start("ln", "-sfn ../../config \"" + Path.Combine(run, "C:") + "\"").WaitForExit();
+                Process.Start("ln", "-sfn \"" + Path.Combine(Top, "config") + "\" \"" + Path.Combine(run, "C:") + "\"").WaitForExit();
             File.Delete(Path.Combine(run, "COM1"));
             ProcessStartInfo socat = new ProcessStartInfo("socat",
                 "PTY,link=" + Path.Combine(run, "COM1") + ",raw,echo=0 EXEC:\"mono " + Path.Combine(Top, "bin", "Ssc32Device.exe") + "\"");
@@ -92,7 +105,7 @@ namespace CoroBot.Tests
                     _devices.RemoveAll(entry => entry.Key == parts[0].Trim());
                     _devices.Add(new KeyValuePair<string, string>(parts[0].Trim(), parts[1].Trim()));
                 }
-                File.WriteAllLines(Path.Combine(Top, "tests", "run", "devices.txt"), _devices.Select(entry => entry.Key + " = " + entry.Value));
+                File.WriteAllLines(Path.Combine(Run, "devices.txt"), _devices.Select(entry => entry.Key + " = " + entry.Value));
             }
             Thread.Sleep(200);
         }
