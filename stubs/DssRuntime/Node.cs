@@ -199,6 +199,12 @@ namespace Microsoft.Dss.Hosting
                     if (alternate != null)
                         records.Add(new ServiceRecord { Service = service, Path = FreePath(alternate.Path, true), Contract = alternate.AlternateContract, Port = (IPortSet)field.GetValue(service) });
                 }
+                // A contract the class names as alternate, with no port of its own, is served by the main port.
+                foreach (AlternateContractAttribute alternate in Attribute.GetCustomAttributes(type, typeof(AlternateContractAttribute)))
+                {
+                    if (!records.Any(r => r.Contract == alternate.Identifier))
+                        records.Add(new ServiceRecord { Service = service, Path = path, Contract = alternate.Identifier, Port = records[0].Port });
+                }
                 lock (_lock)
                     _records.AddRange(records);
                 try
