@@ -14,7 +14,6 @@ using Microsoft.Robotics.Simulation;
 using Microsoft.Robotics.Simulation.Engine;
 using Microsoft.Robotics.Simulation.Engine.Proxy;
 using Microsoft.Robotics.Simulation.Physics;
-using Microsoft.Robotics.PhysicalModel.Proxy;
 
 namespace Robotics.ClassPackEnvironment
 {
@@ -25,8 +24,8 @@ namespace Robotics.ClassPackEnvironment
     public class ClassPackEnvironmentService : DsspServiceBase
     {
         private static Vector4 RedColor = new Vector4(0.8f, 0.25f, 0.25f, 1);
-        private static Vector4 BlueColor = new Vector4(0.25f, 0.8f, 0.25f, 1);
-        private static Vector4 GreenColor = new Vector4(0.25f, 0.25f, 0.8f, 1);
+        private static Vector4 BlueColor = new Vector4(0.25f, 0.25f, 0.8f, 1);
+        private static Vector4 GreenColor = new Vector4(0.25f, 0.8f, 0.25f, 1);
         private static Vector4 GreyColor = new Vector4(0.25f, 0.25f, 0.25f, 1);
         private static Vector4 YellowColor = new Vector4(0.8f, 0.8f, 0.25f, 1);
         private static Vector4 CyanColor = new Vector4(0.25f, 0.8f, 0.8f, 1);

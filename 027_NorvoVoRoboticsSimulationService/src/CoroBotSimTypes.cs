@@ -15,7 +15,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim.Proxy
     /// CoroBotSim state
     /// </summary>
 	[DataContract()]
-    [XmlRoot("CoroBotSimState", Namespace = "http://www.robotsim.example/2007/09/corobotsim.html")]
+    [XmlRoot("CoroBotSimState", Namespace = "http://www.norvovo.com/2007/09/corobotsim.html")]
 	public class CoroBotSimState : ICloneable, IDssSerializable
 	{
         private string _name;
@@ -65,7 +65,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim.Proxy
     /// </summary>
     [Description("body for InsertRobot operation to add a CoroBot to the simulation environment")]
     [DataContract()]
-    [XmlRoot("InsertRobotRequest", Namespace = "http://www.robotsim.example/2007/09/corobotsim.html")]
+    [XmlRoot("InsertRobotRequest", Namespace = "http://www.norvovo.com/2007/09/corobotsim.html")]
     [DataMemberConstructor]
     public  class InsertRobotRequest : ICloneable, IDssSerializable
     {

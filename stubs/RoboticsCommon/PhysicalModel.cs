@@ -208,7 +208,7 @@ namespace Microsoft.Robotics.PhysicalModel
 namespace Microsoft.Robotics.PhysicalModel.Proxy
 {
     [DataContract]
-    public struct Vector3
+    public partial struct Vector3
     {
         public Vector3(float x, float y, float z) { X = x; Y = y; Z = z; }
         [DataMember] public float X;

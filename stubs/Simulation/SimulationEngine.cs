@@ -3,7 +3,8 @@
 // children) once; every 20 ms the engine calls Update on the inserted entities. A service subscribes with its
 // partner list: for each entity partner (Partners.CreateEntityPartner, "http://localhost/<entity name>") it is sent
 // InsertSimulationEntity, carrying the entity, when an entity of that name is inserted (at once when it already
-// is), and DeleteSimulationEntity when it is deleted. Nothing is rendered; the camera view is only held.
+// is), and DeleteSimulationEntity when it is deleted. Each insert is logged. Nothing is rendered; the camera view is
+// only held.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -215,6 +216,7 @@ namespace Microsoft.Robotics.Simulation.Engine
                     }
                 }
             }
+            Log("INFO", "Inserted " + (name ?? "a " + entity.GetType().Name) + (tree.Count > 1 ? " (with " + (tree.Count - 1) + " more entities)" : ""));
             insert.ResponsePort.Post(DefaultInsertResponseType.Instance);
             foreach (KeyValuePair<SimulationEnginePort, VisualEntity> notification in notifications)
                 notification.Key.Post(new InsertSimulationEntity(notification.Value));

@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using Microsoft.Dss.Hosting;
+using Microsoft.Dss.ServiceModel.Dssp;
+using Microsoft.Dss.Services.Directory;
+using Microsoft.Robotics.PhysicalModel;
+using Microsoft.Robotics.Simulation.Engine;
+using Robotics.ClassPackEnvironment;
+using W3C.Soap;
+using Xunit;
+using corobotsim = NorvoVo.Robotics.Simulation.Services.CoroBotSim.Proxy;
+
+namespace CoroBot.Simulation.Tests
+{
+    /// <summary>The simulation manifest's services: the room (ClassPackEnvironment) and the robot inserter (CoroBotSim).</summary>
+    [Collection("simulation")]
+    public class SimulationTests
+    {
+        private readonly DssNode _node = Simulation.Node;
+
+        [Fact]
+        public void StartingBuildsTheRoomAndInsertsTheRobot()
+        {
+            Dictionary<string, VisualEntity> room = Simulation.Inserted("Sun", "simple ground", "WallA1", "WallA2", "WallB1", "WallB2",
+                "WallOne", "box 1", "box 2", "box 3", "box 4", "box 5", "box 6", "CabinetWithBooks", "FilingCabinet", "greenTable",
+                "crazyTable", "endTable", "InlineCabinet", "norvovoPoster", "CabinetSet", "CrateLarge", "CrateSmall", "roundTable",
+                "drawersBig", "My CoroBot:MobileBase", "My CoroBot:Arm");
+            Assert.Equal(new Vector4(0.8f, 0.25f, 0.25f, 1), ((SingleShapeEntity)room["box 1"]).BoxShape.State.DiffuseColor);
+            Assert.Equal(new Vector4(0.25f, 0.25f, 0.8f, 1), ((SingleShapeEntity)room["box 2"]).BoxShape.State.DiffuseColor);
+            Assert.Equal(new Vector4(0.25f, 0.8f, 0.25f, 1), ((SingleShapeEntity)room["box 3"]).BoxShape.State.DiffuseColor);
+        }
+
+        [Fact]
+        public void InsertRobotBuildsTheRobotAndCreatesItsServices()
+        {
+            corobotsim.CoroBotSimOperations sim = Simulation.Forwarder<corobotsim.CoroBotSimOperations>("/CoroBotSim");
+            object reply = Simulation.Receive(sim.InsertRobot(new corobotsim.InsertRobotRequest(new Microsoft.Robotics.PhysicalModel.Proxy.Vector3(2, 0, 2), "Second CoroBot")), 30000);
+
+            Dictionary<string, VisualEntity> robot = Simulation.Inserted("Second CoroBot:MobileBase", "Second CoroBot:Camera",
+                "Second CoroBot:IRSensor:Front", "Second CoroBot:IRSensor:Back", "Second CoroBot:Battery", "Second CoroBot:Arm");
+            VisualEntity mobileBase = robot["Second CoroBot:MobileBase"];
+            Assert.Equal(new Vector3(2, 0.06f, 2), mobileBase.State.Pose.Position);
+            foreach (string part in new[] { "Camera", "IRSensor:Front", "IRSensor:Back", "Battery", "Arm" })
+                Assert.Same(mobileBase, robot["Second CoroBot:" + part].Parent);
+            // Of the services it creates, only QuaveZa's code exists so far; the simulated ones are not in this node,
+            // so their creation faults and the code replies with its fault.
+            QueryResponseType quaveza = (QueryResponseType)Simulation.Call(_node.DirectoryPort,
+                new Query(new QueryRequestType(new ServiceInfoType("http://www.norvovo.com/2007/05/quaveza.html"))));
+            Assert.Single(quaveza.RecordList);
+            Assert.Equal("Error constructing simulated robot", Assert.IsType<Fault>(reply).Reason[0].Value);
+        }
+
+        [Fact]
+        public void GetGivesTheStatesOfBothServices()
+        {
+            corobotsim.CoroBotSimState sim = (corobotsim.CoroBotSimState)Simulation.Call(Simulation.Forwarder<corobotsim.CoroBotSimOperations>("/CoroBotSim"), new corobotsim.Get());
+            // It names the robot inserted last.
+            Simulation.Inserted(sim.Name + ":MobileBase");
+            Assert.IsType<ClassPackEnvironmentState>(Simulation.Call(Simulation.Forwarder<ClassPackEnvironmentOperations>("/classpackenvironment"), new Get()));
+        }
+    }
+}
