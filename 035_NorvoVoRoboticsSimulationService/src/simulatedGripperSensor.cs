@@ -6,6 +6,7 @@ using Microsoft.Ccr.Core;
 using Microsoft.Dss.Core.Attributes;
 using Microsoft.Dss.Core.DsspHttp;
 using Microsoft.Dss.ServiceModel.Dssp;
+using Microsoft.Dss.ServiceModel.DsspServiceBase;
 using W3C.Soap;
 using submgr = Microsoft.Dss.Services.SubscriptionManager;
 using proxy = NorvoVo.Robotics.Services.CoroBotGripperSensor.Proxy;

@@ -55,7 +55,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotIR
 
         [Partner("SubMgr",
             Contract = submgr.Contract.Identifier,
-            CreationPolicy = PartnerCreationPolicy.UseExistingOrCreate)]
+            CreationPolicy = PartnerCreationPolicy.CreateAlways)]
         private SubscriptionManagerProxy.SubscriptionManagerPort _submgrPort =
                     new SubscriptionManagerProxy.SubscriptionManagerPort();
 
@@ -195,9 +195,9 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotIR
                                                ),
                                            new ExclusiveReceiverGroup
                                                (
-                                                    Arbiter.Receive(true, _frontIRNotify,
+                                                    Arbiter.Receive<SimulatedIRProxy.Replace>(true, _frontIRNotify,
                                                            FrontIRNotificationHandler),
-                                                    Arbiter.Receive(true, _backIRNotify,
+                                                    Arbiter.Receive<SimulatedIRProxy.Replace>(true, _backIRNotify,
                                                            BackIRNotificationHandler)),
 
                                            new ConcurrentReceiverGroup

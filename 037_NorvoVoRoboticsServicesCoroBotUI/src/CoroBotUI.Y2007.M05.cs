@@ -16,7 +16,6 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
     using NorvoVo.Robotics.Services.QuaveZa.Proxy;
     using NorvoVo.Robotics.Services.CoroBotGripperSensor.Proxy;
     using NorvoVo.Robotics.Services.CoroBotArm.Proxy;
-    using mh = Microsoft.Dss.Services.CoroBotUIPanels.mh;
     
     public partial class CoroBotUIService : DsspServiceBase {
         /// <summary>
@@ -82,7 +81,9 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
         /// in milliseconds. The script must contain a DELAY on every path, or this loop never ends.
         /// </summary>
         private void DemoTimerHandler(DateTime signal) {
-            
+            // A tick still pending when the demo is turned off runs nothing.
+            if (!_state.DemoOperating)
+                return;
             bool commandProcessed = false;
             int iDelayForNextTimerTicks = 1000;
             double iNewWristRotationTarget = 0.0;

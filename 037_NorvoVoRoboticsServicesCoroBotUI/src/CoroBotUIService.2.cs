@@ -53,7 +53,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                     Arbiter.ReceiveWithIterator<OnGripperMove>(true, _eventsPort, OnGripperMoveHandler),
                     Arbiter.ReceiveWithIterator<OnDemoModeToggled>(true, _eventsPort, OnDemoModeToggledHandler),
                     Arbiter.ReceiveWithIterator<OnDriveMove>(true, _eventsPort, OnDriveMoveHandler),
-                    Arbiter.ReceiveWithIterator<OnVideoDeviceChanged>(true, _eventsPort, OnVideoDeviceChanged)
+                    Arbiter.ReceiveWithIterator<OnVideoDeviceChanged>(true, _eventsPort, OnVideoDeviceChangedHandler)
                     ),
                 new ConcurrentReceiverGroup(
                     Arbiter.Receive(true, _cameraTimerPort, CameraTimerHandler),
@@ -66,10 +66,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                     Arbiter.Receive(true, _cameraConnectTimerPort, CameraConnectTimerHandler),
                     // Joystick
                     Arbiter.ReceiveWithIterator<Microsoft.Robotics.Services.GameController.Proxy.Replace>(true, _gameControllerNotify, JoystickReplaceHandler),
-                    Arbiter.ReceiveWithIterator<UpdateAxes>(true, _gameControllerNotify, JoystickUpdateAxesHandler),
-                    Arbiter.ReceiveWithIterator<UpdateButtons>(true, _gameControllerNotify, JoystickUpdateButtonsHandler),
-                    Arbiter.ReceiveWithIterator<UpdatePovHats>(true, _gameControllerNotify, JoystickUpdatePovHatsHandler),
-                    Arbiter.ReceiveWithIterator<UpdateSliders>(true, _gameControllerNotify, JoystickUpdateSlidersHandler)
+                    Arbiter.ReceiveWithIterator<UpdateAxes>(true, _gameControllerNotify, UpdateAxesHandler),
+                    Arbiter.ReceiveWithIterator<UpdateButtons>(true, _gameControllerNotify, UpdateButtonsHandler),
+                    Arbiter.ReceiveWithIterator<UpdatePovHats>(true, _gameControllerNotify, UpdatePovHatsHandler),
+                    Arbiter.ReceiveWithIterator<UpdateSliders>(true, _gameControllerNotify, UpdateSlidersHandler)
                     )));
 
             // The form gets _eventsPort, so it must be created after the interleave above is

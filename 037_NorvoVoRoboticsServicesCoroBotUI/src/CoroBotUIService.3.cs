@@ -4,15 +4,6 @@ using Microsoft.Dss.Core.Attributes;
 using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.ServiceModel.DsspServiceBase;
 
-using GameController = NorvoVo.Robotics.Services.GameController.Proxy;
-using CoroBotDrive = NorvoVo.Robotics.Services.CoroBotDrive.Proxy;
-using CoroBotCamera = NorvoVo.Robotics.Services.CoroBotCamera.Proxy;
-using CoroBotIR = NorvoVo.Robotics.Services.CoroBotIR.Proxy;
-using CoroBotBattery = NorvoVo.Robotics.Services.CoroBotBattery.Proxy;
-using QuaveZa = NorvoVo.Robotics.Services.QuaveZa.Proxy;
-using CoroBotArm = NorvoVo.Robotics.Services.CoroBotArm.Proxy;
-using CoroBotGripperSensor = NorvoVo.Robotics.Services.CoroBotGripperSensor.Proxy;
-
 using W3C.Soap;
 using System.Security.Permissions;
 using System.Security.Policy;
@@ -24,6 +15,15 @@ using System.Windows.Forms;
 
 namespace NorvoVo.Robotics.Services.CoroBotUI
 {
+    // Inside the namespace, so that these names mean the proxies and not the services' namespaces.
+    using CoroBotDrive = NorvoVo.Robotics.Services.CoroBotDrive.Proxy;
+    using CoroBotCamera = NorvoVo.Robotics.Services.CoroBotCamera.Proxy;
+    using CoroBotIR = NorvoVo.Robotics.Services.CoroBotIR.Proxy;
+    using CoroBotBattery = NorvoVo.Robotics.Services.CoroBotBattery.Proxy;
+    using QuaveZa = NorvoVo.Robotics.Services.QuaveZa.Proxy;
+    using CoroBotArm = NorvoVo.Robotics.Services.CoroBotArm.Proxy;
+    using CoroBotGripperSensor = NorvoVo.Robotics.Services.CoroBotGripperSensor.Proxy;
+
     public partial class CoroBotUIService : DsspServiceBase
     {
         void NotifyGripperForceUpdateHandler(CoroBotGripperSensor.Replace repl)
@@ -46,6 +46,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                 // rather than done on the CCR thread that received the notification.
                 WinFormsServicePort.FormInvoke(delegate()
                 {
+                    m_mainUIForm.UpdateGripperForce(repl.Body.GripperForce);
                 });
             }
         }
@@ -64,6 +65,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
             
 				WinFormsServicePort.FormInvoke(delegate()
 				{
+					m_mainUIForm.UpdateArmJoints(updateJoints.Body.ShoulderPitch, updateJoints.Body.ElbowPitch, updateJoints.Body.WristRoll, updateJoints.Body.GripperWidth);
 				});
 			}
 		}
@@ -82,6 +84,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
                 WinFormsServicePort.FormInvoke(delegate()
                 {
+                    m_mainUIForm.UpdateIRs(update.Body.LastFrontRange, update.Body.LastBackRange);
                 });
             }
         }
@@ -100,6 +103,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
                 WinFormsServicePort.FormInvoke(delegate()
                 {
+                    m_mainUIForm.UpdateBattery(replace.Body.Voltage);
                 });
             }
         }
@@ -137,19 +141,13 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
                     // An empty record list means the service is not registered yet. Nothing is
                     // assigned, so the next tick tries again.
-                    if (0 < response.RecordList.Length)
+                    if (0 < response.RecordList.Length && _drivePort == null)
                     {
-
-
                         // Only the first matching record is used. Any other instances registered
                         // under the same contract are ignored.
-                        DsspPartner partner = response.RecordList[0].Partner;
-                        partner.Role = CoroBotDrive.Contract.Identifier;                        
-
-                        // Assigning this field is what ends the retries for the drive, because the
-                        // guard above tests it for null.
-                        _drivePort = ServiceForwarder<CoroBotDrive.CoroBotDriveOperations>(response.RecordList[0].Service);
-
+                        // The handler assigns the port, which ends the retries for the drive, because
+                        // the guard above tests it for null.
+                        DriveQueryResponseHandler(response);
 
                     }
                 },
@@ -182,15 +180,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 				delegate(QueryResponseType response)
 				{
 
-					if (0 < response.RecordList.Length)
+					if (0 < response.RecordList.Length && _armPort == null)
 					{
 
-
-						DsspPartner partner = response.RecordList[0].Partner;
-						partner.Role = CoroBotArm.Contract.Identifier;
-
-						_armPort = ServiceForwarder<CoroBotArm.CoroBotArmOperations>(response.RecordList[0].Service);
-
+						ArmQueryResponseHandler(response);
 
 					}
 				},
@@ -225,15 +218,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 				delegate(QueryResponseType response)
 				{
 
-					if (0 < response.RecordList.Length)
+					if (0 < response.RecordList.Length && _ikarmPort == null)
 					{
 
-
-						DsspPartner partner = response.RecordList[0].Partner;
-						partner.Role = QuaveZa.Contract.Identifier;
-
-						_ikarmPort = ServiceForwarder<QuaveZa.QuaveZaOperations>(response.RecordList[0].Service);
-
+						IKArmQueryResponseHandler(response);
 					}
 				},
 				delegate(W3C.Soap.Fault fault)
@@ -266,15 +254,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                 delegate(QueryResponseType response)
                 {
 
-                    if (0 < response.RecordList.Length)
+                    if (0 < response.RecordList.Length && _irPort == null)
                     {
 
-
-                        DsspPartner partner = response.RecordList[0].Partner;
-                        partner.Role = CoroBotIR.Contract.Identifier;
-                        
-                        _irPort = ServiceForwarder<CoroBotIR.CoroBotIROperations>(response.RecordList[0].Service);
-
+                        ConnectToIRService(response);
                         
                     }
                 },
@@ -309,15 +292,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                 delegate(QueryResponseType response)
                 {
 
-                    if (0 < response.RecordList.Length)
+                    if (0 < response.RecordList.Length && _battPort == null)
                     {
 
-
-                        DsspPartner partner = response.RecordList[0].Partner;
-                        partner.Role = CoroBotBattery.Contract.Identifier;
-
-                        _battPort = ServiceForwarder<CoroBotBattery.CoroBotBatteryOperations>(response.RecordList[0].Service);
-
+                        ConnectToBatteryService(response);
 
                     }
                 },
@@ -352,15 +330,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 				delegate(QueryResponseType response)
 				{
 
-					if (0 < response.RecordList.Length)
+					if (0 < response.RecordList.Length && _gripForcePort == null)
 					{
 
-
-						DsspPartner partner = response.RecordList[0].Partner;
-						partner.Role = CoroBotGripperSensor.Contract.Identifier;
-						
-						_gripForcePort = ServiceForwarder<CoroBotGripperSensor.CoroBotGripperSensorOperations>(response.RecordList[0].Service);
-						
+						ConnectToGripForceService(response);
 						
 					}
 				},
@@ -396,14 +369,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                 delegate(QueryResponseType response)
                 {
 
-                    if (0 < response.RecordList.Length)
+                    if (0 < response.RecordList.Length && _cameraPort == null)
                     {
 
-
-                        DsspPartner partner = response.RecordList[0].Partner;
-                        partner.Role = CoroBotCamera.Contract.Identifier;
-                        
-                        _cameraPort = ServiceForwarder<CoroBotCamera.CoroBotCameraOperations>(response.RecordList[0].Service);
+                        ConnectToCameraService(response);
                     }
                 },
                 delegate(W3C.Soap.Fault fault)

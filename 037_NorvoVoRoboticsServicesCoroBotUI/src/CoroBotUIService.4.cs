@@ -35,16 +35,16 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
             // Update the display but not too often!
             if (_cameraPort != null)
             {
-                // The camera is polled with a Get on each timer tick; both the returned state and
-                // any fault are ignored.
+                // The camera is polled with a Get on each timer tick; the frame is shown, and either
+                // answer arms the next tick.
                 NorvoVo.Robotics.Services.CoroBotCamera.Proxy.Get cameraGetRequest = new NorvoVo.Robotics.Services.CoroBotCamera.Proxy.Get(new GetRequestType());
                 _cameraPort.Post(cameraGetRequest);
                 // The Choice takes whichever of state or fault arrives first, which keeps the
                 // response port from holding unhandled messages.
                 base.Activate(Arbiter.Choice(
                     cameraGetRequest.ResponsePort,
-                    delegate(NorvoVo.Robotics.Services.CoroBotCamera.Proxy.CoroBotCameraState cameraState) {},
-                    delegate(Fault f) { }
+                    RequestSnapshotSuccess,
+                    RequestSnapshotFail
                 ));
             }
         }
@@ -54,6 +54,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
         /// Handles unsubscribing from partner services and shuts down service
         /// </summary>
         /// <param name="drop"></param>
+        [ServiceHandler(ServiceHandlerBehavior.Teardown)]
         private void DropHandler(DsspDefaultDrop drop)
         {
             /// close dev studio form
@@ -234,8 +235,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                     _state.LastSetMotorSequenceNumber = driveState.InSequenceNumber;
                     // The user may have asked to disconnect while the Get was in flight; the drive
                     // connection is then dropped instead of being shown as connected.
-                    if (m_mainUIForm.connectionState == MainUI.ConnectionState.Disconnected ||
-                        m_mainUIForm.connectionState == MainUI.ConnectionState.Disconnecting)
+                    if (m_mainUIForm.connectionState == MainUI.ConnectionState.UI_DISCONNECTED ||
+                        m_mainUIForm.connectionState == MainUI.ConnectionState.UI_DISCONNECTING)
                     {
                         SpawnIterator<OnDisconnect>(null, DisconnectFromDriveService);
                     }
@@ -265,20 +266,13 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
         {
         }
 
-        private void DriveConnectTimerHandler(DateTime ps)
-        {
-            // Forwards the tick to the drive connect port, whose receiver performs the actual
-            // connection attempt.
-            _driveConnectTimerPort.Post(ps);
-        }
-
         private void SuccessfulDriveGet(drive.CoroBotDriveState driveState)
         {
             LogInfo("Opened Drive successfully.");
             _state.LastSetMotorSequenceNumber = driveState.InSequenceNumber;
             // Same disconnect-race check as in DriveQueryResponseHandler.
-            if (m_mainUIForm.connectionState == MainUI.ConnectionState.Disconnected ||
-                m_mainUIForm.connectionState == MainUI.ConnectionState.Disconnecting)
+            if (m_mainUIForm.connectionState == MainUI.ConnectionState.UI_DISCONNECTED ||
+                m_mainUIForm.connectionState == MainUI.ConnectionState.UI_DISCONNECTING)
             {
                 SpawnIterator<OnDisconnect>(null, DisconnectFromDriveService);
             }
@@ -347,13 +341,6 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
         {
         }
 
-        private void ArmConnectTimerHandler(DateTime ps)
-        {
-            // Forwards the tick to the arm connect port, whose receiver performs the actual
-            // connection attempt.
-            _armConnectTimerPort.Post(ps);
-        }
-
         private void ArmNotifySuccess(Microsoft.Dss.ServiceModel.Dssp.SubscribeResponseType resp)
         {
             LogInfo("Subscribed to Arm service successfully");
@@ -368,8 +355,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
             }
             // The user may have disconnected while the subscription was pending; in that case the
             // new connection is torn down at once instead of enabling the arm display.
-            if (m_mainUIForm.connectionState == MainUI.ConnectionState.Disconnected ||
-                m_mainUIForm.connectionState == MainUI.ConnectionState.Disconnecting)
+            if (m_mainUIForm.connectionState == MainUI.ConnectionState.UI_DISCONNECTED ||
+                m_mainUIForm.connectionState == MainUI.ConnectionState.UI_DISCONNECTING)
             {
                 SpawnIterator<OnDisconnect>(null, DisconnectFromArmService);
             }
@@ -423,8 +410,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                     _state.LastIKArmMoveSequenceNumber = ikarmState.InSequenceNumber;
                     // A disconnect requested while the Get was pending wins over displaying the IK
                     // arm as connected.
-                    if (m_mainUIForm.connectionState == MainUI.ConnectionState.Disconnected ||
-                        m_mainUIForm.connectionState == MainUI.ConnectionState.Disconnecting)
+                    if (m_mainUIForm.connectionState == MainUI.ConnectionState.UI_DISCONNECTED ||
+                        m_mainUIForm.connectionState == MainUI.ConnectionState.UI_DISCONNECTING)
                     {
                         SpawnIterator<OnDisconnect>(null, DisconnectFromIKArmService);
                     }
@@ -462,8 +449,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
             LogInfo("Opened IK arm successfully.");
             _state.LastIKArmMoveSequenceNumber = ikarmState.InSequenceNumber;
             // Same disconnect-race check as in IKArmQueryResponseHandler.
-            if (m_mainUIForm.connectionState == MainUI.ConnectionState.Disconnected ||
-                m_mainUIForm.connectionState == MainUI.ConnectionState.Disconnecting)
+            if (m_mainUIForm.connectionState == MainUI.ConnectionState.UI_DISCONNECTED ||
+                m_mainUIForm.connectionState == MainUI.ConnectionState.UI_DISCONNECTING)
             {
                 SpawnIterator<OnDisconnect>(null, DisconnectFromIKArmService);
             }

@@ -62,7 +62,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                         if (!irNotifyReceiving)
                         {
                             irNotifyReceiving = true;
-                            Activate(Arbiter.Receive(true,
+                            Activate(Arbiter.Receive<irsensor.Replace>(true,
                                 _irNotify,
                                 NotifyIRUpdateHandler));
                         }
@@ -70,7 +70,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                         // The operator may have disconnected while the subscribe request was
                         // pending. In that case the new subscription is dropped at once rather
                         // than shown as connected.
-                        if ((m_mainUIForm.connectionState == MainUI.ConnectionState.Connecting) || (m_mainUIForm.connectionState == MainUI.ConnectionState.Connected))
+                        if ((m_mainUIForm.connectionState == MainUI.ConnectionState.UI_CONNECTING) || (m_mainUIForm.connectionState == MainUI.ConnectionState.UI_CONNECTED))
                         {
                             // Subscribe responses arrive on a CCR thread, and form controls may
                             // only be touched on the UI thread, so the update goes through
@@ -139,18 +139,19 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                         if (!battNotifyReceiving)
                         {
                             battNotifyReceiving = true;
-                            Activate(Arbiter.Receive(true,
+                            Activate(Arbiter.Receive<batterysensor.Replace>(true,
                                 _battNotify,
                                 NotifyBattUpdateHandler));
                         }
 
                         // If the operator has disconnected while subscribing, the battery
                         // subscription is undone instead of shown.
-                        if ((m_mainUIForm.connectionState == MainUI.ConnectionState.Connecting) || (m_mainUIForm.connectionState == MainUI.ConnectionState.Connected))
+                        if ((m_mainUIForm.connectionState == MainUI.ConnectionState.UI_CONNECTING) || (m_mainUIForm.connectionState == MainUI.ConnectionState.UI_CONNECTED))
                         {
                             WinFormsServicePort.FormInvoke(
                                 delegate()
                                 {
+                                    m_mainUIForm.EnableBatteryDisplay(true);
                                     m_mainUIForm.SetBatteryServiceConnected(true);
                                 });
                         }
@@ -208,21 +209,20 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                         if (!gripForceNotifyReceiving)
                         {
                             gripForceNotifyReceiving = true;
-                            Activate(Arbiter.Receive(true,
+                            Activate(Arbiter.Receive<gripperforcesensor.Replace>(true,
                                 _gripForceNotify,
                                 NotifyGripperForceUpdateHandler));
                         }
 
                         // If the operator has disconnected while subscribing, the grip force
                         // subscription is undone instead of shown.
-                        if ((m_mainUIForm.connectionState == MainUI.ConnectionState.Connecting) || (m_mainUIForm.connectionState == MainUI.ConnectionState.Connected))
+                        if ((m_mainUIForm.connectionState == MainUI.ConnectionState.UI_CONNECTING) || (m_mainUIForm.connectionState == MainUI.ConnectionState.UI_CONNECTED))
                         {
                             WinFormsServicePort.FormInvoke(
                                 delegate()
                                 {
-                                    // Only the gripper display is enabled on subscribe. The
-                                    // gripper connection indicator is not set here.
                                     m_mainUIForm.EnableGripperSensorDisplay(true);
+                                    m_mainUIForm.SetGripperServiceConnected(true);
                                 });
                         }
                         else

@@ -71,10 +71,9 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
             if( onDemoModeToggled.DemoScript != null && onDemoModeToggled.DemoScript.Trim() != "" )
             {
                 _strDemoScript = onDemoModeToggled.DemoScript;
-                // The script is split on spaces and carriage returns only. A line break of "\r\n"
-                // leaves a '\n' at the front of the next token, and repeated separators give empty
-                // tokens.
-                _strParsedScript = _strDemoScript.Split( new char[] { ' ', '\r' } );
+                // The script is split on blanks and line breaks, so it may take several lines of
+                // the script box; repeated separators give no empty tokens.
+                _strParsedScript = _strDemoScript.Split( new char[] { ' ', '\r', '\n', '\t' }, StringSplitOptions.RemoveEmptyEntries );
                 _iScriptReadPointer = 0;
             }
             if( onDemoModeToggled.DemoModeEnabled )

@@ -232,7 +232,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
             // The maximum gripper opening, based on the gripper mechanism:
             double gripperRange = 1.3;
             // 1.3 inches times 0.0254 gives a maximum gripper width of 0.03302 metres.
-            double inchesToMeters = 2.54 * .01;
+            double inchesToMeters = 0.0254; // 2.54 * .01 would round the width above the arm's limit
             double gripperWidth = gripperRange * inchesToMeters;
 
             // Slider range -1000..1000 maps linearly onto 0..gripperWidth: -1000 gives 0, 0 gives
@@ -371,12 +371,13 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
         }
 
         /// <summary>
-        /// Handles the event indicating a disconnected drive service
+        /// Disconnects from the drive service (on the user's disconnect, or when it answers after one)
         /// </summary>
-        private IEnumerator<ITask> DriveDisconnectHandler(ui.DriveDisconnect DriveDisconnect)
+        private IEnumerator<ITask> DisconnectFromDriveService(ui.OnDisconnect onDisconnect)
         {
             // Clearing the port makes every later drive command a no-op until a new connection is
-            // made.
+            // made; the resend timer stops with it.
+            _driveTimer.Stop();
             if (_drivePort != null)
             {
                 _drivePort = null;

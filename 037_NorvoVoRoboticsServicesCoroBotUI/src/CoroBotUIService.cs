@@ -20,8 +20,6 @@ using NorvoVo.Robotics.Services.CoroBotDrive.Proxy;
 using NorvoVo.Robotics.Services.CoroBotCamera.Proxy;
 
 using NorvoVo.Robotics.Services.CoroBotIR.Proxy;
-using IRCONST = NorvoVo.Robotics.Services.CoroBotIR.Proxy.IROperationConst;
-using MP_STATE = NorvoVo.Robotics.Services.CoroBotUIPanels.MainUI.MAIN_PANEL_STATE;
 
 using NorvoVo.Robotics.Services.CoroBotBattery.Proxy;
 
@@ -40,9 +38,6 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
     /// The service orchestrating communciation between the .NET form UI and the joystick and robot services for the CoroBot.
     /// Provides a GUI to control the CoroBot
     ///</summary>
-    [DisplayName("CoroBot OCU")]
-    [Description("The service orchestrating communciation between the .NET form UI and the joystick and robot services for the CoroBot.")]
-    [Contract("http://www.norvovo.com/2007/05/corobotui.html")]
     public partial class CoroBotUIService : DsspServiceBase
     {
         /// <summary>

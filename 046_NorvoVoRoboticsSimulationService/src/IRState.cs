@@ -11,7 +11,7 @@ using Microsoft.Robotics.PhysicalModel.Proxy;
 
 namespace NorvoVo.Robotics.Simulation.Services.SimulatedIR.Proxy
 {
-    [XmlRoot("IRState", Namespace = ("http://www.norvovo.example/2007/09/simulatedir.html"))]
+    [XmlRoot("IRState", Namespace = ("http://www.norvovo.com/2007/09/simulatedir.html"))]
     [DataContract]
     public class IRState : ICloneable, IDssSerializable
     {

@@ -362,6 +362,7 @@ namespace Microsoft.Dss.ServiceModel.Dssp
     public interface ISubscribe
     {
         IPort NotificationPort { get; set; }
+        Port<Shutdown> NotificationShutdownPort { get; set; }
     }
 
     public class Subscribe<TBody, TResponse> : DsspOperation<TBody, TResponse>, ISubscribe where TResponse : IPortSet, new()
@@ -370,6 +371,8 @@ namespace Microsoft.Dss.ServiceModel.Dssp
         public Subscribe(TBody body) : base(body) { }
         public Subscribe(TBody body, TResponse responsePort) : base(body, responsePort) { }
         public IPort NotificationPort { get; set; }
+        /// <summary>A Shutdown posted here ends the subscription: its notifications go nowhere any more.</summary>
+        public Port<Shutdown> NotificationShutdownPort { get; set; }
     }
 
     public class ReliableSubscribe<TBody, TResponse> : Subscribe<TBody, TResponse> where TResponse : IPortSet, new()

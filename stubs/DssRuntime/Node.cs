@@ -75,6 +75,8 @@ namespace Microsoft.Dss.Hosting
             _instance = node;
             Arbiter.Receive<Create>(true, node.ConstructorPort, node.CreateHandler).Run(null);
             Arbiter.Receive<Query>(true, node.DirectoryPort, node.QueryHandler).Run(null);
+            // The directory is a service of the node too, so that a forwarder to its URI reaches it.
+            node._records.Add(new ServiceRecord { Path = "/directory", Contract = "http://schemas.microsoft.com/xw/2004/10/directory.html", Port = node.DirectoryPort });
             node.LoadAssemblies(assemblyFolder);
             node.StartHttp();
             return node;
@@ -380,6 +382,8 @@ namespace Microsoft.Dss.Hosting
             {
                 foreach (ServiceRecord record in _records)
                 {
+                    if (record.Service != null && !record.Service.InDirectory)
+                        continue;
                     if (wanted != null && wanted.Contract != null && wanted.Contract != record.Contract)
                         continue;
                     if (wanted != null && wanted.Service != null && Resolve(wanted.Service) != record)
@@ -420,6 +424,9 @@ namespace Microsoft.Dss.Hosting
                     request.Subscriber = BaseUri + "/notifications/" + Guid.NewGuid().ToString("N");
                     lock (_lock)
                         _notificationPorts[request.Subscriber] = subscribe.NotificationPort;
+                    string subscriber = request.Subscriber;
+                    if (subscribe.NotificationShutdownPort != null)
+                        Arbiter.Receive<Shutdown>(false, subscribe.NotificationShutdownPort, delegate { lock (_lock) _notificationPorts.Remove(subscriber); }).Run(null);
                 }
             }
             ServiceRecord record = Resolve(uri);

@@ -28,6 +28,7 @@ namespace Microsoft.Robotics.Services.Motor.Proxy
     public class WheeledMotorState
     {
         [DataMember] public double WheelSpeed { get; set; }
+        [DataMember] public double Radius { get; set; }
         [DataMember] public MotorState MotorState { get; set; }
     }
 }
@@ -57,6 +58,7 @@ namespace Microsoft.Robotics.Services.Drive.Proxy
         [DataMember] public DateTime TimeStamp { get; set; }
         [DataMember] public bool IsEnabled { get; set; }
         [DataMember] public DriveState DriveState { get; set; }
+        [DataMember] public double DistanceBetweenWheels { get; set; }
         [DataMember] public WheeledMotorState LeftWheel { get; set; }
         [DataMember] public WheeledMotorState RightWheel { get; set; }
     }
@@ -108,7 +110,7 @@ namespace Microsoft.Robotics.Services.Drive.Proxy
     {
     }
 
-    public class DriveOperations : PortSet<DsspDefaultLookup, DsspDefaultDrop, Get, HttpGet, Update, Subscribe, ReliableSubscribe,
+    public class DriveOperations : PortSet<DsspDefaultLookup, DsspDefaultDrop, Get, HttpGet, HttpPost, Update, Subscribe, ReliableSubscribe,
         EnableDrive, SetDrivePower, SetDriveSpeed, RotateDegrees, DriveDistance, AllStop>
     {
     }

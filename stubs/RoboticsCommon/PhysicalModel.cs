@@ -245,7 +245,7 @@ namespace Microsoft.Robotics.PhysicalModel.Proxy
     }
 
     [DataContract]
-    public struct Pose
+    public partial struct Pose
     {
         public Pose(Vector3 position) { Position = position; Orientation = new Quaternion(0, 0, 0, 1); }
         public Pose(Vector3 position, Quaternion orientation) { Position = position; Orientation = orientation; }

@@ -1,8 +1,12 @@
 // Stand-in for the simulation engine's entities (Microsoft.Robotics.Simulation.Engine): the VisualEntity base
 // (state, children, physics body, deferred tasks, Initialize/Update/Render) and the entity types the project's
-// code constructs, with the type conversions they use. Nothing is rendered: Render does nothing and the render
-// settings (meshes, textures, colours, camera and light values) are only held. Only the members the code uses.
+// code constructs, with the type conversions they use. Nothing is rendered: Render does nothing, a camera's captured
+// frame is a plain image, and the render settings (meshes, textures, colours, camera and light values) are only held.
+// Only the members the code uses.
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using Microsoft.Ccr.Core;
 using Microsoft.Dss.Core.Attributes;
 using Microsoft.Robotics.PhysicalModel;
@@ -250,6 +254,31 @@ namespace Microsoft.Robotics.Simulation.Engine
         /// <summary>The near clipping plane, in meters.</summary>
         public float Near { get; set; }
         public bool IsRealTimeCamera { get; set; }
+
+        /// <summary>The view's width and height in pixels.</summary>
+        public int ViewSizeX
+        {
+            get { return _viewSizeX; }
+        }
+
+        public int ViewSizeY
+        {
+            get { return _viewSizeY; }
+        }
+
+        /// <summary>Captures the camera's view, encoded in the format; the frame arrives on the port. Nothing is
+        /// rendered: the frame is a plain image (grey) of the view's size.</summary>
+        public void CaptureScene(ImageFormat format, Port<byte[]> result)
+        {
+            using (Bitmap frame = new Bitmap(_viewSizeX, _viewSizeY))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (Graphics graphics = Graphics.FromImage(frame))
+                    graphics.Clear(Color.Gray);
+                frame.Save(stream, format);
+                result.Post(stream.ToArray());
+            }
+        }
     }
 
     [DataContract]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -183,6 +184,36 @@ namespace CoroBot.Simulation.Tests
             object result = wait(milliseconds);
             Assert.True(result != null, "no response");
             return result;
+        }
+
+        /// <summary>Posts a subscription whose notifications go to the port and returns its response.</summary>
+        public static object Subscribe(IPort port, DsspOperation subscribe, IPort notifications)
+        {
+            ((ISubscribe)subscribe).NotificationPort = notifications;
+            return Call(port, subscribe);
+        }
+
+        /// <summary>The next item of type T posted to a notification port.</summary>
+        public static T Next<T>(Port<T> port, int milliseconds = 5000)
+        {
+            T result = default(T);
+            ManualResetEvent done = new ManualResetEvent(false);
+            Arbiter.Receive(false, port, delegate(T item) { result = item; done.Set(); }).Run(null);
+            Assert.True(done.WaitOne(milliseconds), "no notification");
+            return result;
+        }
+
+        /// <summary>A service's page (GET), or its answer to a form (POST), as a browser gets it.</summary>
+        public static HttpResponseMessage Http(string path, string form = null)
+        {
+            using (HttpClient client = new HttpClient())
+            {
+                string uri = "http://127.0.0.1:" + Port + path;
+                HttpResponseMessage response = form == null ? client.GetAsync(uri).Result
+                    : client.PostAsync(uri, new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
+                Assert.True(response.IsSuccessStatusCode, "HTTP " + (int)response.StatusCode);
+                return response;
+            }
         }
 
         /// <summary>Keeps the console's lines (as well as writing them).</summary>

@@ -41,11 +41,27 @@ namespace CoroBot.Simulation.Tests
             Assert.Equal(new Vector3(2, 0.06f, 2), mobileBase.State.Pose.Position);
             foreach (string part in new[] { "Camera", "IRSensor:Front", "IRSensor:Back", "Battery", "Arm" })
                 Assert.Same(mobileBase, robot["Second CoroBot:" + part].Parent);
-            // Of the services it creates, only QuaveZa's code exists so far; the simulated ones are not in this node,
-            // so their creation faults and the code replies with its fault.
-            QueryResponseType quaveza = (QueryResponseType)Simulation.Call(_node.DirectoryPort,
-                new Query(new QueryRequestType(new ServiceInfoType("http://www.norvovo.com/2007/05/quaveza.html"))));
-            Assert.Single(quaveza.RecordList);
+            // The manifest's robot was built with all its services, and CoroBotSim replied with success; this one gets its
+            // simulated services too (they enter the directory once their entity is in: the drive, camera, battery, arm
+            // and gripper sensor, two IR sensors and the IR service that reads them), but QuaveZa runs once per node
+            // (one instance only), so its second creation faults and the code replies with its fault.
+            Assert.Contains(Simulation.Log(), line => line.Contains("/classpackenvironment: My CoroBot insterted successfully"));
+            Dictionary<string, int> services = new Dictionary<string, int>
+            {
+                { "http://www.norvovo.com/2007/09/corobotsimulateddrive.html", 2 },
+                { "http://www.norvovo.com/2006/09/corobotsimulatedcamera.html", 2 },
+                { "http://www.norvovo.com/2007/12/corobotsimulatedbattery.html", 2 },
+                { "http://www.norvovo.com/2008/01/corobotsimulatedarm.html", 2 },
+                { "http://www.norvovo.com/2008/01/corobotsimulatedgrippersensor.html", 2 },
+                { "http://www.norvovo.com/2007/09/simulatedir.html", 4 },
+                { "http://www.norvovo.com/2007/12/corobotsimulatedir.html", 2 },
+                { "http://www.norvovo.com/2007/05/quaveza.html", 1 },
+            };
+            foreach (KeyValuePair<string, int> service in services)
+            {
+                Simulation.WaitUntil(() => ((QueryResponseType)Simulation.Call(_node.DirectoryPort,
+                    new Query(new QueryRequestType(new ServiceInfoType(service.Key))))).RecordList.Length == service.Value);
+            }
             Assert.Equal("Error constructing simulated robot", Assert.IsType<Fault>(reply).Reason[0].Value);
         }
 

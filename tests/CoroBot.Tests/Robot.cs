@@ -85,11 +85,29 @@ namespace CoroBot.Tests
             SetDevices("encoder.10002 = 0", "encoder.10001 = 0", "interfacekit.10003 = 1", "sensor.0 = 700", "sensor.1 = 400", "sensor.2 = 400");
             DssNode node = DssNode.Start(Port, Path.GetDirectoryName(typeof(Robot).Assembly.Location));
             node.LoadManifest(Path.Combine(Top, "manifests", "robot.manifest.xml"));
+            // The control panel in the same node, as ./start panel runs it; its window needs a display.
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
+                Environment.SetEnvironmentVariable("DISPLAY", StartXvfb());
+            node.LoadManifest(Path.Combine(Top, "manifests", "panel.manifest.xml"));
             WaitUntil(() => DeviceLines().Any(l => l.Contains("QP 31")), 30000);
             // The services' start-up moves settle before the first test.
             int count = -1;
             WaitUntil(() => { Thread.Sleep(500); int now = DeviceLines().Length; bool quiet = now == count; count = now; return quiet; }, 30000);
             return node;
+        }
+
+        /// <summary>A display of its own for the test run's windows; its name (":N").</summary>
+        private static string StartXvfb()
+        {
+            ProcessStartInfo start = new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
+            Process xvfb = Process.Start(start);
+            xvfb.ErrorDataReceived += delegate { };
+            xvfb.BeginErrorReadLine();
+            AppDomain.CurrentDomain.ProcessExit += delegate { try { xvfb.Kill(); } catch (Exception) { } };
+            return ":" + xvfb.StandardOutput.ReadLine();
         }
 
         private static readonly List<KeyValuePair<string, string>> _devices = new List<KeyValuePair<string, string>>();

@@ -27,7 +27,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI.Proxy
         /// <summary>
         /// DSS Service Contract Identifier
         /// </summary>
-        public const String Identifier = "http://schemas.robotics.example/2007/05/corobotui.html";
+        public const String Identifier = "http://www.norvovo.com/2007/05/corobotui.html";
 
         /// <summary>
         /// The DSS service model defines the static contract of a service instance by specifying its contract identifier, and the set of
@@ -84,7 +84,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI.Proxy
 	/// <summary>
 	/// State
 	/// </summary>
-	[XmlRoot("CoroBotUIState", Namespace="http://schemas.robotics.example/2007/05/corobotui.html")]
+	[XmlRoot("CoroBotUIState", Namespace="http://www.norvovo.com/2007/05/corobotui.html")]
 	[DataContract()]
 	public class CoroBotUIState
 	    :System.ICloneable, IDssSerializable

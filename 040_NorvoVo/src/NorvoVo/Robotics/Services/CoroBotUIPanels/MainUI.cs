@@ -926,7 +926,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 
         public void EnableGripperSensorDisplay(bool bEnabled)
         {
-            GripperPanel.GripperServiceConnected = true;
+            GripperPanel.GripperServiceConnected = bEnabled;
         }
 		
 		public void SetBatteryServiceConnected(bool connected)

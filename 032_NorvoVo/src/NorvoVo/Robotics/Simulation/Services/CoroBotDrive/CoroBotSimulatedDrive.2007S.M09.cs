@@ -180,7 +180,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
 
             // Wait for the simulation entity before activating the operation handlers.
             Activate(Arbiter.Interleave(new TeardownReceiverGroup(
-            Arbiter.Receive<InsertSimulationEntity>(false, _notificationTarget, InsertEntityNotificationHandlerFirstTime), Arbiter.Receive<DsspDefaultDrop>(false, _msdrivePort, DefaultDropHandler)),
+            Arbiter.Receive<InsertSimulationEntity>(false, _notificationTarget, InsertEntityNotificationHandlerFirstTime), Arbiter.Receive<DsspDefaultDrop>(false, _mainPort, DefaultDropHandler)),
             new ExclusiveReceiverGroup( ),new ConcurrentReceiverGroup( )));
         }
 

@@ -1,0 +1,18 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- The simulated IR service's page: the front and back ranges and the other values of its state. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+  <xsl:output method="html"/>
+  <xsl:template match="/*">
+    <html>
+      <head><title>CoroBot Simulated IR</title></head>
+      <body>
+        <h1>CoroBot Simulated IR</h1>
+        <table>
+          <xsl:for-each select="*">
+            <tr><td><xsl:value-of select="local-name()"/></td><td><xsl:value-of select="."/></td></tr>
+          </xsl:for-each>
+        </table>
+      </body>
+    </html>
+  </xsl:template>
+</xsl:stylesheet>
