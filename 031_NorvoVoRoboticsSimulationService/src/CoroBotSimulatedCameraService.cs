@@ -140,6 +140,16 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotCamera
         }
 
         /// <summary>
+        /// The one device: the camera entity's view.
+        /// </summary>
+        [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        public IEnumerator<ITask> DeviceRequestHandler(camera.DeviceRequest request)
+        {
+            request.ResponsePort.Post(new camera.DeviceResponseMessage { Devices = new string[] { _state.DeviceName }, CurrentDevice = _state.DeviceName });
+            yield break;
+        }
+
+        /// <summary>
         /// The simulated camera's view is set by its entity, so the settings are acknowledged and kept as they are.
         /// </summary>
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]

@@ -24,7 +24,17 @@ namespace CoroBot.Simulation.Tests
     /// </summary>
     public static class Simulation
     {
-        public const int Port = 50124;
+        /// <summary>A free port, so that test runs side by side don't meet.</summary>
+        public static readonly int Port = FreePort();
+
+        private static int FreePort()
+        {
+            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
         private static readonly List<string> _log = new List<string>();
         private static DssNode _node;
 
