@@ -74,6 +74,9 @@ namespace Microsoft.Ccr.Core
     internal interface IForwardable
     {
         void SetForward(Action<object> forward);
+
+        /// <summary>Whether a receiver (a handler) is registered on the port.</summary>
+        bool Handled { get; }
     }
 
     public class Port<T> : IPort, IForwardable
@@ -88,6 +91,11 @@ namespace Microsoft.Ccr.Core
         void IForwardable.SetForward(Action<object> forward)
         {
             Forward = forward;
+        }
+
+        bool IForwardable.Handled
+        {
+            get { lock (_lock) return _receivers.Count > 0; }
         }
 
         public virtual void Post(T item)

@@ -607,7 +607,8 @@ namespace Microsoft.Dss.Hosting
                 else
                     operation = new HttpGet(new HttpGetRequestType(context));
                 Func<int, object> wait = Expect(operation.GetResponsePort());
-                if (!record.Port.TryPostUnknownType(operation))
+                IForwardable port = record.Port.Ports.OfType<IForwardable>().FirstOrDefault(p => p.GetType().GetGenericArguments()[0] == operation.GetType());
+                if (port == null || !port.Handled || !record.Port.TryPostUnknownType(operation))
                 {
                     Write(context, HttpStatusCode.MethodNotAllowed, "text/plain", "The service does not take " + operation.GetType().Name);
                     return;
