@@ -15,15 +15,15 @@ namespace CoroBot.Simulation.Tests
         {
             Simulation.Node.LoadManifest(Path.Combine(Simulation.Top, "manifests", "panel.manifest.xml"));
             MainUI form = null;
-            Simulation.WaitUntil(() => (form = Application.OpenForms.OfType<MainUI>().FirstOrDefault()) != null, 20000);
+            Host.WaitUntil(() => (form = Application.OpenForms.OfType<MainUI>().FirstOrDefault()) != null, 20000);
 
             form.Invoke((MethodInvoker)delegate { form.connectionState = MainUI.ConnectionState.UI_CONNECTING; });
             form.m_eventsPort.PostUnknownType(new OnConnect(form, "http://localhost:" + Simulation.Port + "/directory"));
-            Simulation.WaitUntil(() => form.connectionState == MainUI.ConnectionState.UI_CONNECTED, 20000);
+            Host.WaitUntil(() => form.connectionState == MainUI.ConnectionState.UI_CONNECTED, 20000);
 
             drive.CoroBotDriveOperations simulatedDrive = Simulation.Forwarder<drive.CoroBotDriveOperations>("/SimulatedCoroBotDrive");
             form.m_eventsPort.PostUnknownType(new OnDriveMove(form, 0.5, 0, true));
-            Simulation.WaitUntil(() => ((drive.CoroBotDriveState)Simulation.Receive(simulatedDrive.Get())).Translation == 0.5);
+            Host.WaitUntil(() => ((drive.CoroBotDriveState)Host.Receive(simulatedDrive.Get())).Translation == 0.5);
             form.m_eventsPort.PostUnknownType(new OnDriveMove(form, 0, 0, true));
         }
     }

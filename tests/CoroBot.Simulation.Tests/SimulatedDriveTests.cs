@@ -51,12 +51,12 @@ namespace CoroBot.Simulation.Tests
         private void Replace(double translation, double rotation)
         {
             drive.CoroBotDriveState body = new drive.CoroBotDriveState { Translation = translation, Rotation = rotation, DriveEnable = true, InSequenceNumber = -1 };
-            Assert.IsType<DefaultReplaceResponseType>(Simulation.Call(_drive, new drive.Replace(body)));
+            Assert.IsType<DefaultReplaceResponseType>(Host.Call(_drive, new drive.Replace(body)));
         }
 
         private void Generic(DsspOperation operation)
         {
-            Assert.IsType<DefaultUpdateResponseType>(Simulation.Call(_generic, operation, 10000));
+            Assert.IsType<DefaultUpdateResponseType>(Host.Call(_generic, operation, milliseconds: 10000));
         }
 
         /// <summary>Disables the generic drive: its control loop, which holds the wheels while enabled, ends at its next tick.</summary>
@@ -71,49 +71,49 @@ namespace CoroBot.Simulation.Tests
         {
             Disable();
             drive.CoroBotDriveOperations notifications = new drive.CoroBotDriveOperations();
-            Simulation.Subscribe(_drive, new drive.Subscribe(), notifications);
-            Simulation.Next<drive.Replace>(notifications);
+            Host.Call(_drive, new drive.Subscribe(), notifications);
+            Host.Next<drive.Replace>(notifications);
 
             // Full translation is a torque of 1 / 1.5, and the base turns a torque into an axle speed of minus ten
             // times it (forward): 0.6 gives -4 on every wheel.
             Replace(0.6, 0);
-            Assert.Equal(0.6, Simulation.Next<drive.Replace>(notifications).Body.Translation);
-            Simulation.WaitUntil(() => Turning(Left, -4) && Turning(Right, -4));
+            Assert.Equal(0.6, Host.Next<drive.Replace>(notifications).Body.Translation);
+            Host.WaitUntil(() => Turning(Left, -4) && Turning(Right, -4));
             // Translation 0.5 with rotation 0.5 turns only the right side, at 0.5 * sqrt(2) / 1.5.
             Replace(0.5, 0.5);
-            Simulation.WaitUntil(() => Turning(Left, 0) && Turning(Right, -10 * 0.5 * Math.Sqrt(2) / 1.5));
+            Host.WaitUntil(() => Turning(Left, 0) && Turning(Right, -10 * 0.5 * Math.Sqrt(2) / 1.5));
             Replace(0, 0);
-            Simulation.WaitUntil(() => Turning(Left, 0) && Turning(Right, 0));
-            Assert.Equal(0.0, ((drive.CoroBotDriveState)Simulation.Call(_drive, new drive.Get())).Translation);
+            Host.WaitUntil(() => Turning(Left, 0) && Turning(Right, 0));
+            Assert.Equal(0.0, ((drive.CoroBotDriveState)Host.Call(_drive, new drive.Get())).Translation);
         }
 
         [Fact]
         public void TheGenericDriveTakesPowerSpeedStopAndUpdate()
         {
             generic.DriveOperations notifications = new generic.DriveOperations();
-            Assert.IsType<SubscribeResponseType>(Simulation.Subscribe(_generic, new generic.Subscribe(), notifications));
-            Simulation.Next<generic.Update>(notifications);
+            Assert.IsType<SubscribeResponseType>(Host.Call(_generic, new generic.Subscribe(), notifications));
+            Host.Next<generic.Update>(notifications);
 
             Generic(new generic.EnableDrive(new generic.EnableDriveRequest(true)));
-            Assert.True(Simulation.Next<generic.Update>(notifications).Body.IsEnabled);
+            Assert.True(Host.Next<generic.Update>(notifications).Body.IsEnabled);
             // Raw power is the wheels' torque: forward on the left, backward on the right.
             Generic(new generic.SetDrivePower(new generic.SetDrivePowerRequest(0.3, -0.3)));
-            Assert.Equal(generic.DriveState.RawPowerBusy, Simulation.Next<generic.Update>(notifications).Body.DriveState);
-            Simulation.WaitUntil(() => Turning(Left, -3) && Turning(Right, 3));
+            Assert.Equal(generic.DriveState.RawPowerBusy, Host.Next<generic.Update>(notifications).Body.DriveState);
+            Host.WaitUntil(() => Turning(Left, -3) && Turning(Right, 3));
             // Speed (m/s) is held by the control loop: 0.2 m/s on wheels of 0.0548 m is an axle speed of about -3.65.
             Generic(new generic.SetDriveSpeed(new generic.SetDriveSpeedRequest { LeftWheelSpeed = 0.2, RightWheelSpeed = 0.2 }));
-            Simulation.WaitUntil(() => Turning(Left, -0.2 / WheelRadius) && Turning(Right, -0.2 / WheelRadius), 10000);
+            Host.WaitUntil(() => Turning(Left, -0.2 / WheelRadius) && Turning(Right, -0.2 / WheelRadius), 10000);
             // All stop holds the wheels where they are.
             Generic(new generic.AllStop());
-            Simulation.WaitUntil(() => Turning(Left, 0) && Turning(Right, 0));
-            Assert.Equal(generic.DriveState.Stopped, ((generic.DriveDifferentialTwoWheelState)Simulation.Call(_generic, new generic.Get())).DriveState);
+            Host.WaitUntil(() => Turning(Left, 0) && Turning(Right, 0));
+            Assert.Equal(generic.DriveState.Stopped, ((generic.DriveDifferentialTwoWheelState)Host.Call(_generic, new generic.Get())).DriveState);
 
             generic.DriveDifferentialTwoWheelState state = new generic.DriveDifferentialTwoWheelState { IsEnabled = true, DistanceBetweenWheels = 0.279,
                 LeftWheel = new motor.WheeledMotorState { Radius = WheelRadius, MotorState = new motor.MotorState() },
                 RightWheel = new motor.WheeledMotorState { Radius = WheelRadius, MotorState = new motor.MotorState() } };
             Generic(new generic.Update(state));
-            Simulation.WaitUntil(() => Simulation.Next<generic.Update>(notifications).Body == state);
-            Assert.Equal(WheelRadius, ((generic.DriveDifferentialTwoWheelState)Simulation.Call(_generic, new generic.Get())).RightWheel.Radius);
+            Host.WaitUntil(() => Host.Next<generic.Update>(notifications).Body == state);
+            Assert.Equal(WheelRadius, ((generic.DriveDifferentialTwoWheelState)Host.Call(_generic, new generic.Get())).RightWheel.Radius);
             Disable();
         }
 
@@ -151,25 +151,25 @@ namespace CoroBot.Simulation.Tests
         public void TheEncodersCountTicksFromTheWheelRotations()
         {
             Disable();
-            Simulation.WaitUntil(Stopped);
-            Assert.IsType<DefaultSubmitResponseType>(Simulation.Call(_encoders, new encoders.ResetEncoders(new encoders.ResetEncodersMessage())));
+            Host.WaitUntil(Stopped);
+            Assert.IsType<DefaultSubmitResponseType>(Host.Call(_encoders, new encoders.ResetEncoders(new encoders.ResetEncodersMessage())));
             Assert.Equal(0.0, _base.LeftFrontWheel.Rotations);
-            Assert.IsType<DefaultSubmitResponseType>(Simulation.Call(_encoders, new encoders.SetInterval(new encoders.SetIntervalMessage { NewInterval = 50 })));
+            Assert.IsType<DefaultSubmitResponseType>(Host.Call(_encoders, new encoders.SetInterval(new encoders.SetIntervalMessage { NewInterval = 50 })));
             encoders.CoroBotMotorEncodersOperations notifications = new encoders.CoroBotMotorEncodersOperations();
-            Simulation.Subscribe(_encoders, new encoders.Subscribe(), notifications);
-            Assert.Equal(50, Simulation.Next<encoders.Replace>(notifications).Body.UpdateInterval);
+            Host.Call(_encoders, new encoders.Subscribe(), notifications);
+            Assert.Equal(50, Host.Next<encoders.Replace>(notifications).Body.UpdateInterval);
 
             Replace(0.6, 0);
-            Simulation.WaitUntil(() => _base.LeftFrontWheel.Rotations > 0.5);
+            Host.WaitUntil(() => _base.LeftFrontWheel.Rotations > 0.5);
             Replace(0, 0);
-            Simulation.WaitUntil(Stopped);
+            Host.WaitUntil(Stopped);
             // 2496 ticks per turn; the distance is the turns times the wheel's circumference.
             double rotations = _base.LeftFrontWheel.Rotations;
             encoders.CoroBotMotorEncodersState state = null;
-            Simulation.WaitUntil(() => (state = Simulation.Next<encoders.Replace>(notifications).Body).LeftValue == (int)Math.Round(rotations * 2496));
+            Host.WaitUntil(() => (state = Host.Next<encoders.Replace>(notifications).Body).LeftValue == (int)Math.Round(rotations * 2496));
             Assert.Equal(rotations * 2 * Math.PI * WheelRadius, state.LeftDistance, 3);
             Assert.Equal(state.LeftValue, state.RightValue);
-            Simulation.Call(_encoders, new encoders.SetInterval(new encoders.SetIntervalMessage { NewInterval = 100 }));
+            Host.Call(_encoders, new encoders.SetInterval(new encoders.SetIntervalMessage { NewInterval = 100 }));
         }
     }
 }

@@ -24,21 +24,11 @@ namespace CoroBot.Simulation.Tests
     /// </summary>
     public static class Simulation
     {
-        /// <summary>A free port, so that test runs side by side don't meet.</summary>
-        public static readonly int Port = FreePort();
-
-        private static int FreePort()
-        {
-            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
+        public static readonly int Port = Host.FreePort();
         private static readonly List<string> _log = new List<string>();
         private static DssNode _node;
 
-        public static readonly string Top = FindTop();
+        public static readonly string Top = Host.FindTop();
 
         public static DssNode Node
         {
@@ -51,14 +41,6 @@ namespace CoroBot.Simulation.Tests
                     return _node;
                 }
             }
-        }
-
-        private static string FindTop()
-        {
-            string dir = Path.GetDirectoryName(typeof(Simulation).Assembly.Location);
-            while (!File.Exists(Path.Combine(dir, "Directory.Build.props")))
-                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            return dir;
         }
 
         private static DssNode Start()
@@ -75,26 +57,15 @@ namespace CoroBot.Simulation.Tests
             node.LoadManifest(Path.Combine(Top, "manifests", "simulation.manifest.xml"));
             // The environment logs CoroBotSim's reply to its InsertRobot once the arm, the last part, is in.
             Inserted("My CoroBot:Arm");
-            WaitUntil(() => Log().Any(line => line.Contains("/classpackenvironment") && (line.Contains("insterted") || line.Contains("simulated robot"))), 30000);
+            Host.WaitUntil(() => Log().Any(line => line.Contains("/classpackenvironment") && (line.Contains("insterted") || line.Contains("simulated robot"))), 30000);
             return node;
         }
 
-        /// <summary>Starts Xvfb on a free display (it names the display once it is ready) when no display is set.</summary>
+        /// <summary>Starts Xvfb on a free display when no display is set.</summary>
         private static void StartDisplay()
         {
-            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
-                return;
-            ProcessStartInfo start = new ProcessStartInfo("Xvfb", "-displayfd 1 -nolisten tcp");
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            start.RedirectStandardError = true;
-            Process xvfb = Process.Start(start);
-            xvfb.ErrorDataReceived += delegate { };
-            xvfb.BeginErrorReadLine();
-            AppDomain.CurrentDomain.ProcessExit += delegate { try { Process.Start("kill", xvfb.Id.ToString()).WaitForExit(); } catch (Exception) { } };
-            string display = xvfb.StandardOutput.ReadLine();
-            Assert.False(string.IsNullOrEmpty(display), "Xvfb did not start");
-            Environment.SetEnvironmentVariable("DISPLAY", ":" + display.Trim());
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY")))
+                Environment.SetEnvironmentVariable("DISPLAY", Host.StartXvfb());
         }
 
         /// <summary>The lines the node and its services have written to the console.</summary>
@@ -120,9 +91,9 @@ namespace CoroBot.Simulation.Tests
         public static Dictionary<string, VisualEntity> Inserted(params string[] names)
         {
             SimulationEnginePort notifications = new SimulationEnginePort();
-            Receive(SimulationEngine.GlobalInstancePort.Subscribe(names.Select(name => Partners.CreateEntityPartner("http://localhost/" + name)), notifications));
+            Host.Receive(SimulationEngine.GlobalInstancePort.Subscribe(names.Select(name => Partners.CreateEntityPartner("http://localhost/" + name)), notifications));
             Dictionary<string, VisualEntity> inserted = new Dictionary<string, VisualEntity>();
-            WaitUntil(() =>
+            Host.WaitUntil(() =>
             {
                 InsertSimulationEntity insert;
                 while (notifications.P0.Test(out insert))
@@ -145,7 +116,7 @@ namespace CoroBot.Simulation.Tests
         public static void Answer(string title, string entry, string button)
         {
             Form form = null;
-            WaitUntil(() => (form = OpenForm(title)) != null, 10000);
+            Host.WaitUntil(() => (form = OpenForm(title)) != null, 10000);
             form.Invoke((MethodInvoker)delegate
             {
                 if (entry != null)
@@ -166,64 +137,10 @@ namespace CoroBot.Simulation.Tests
             }
         }
 
-        public static void WaitUntil(Func<bool> condition, int milliseconds = 5000)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                Assert.True(watch.ElapsedMilliseconds < milliseconds, "timed out");
-                Thread.Sleep(20);
-            }
-        }
-
-        /// <summary>The first response on a port set, as the code's Choice would take it.</summary>
-        public static object Receive<T0, T1>(PortSet<T0, T1> port, int milliseconds = 5000)
-        {
-            object result = null;
-            ManualResetEvent done = new ManualResetEvent(false);
-            Arbiter.Choice(port, delegate(T0 a) { result = a; done.Set(); }, delegate(T1 b) { result = b; done.Set(); }).Run(null);
-            Assert.True(done.WaitOne(milliseconds), "no response");
-            return result;
-        }
-
-        /// <summary>Posts an operation and returns its response.</summary>
-        public static object Call(IPort port, DsspOperation operation, int milliseconds = 5000)
-        {
-            Func<int, object> wait = DssNode.Expect(operation.GetResponsePort());
-            port.PostUnknownType(operation);
-            object result = wait(milliseconds);
-            Assert.True(result != null, "no response");
-            return result;
-        }
-
-        /// <summary>Posts a subscription whose notifications go to the port and returns its response.</summary>
-        public static object Subscribe(IPort port, DsspOperation subscribe, IPort notifications)
-        {
-            ((ISubscribe)subscribe).NotificationPort = notifications;
-            return Call(port, subscribe);
-        }
-
-        /// <summary>The next item of type T posted to a notification port.</summary>
-        public static T Next<T>(Port<T> port, int milliseconds = 5000)
-        {
-            T result = default(T);
-            ManualResetEvent done = new ManualResetEvent(false);
-            Arbiter.Receive(false, port, delegate(T item) { result = item; done.Set(); }).Run(null);
-            Assert.True(done.WaitOne(milliseconds), "no notification");
-            return result;
-        }
-
         /// <summary>A service's page (GET), or its answer to a form (POST), as a browser gets it.</summary>
         public static HttpResponseMessage Http(string path, string form = null)
         {
-            using (HttpClient client = new HttpClient())
-            {
-                string uri = "http://127.0.0.1:" + Port + path;
-                HttpResponseMessage response = form == null ? client.GetAsync(uri).Result
-                    : client.PostAsync(uri, new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
-                Assert.True(response.IsSuccessStatusCode, "HTTP " + (int)response.StatusCode);
-                return response;
-            }
+            return Host.Http(Port, path, form);
         }
 
         /// <summary>Keeps the console's lines (as well as writing them).</summary>

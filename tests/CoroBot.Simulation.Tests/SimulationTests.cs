@@ -33,7 +33,7 @@ namespace CoroBot.Simulation.Tests
         public void InsertRobotBuildsTheRobotAndCreatesItsServices()
         {
             corobotsim.CoroBotSimOperations sim = Simulation.Forwarder<corobotsim.CoroBotSimOperations>("/CoroBotSim");
-            object reply = Simulation.Receive(sim.InsertRobot(new corobotsim.InsertRobotRequest(new Microsoft.Robotics.PhysicalModel.Proxy.Vector3(2, 0, 2), "Second CoroBot")), 30000);
+            object reply = Host.Receive(sim.InsertRobot(new corobotsim.InsertRobotRequest(new Microsoft.Robotics.PhysicalModel.Proxy.Vector3(2, 0, 2), "Second CoroBot")), 30000);
 
             Dictionary<string, VisualEntity> robot = Simulation.Inserted("Second CoroBot:MobileBase", "Second CoroBot:Camera",
                 "Second CoroBot:IRSensor:Front", "Second CoroBot:IRSensor:Back", "Second CoroBot:Battery", "Second CoroBot:Arm");
@@ -59,7 +59,7 @@ namespace CoroBot.Simulation.Tests
             };
             foreach (KeyValuePair<string, int> service in services)
             {
-                Simulation.WaitUntil(() => ((QueryResponseType)Simulation.Call(_node.DirectoryPort,
+                Host.WaitUntil(() => ((QueryResponseType)Host.Call(_node.DirectoryPort,
                     new Query(new QueryRequestType(new ServiceInfoType(service.Key))))).RecordList.Length == service.Value);
             }
             Assert.Equal("Error constructing simulated robot", Assert.IsType<Fault>(reply).Reason[0].Value);
@@ -68,10 +68,10 @@ namespace CoroBot.Simulation.Tests
         [Fact]
         public void GetGivesTheStatesOfBothServices()
         {
-            corobotsim.CoroBotSimState sim = (corobotsim.CoroBotSimState)Simulation.Call(Simulation.Forwarder<corobotsim.CoroBotSimOperations>("/CoroBotSim"), new corobotsim.Get());
+            corobotsim.CoroBotSimState sim = (corobotsim.CoroBotSimState)Host.Call(Simulation.Forwarder<corobotsim.CoroBotSimOperations>("/CoroBotSim"), new corobotsim.Get());
             // It names the robot inserted last.
             Simulation.Inserted(sim.Name + ":MobileBase");
-            Assert.IsType<ClassPackEnvironmentState>(Simulation.Call(Simulation.Forwarder<ClassPackEnvironmentOperations>("/classpackenvironment"), new Get()));
+            Assert.IsType<ClassPackEnvironmentState>(Host.Call(Simulation.Forwarder<ClassPackEnvironmentOperations>("/classpackenvironment"), new Get()));
         }
     }
 }

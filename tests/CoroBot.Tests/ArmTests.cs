@@ -24,21 +24,21 @@ namespace CoroBot.Tests
 
         private string[] Replace(arm.CoroBotArmState pose)
         {
-            return Robot.DeviceLinesDuring(() => Assert.IsType<DefaultReplaceResponseType>(Robot.Call(_arm, new arm.Replace(pose))));
+            return Robot.DeviceLinesDuring(() => Assert.IsType<DefaultReplaceResponseType>(Host.Call(_arm, new arm.Replace(pose))));
         }
 
         [Fact]
         public void ReplaceMovesTheFourServosInOneTimedMoveAndNotifies()
         {
             arm.CoroBotArmOperations notifications = new arm.CoroBotArmOperations();
-            Robot.Call(_arm, new arm.Subscribe(), notifications);
-            Robot.Next<arm.Replace>(notifications);
+            Host.Call(_arm, new arm.Subscribe(), notifications);
+            Host.Next<arm.Replace>(notifications);
 
             string[] sent = Replace(Pose(0, -Math.PI / 2, Math.PI / 2, 0.03302));
 
             Assert.Equal(new[] { "#4 P750 T100", "#5 P1750 T100", "#6 P2500 T100", "#7 P500 T100" }, sent.Select(l => l.Replace("SSC-32 received: ", "")));
-            Assert.Equal(-Math.PI / 2, Robot.Next<arm.Replace>(notifications).Body.ElbowPitch);
-            arm.CoroBotArmState state = (arm.CoroBotArmState)Robot.Call(_arm, new arm.Get());
+            Assert.Equal(-Math.PI / 2, Host.Next<arm.Replace>(notifications).Body.ElbowPitch);
+            arm.CoroBotArmState state = (arm.CoroBotArmState)Host.Call(_arm, new arm.Get());
             Assert.Equal(Math.PI / 2, state.WristRoll);
         }
 
@@ -48,7 +48,7 @@ namespace CoroBot.Tests
             Assert.Empty(Replace(Pose(-0.1, -1, 0, 0.01)));
             Assert.Empty(Replace(Pose(1, 0.1, 0, 0.01)));
             Assert.Empty(Replace(Pose(1, -1, 0, 0.04)));
-            int current = ((arm.CoroBotArmState)Robot.Call(_arm, new arm.Get())).InSequenceNumber;
+            int current = ((arm.CoroBotArmState)Host.Call(_arm, new arm.Get())).InSequenceNumber;
             Assert.Empty(Replace(Pose(1, -1, 0, 0.01, current)));
         }
 
@@ -63,15 +63,15 @@ namespace CoroBot.Tests
         [Fact]
         public void TheGenericArmNamesItsJointsAndNotifiesSubscribers()
         {
-            generic.ArticulatedArmState state = (generic.ArticulatedArmState)Robot.Call(_generic, new generic.Get());
+            generic.ArticulatedArmState state = (generic.ArticulatedArmState)Host.Call(_generic, new generic.Get());
             Assert.Equal(new[] { "Shoulder", "Elbow", "Wrist", "Gripper" }, state.Joints.Select(j => j.State.Name));
 
             generic.ArticulatedArmOperations notifications = new generic.ArticulatedArmOperations();
-            Assert.IsType<SubscribeResponseType>(Robot.Call(_generic, new generic.Subscribe(), notifications));
-            Assert.Equal(4, Robot.Next<generic.Replace>(notifications).Body.Joints.Count);
+            Assert.IsType<SubscribeResponseType>(Host.Call(_generic, new generic.Subscribe(), notifications));
+            Assert.Equal(4, Host.Next<generic.Replace>(notifications).Body.Joints.Count);
             generic.ArticulatedArmOperations reliable = new generic.ArticulatedArmOperations();
-            Assert.IsType<SubscribeResponseType>(Robot.Call(_generic, new generic.ReliableSubscribe(), reliable));
-            Assert.Equal(4, Robot.Next<generic.Replace>(reliable).Body.Joints.Count);
+            Assert.IsType<SubscribeResponseType>(Host.Call(_generic, new generic.ReliableSubscribe(), reliable));
+            Assert.Equal(4, Host.Next<generic.Replace>(reliable).Body.Joints.Count);
         }
 
         private object SetJoint(string joint, double degrees)
@@ -81,7 +81,7 @@ namespace CoroBot.Tests
                 JointName = joint,
                 TargetOrientation = new pm.AxisAngle(new pm.Vector3(1, 0, 0), (float)(degrees * Math.PI / 180))
             });
-            return Robot.Call(_generic, set);
+            return Host.Call(_generic, set);
         }
 
         [Fact]
@@ -102,15 +102,15 @@ namespace CoroBot.Tests
         [Fact]
         public void TheOtherGenericOperationsAreNotImplemented()
         {
-            Assert.IsType<Fault>(Robot.Call(_generic, new generic.GetEndEffectorPose()));
-            Assert.IsType<Fault>(Robot.Call(_generic, new generic.SetEndEffectorPose()));
-            Assert.IsType<Fault>(Robot.Call(_generic, new generic.SetJointTargetVelocity()));
-            Assert.IsType<Fault>(Robot.Call(_generic, new generic.Replace()));
+            Assert.IsType<Fault>(Host.Call(_generic, new generic.GetEndEffectorPose()));
+            Assert.IsType<Fault>(Host.Call(_generic, new generic.SetEndEffectorPose()));
+            Assert.IsType<Fault>(Host.Call(_generic, new generic.SetJointTargetVelocity()));
+            Assert.IsType<Fault>(Host.Call(_generic, new generic.Replace()));
         }
 
         private ik.QuaveZaState IkState()
         {
-            return (ik.QuaveZaState)Robot.Call(_ik, new ik.Get());
+            return (ik.QuaveZaState)Host.Call(_ik, new ik.Get());
         }
 
         private static string[] Moves(Func<object> call)
@@ -121,25 +121,25 @@ namespace CoroBot.Tests
         [Fact]
         public void QuaveZaReplaceSolvesTheJointsMovesTheArmAndRefusesTheForbiddenZone()
         {
-            string[] sent = Robot.DeviceLinesDuring(() => Robot.Call(_ik, new ik.Replace(new ik.QuaveZaState { Outward = 0.2, Upward = 0.1, GripperWidth = 0.02 })));
+            string[] sent = Robot.DeviceLinesDuring(() => Host.Call(_ik, new ik.Replace(new ik.QuaveZaState { Outward = 0.2, Upward = 0.1, GripperWidth = 0.02 })));
             Assert.Equal(new[] { "#4", "#5", "#6", "#7" }, sent.Select(l => l.Split(' ')[2]));
-            arm.CoroBotArmState joints = (arm.CoroBotArmState)Robot.Call(_arm, new arm.Get());
+            arm.CoroBotArmState joints = (arm.CoroBotArmState)Host.Call(_arm, new arm.Get());
             const double lower = 0.155575, upper = 0.2032;
             Assert.Equal(0.2, lower * Math.Cos(joints.ShoulderPitch) + upper * Math.Cos(joints.ShoulderPitch + joints.ElbowPitch), 6);
             Assert.Equal(0.1, lower * Math.Sin(joints.ShoulderPitch) + upper * Math.Sin(joints.ShoulderPitch + joints.ElbowPitch), 6);
 
-            Assert.Empty(Robot.DeviceLinesDuring(() => Robot.Call(_ik, new ik.Replace(new ik.QuaveZaState { Outward = 0.05, Upward = -0.05, GripperWidth = 0.02 }))));
+            Assert.Empty(Robot.DeviceLinesDuring(() => Host.Call(_ik, new ik.Replace(new ik.QuaveZaState { Outward = 0.05, Upward = -0.05, GripperWidth = 0.02 }))));
             Assert.Equal(0.2, IkState().Outward);
         }
 
         [Fact]
         public void QuaveZaMovesEachMoveTheArm()
         {
-            Assert.Equal(4, Moves(() => Robot.Call(_ik, new ik.AbsoluteOutwardMove(new ik.AbsoluteOutwardMovementMessage { Outward = 0.25 }))).Length);
-            Assert.Equal(4, Moves(() => Robot.Call(_ik, new ik.AbsoluteUpwardMove(new ik.AbsoluteUpwardMovementMessage { Upward = 0.05 }))).Length);
-            Assert.Contains("SSC-32 received: #6 P2500 T100", Moves(() => Robot.Call(_ik, new ik.AbsoluteWristMove(new ik.AbsoluteWristMovementMessage { WristRoll = Math.PI / 2 }))));
-            Assert.Contains("SSC-32 received: #7 P500 T100", Moves(() => Robot.Call(_ik, new ik.AbsoluteGripperMove(new ik.AbsoluteGripperMovementMessage { GripperWidth = 0.03302 }))));
-            Assert.Equal(4, Moves(() => Robot.Call(_ik, new ik.RelativeMove(new ik.RelativeMovementMessage { Outward = -0.05, Upward = 0.05 }))).Length);
+            Assert.Equal(4, Moves(() => Host.Call(_ik, new ik.AbsoluteOutwardMove(new ik.AbsoluteOutwardMovementMessage { Outward = 0.25 }))).Length);
+            Assert.Equal(4, Moves(() => Host.Call(_ik, new ik.AbsoluteUpwardMove(new ik.AbsoluteUpwardMovementMessage { Upward = 0.05 }))).Length);
+            Assert.Contains("SSC-32 received: #6 P2500 T100", Moves(() => Host.Call(_ik, new ik.AbsoluteWristMove(new ik.AbsoluteWristMovementMessage { WristRoll = Math.PI / 2 }))));
+            Assert.Contains("SSC-32 received: #7 P500 T100", Moves(() => Host.Call(_ik, new ik.AbsoluteGripperMove(new ik.AbsoluteGripperMovementMessage { GripperWidth = 0.03302 }))));
+            Assert.Equal(4, Moves(() => Host.Call(_ik, new ik.RelativeMove(new ik.RelativeMovementMessage { Outward = -0.05, Upward = 0.05 }))).Length);
 
             ik.QuaveZaState state = IkState();
             Assert.Equal(new[] { 0.2, 0.1, Math.PI / 2, 0.03302 }, new[] { state.Outward, state.Upward, state.WristRoll, state.GripperWidth }, new Close());
@@ -149,10 +149,10 @@ namespace CoroBot.Tests
         public void QuaveZaNotifiesSubscribersAndServesItsPage()
         {
             ik.QuaveZaOperations notifications = new ik.QuaveZaOperations();
-            Assert.IsType<SubscribeResponseType>(Robot.Call(_ik, new ik.Subscribe(), notifications));
-            Robot.Next<ik.Replace>(notifications);
-            Robot.Call(_ik, new ik.AbsoluteWristMove(new ik.AbsoluteWristMovementMessage { WristRoll = 0.5 }));
-            Assert.Equal(0.5, Robot.Next<ik.Replace>(notifications).Body.WristRoll);
+            Assert.IsType<SubscribeResponseType>(Host.Call(_ik, new ik.Subscribe(), notifications));
+            Host.Next<ik.Replace>(notifications);
+            Host.Call(_ik, new ik.AbsoluteWristMove(new ik.AbsoluteWristMovementMessage { WristRoll = 0.5 }));
+            Assert.Equal(0.5, Host.Next<ik.Replace>(notifications).Body.WristRoll);
 
             Assert.Contains("name=\"Outward\"", Robot.Http("/quaveza"));
             string[] sent = Robot.DeviceLinesDuring(() => Robot.Http("/quaveza", "operation=pos&Outward=0.2&Upward=0.1&Wrist=0&Gripper=0.01651"));

@@ -15,14 +15,14 @@ namespace CoroBot.Tests
 
         private Size FrameSize()
         {
-            camera.CoroBotCameraState state = (camera.CoroBotCameraState)Robot.Call(_camera, new camera.Get());
+            camera.CoroBotCameraState state = (camera.CoroBotCameraState)Host.Call(_camera, new camera.Get());
             using (Image frame = Image.FromStream(new MemoryStream(state.imageData)))
                 return frame.Size;
         }
 
         private object Configure(int device, int width, int height, short bitsPerPixel)
         {
-            return Robot.Call(_camera, new camera.ConfigureCamera(new camera.ConfigureCameraMessage
+            return Host.Call(_camera, new camera.ConfigureCamera(new camera.ConfigureCameraMessage
             {
                 DeviceNumber = device, DeviceWidth = width, DeviceHeight = height, DeviceBitsPerPixel = bitsPerPixel
             }));
@@ -49,7 +49,7 @@ namespace CoroBot.Tests
         [Fact]
         public void DeviceRequestListsTheDevices()
         {
-            camera.DeviceResponseMessage devices = (camera.DeviceResponseMessage)Robot.Call(_camera, new camera.DeviceRequest(new camera.DeviceRequestMessage()));
+            camera.DeviceResponseMessage devices = (camera.DeviceResponseMessage)Host.Call(_camera, new camera.DeviceRequest(new camera.DeviceRequestMessage()));
             Assert.Equal(new[] { "Stand-in camera" }, devices.Devices);
             Assert.Equal("Stand-in camera", devices.CurrentDevice);
         }
@@ -68,8 +68,8 @@ namespace CoroBot.Tests
         [Fact]
         public void ReplaceIsAcknowledgedAndSubscribeRefused()
         {
-            Assert.IsType<DefaultReplaceResponseType>(Robot.Call(_camera, new camera.Replace(new camera.CoroBotCameraState())));
-            Assert.IsType<Fault>(Robot.Call(_camera, new camera.Subscribe(), new camera.CoroBotCameraOperations()));
+            Assert.IsType<DefaultReplaceResponseType>(Host.Call(_camera, new camera.Replace(new camera.CoroBotCameraState())));
+            Assert.IsType<Fault>(Host.Call(_camera, new camera.Subscribe(), new camera.CoroBotCameraOperations()));
         }
     }
 }

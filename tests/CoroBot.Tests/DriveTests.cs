@@ -19,13 +19,13 @@ namespace CoroBot.Tests
         private string[] Replace(double translation, double rotation, int sequence = 0, bool enable = true)
         {
             drive.CoroBotDriveState body = new drive.CoroBotDriveState { Translation = translation, Rotation = rotation, DriveEnable = enable, InSequenceNumber = sequence };
-            return Robot.DeviceLinesDuring(() => Assert.IsType<DefaultReplaceResponseType>(Robot.Call(_drive, new drive.Replace(body))))
+            return Robot.DeviceLinesDuring(() => Assert.IsType<DefaultReplaceResponseType>(Host.Call(_drive, new drive.Replace(body))))
                 .Select(l => l.Replace("SSC-32 received: ", "")).ToArray();
         }
 
         private string[] Generic(Microsoft.Dss.ServiceModel.Dssp.DsspOperation operation)
         {
-            return Robot.DeviceLinesDuring(() => Assert.IsType<DefaultUpdateResponseType>(Robot.Call(_generic, operation)))
+            return Robot.DeviceLinesDuring(() => Assert.IsType<DefaultUpdateResponseType>(Host.Call(_generic, operation)))
                 .Select(l => l.Replace("SSC-32 received: ", "")).ToArray();
         }
 
@@ -33,14 +33,14 @@ namespace CoroBot.Tests
         public void ReplaceMixesIntoTheTwoDriveServosAndNotifies()
         {
             drive.CoroBotDriveOperations notifications = new drive.CoroBotDriveOperations();
-            Robot.Call(_drive, new drive.Subscribe(), notifications);
-            Robot.Next<drive.Replace>(notifications);
+            Host.Call(_drive, new drive.Subscribe(), notifications);
+            Host.Next<drive.Replace>(notifications);
 
             Assert.Equal(new[] { "#0 P930", "#1 P930" }, Replace(1, 0));
-            Assert.Equal(1, Robot.Next<drive.Replace>(notifications).Body.Translation);
+            Assert.Equal(1, Host.Next<drive.Replace>(notifications).Body.Translation);
             Assert.Equal(new[] { "#0 P1430", "#1 P1076" }, Replace(0.5, 0.5));
             Assert.Equal(new[] { "#0 P1430", "#1 P1430" }, Replace(0, 0));
-            Assert.Equal(0.0, ((drive.CoroBotDriveState)Robot.Call(_drive, new drive.Get())).Translation);
+            Assert.Equal(0.0, ((drive.CoroBotDriveState)Host.Call(_drive, new drive.Get())).Translation);
         }
 
         [Fact]
@@ -48,7 +48,7 @@ namespace CoroBot.Tests
         {
             Assert.Empty(Replace(1.5, 0));
             Assert.Empty(Replace(0, -1.01));
-            int current = ((drive.CoroBotDriveState)Robot.Call(_drive, new drive.Get())).InSequenceNumber;
+            int current = ((drive.CoroBotDriveState)Host.Call(_drive, new drive.Get())).InSequenceNumber;
             Assert.Equal(2, Replace(0, 0, current + 5).Length);
             Assert.Empty(Replace(0.5, 0, current + 5));
         }
@@ -57,14 +57,14 @@ namespace CoroBot.Tests
         public void TheWatchdogStopsTheDriveWhenNoCommandComes()
         {
             drive.CoroBotDriveOperations notifications = new drive.CoroBotDriveOperations();
-            Robot.Call(_drive, new drive.Subscribe(), notifications);
-            Robot.Next<drive.Replace>(notifications);
+            Host.Call(_drive, new drive.Subscribe(), notifications);
+            Host.Next<drive.Replace>(notifications);
             Replace(-1, 0);
-            Robot.Next<drive.Replace>(notifications);
+            Host.Next<drive.Replace>(notifications);
 
-            drive.CoroBotDriveState stopped = Robot.Next<drive.Replace>(notifications, 3000).Body;
+            drive.CoroBotDriveState stopped = Host.Next<drive.Replace>(notifications, 3000).Body;
             Assert.False(stopped.DriveEnable);
-            Robot.WaitUntil(() => Robot.DeviceLines().Skip(Robot.DeviceLines().Length - 2).SequenceEqual(new[] { "SSC-32 received: #0 P1430", "SSC-32 received: #1 P1430" }));
+            Host.WaitUntil(() => Robot.DeviceLines().Skip(Robot.DeviceLines().Length - 2).SequenceEqual(new[] { "SSC-32 received: #0 P1430", "SSC-32 received: #1 P1430" }));
         }
 
         [Fact]
@@ -80,45 +80,45 @@ namespace CoroBot.Tests
         public void TheGenericDriveContractDrivesTheServos()
         {
             generic.DriveOperations notifications = new generic.DriveOperations();
-            Assert.IsType<SubscribeResponseType>(Robot.Call(_generic, new generic.Subscribe(), notifications));
-            Robot.Next<generic.Update>(notifications);
+            Assert.IsType<SubscribeResponseType>(Host.Call(_generic, new generic.Subscribe(), notifications));
+            Host.Next<generic.Update>(notifications);
 
             Generic(new generic.EnableDrive(new generic.EnableDriveRequest(true)));
-            Assert.True(Robot.Next<generic.Update>(notifications).Body.IsEnabled);
+            Assert.True(Host.Next<generic.Update>(notifications).Body.IsEnabled);
             Assert.Equal(new[] { "#0 P930", "#1 P1680" }, Generic(new generic.SetDrivePower(new generic.SetDrivePowerRequest(0.75, -0.375))));
-            Assert.Equal(-0.375, ((generic.DriveDifferentialTwoWheelState)Robot.Call(_generic, new generic.Get())).RightWheel.WheelSpeed);
+            Assert.Equal(-0.375, ((generic.DriveDifferentialTwoWheelState)Host.Call(_generic, new generic.Get())).RightWheel.WheelSpeed);
             Assert.Equal(new[] { "#0 P1430", "#1 P1430" }, Generic(new generic.AllStop()));
         }
 
         [Fact]
         public void TheGenericDriveOperationsItCannotDoAreNotImplemented()
         {
-            Assert.IsType<Fault>(Robot.Call(_generic, new generic.Update()));
-            Assert.IsType<Fault>(Robot.Call(_generic, new generic.SetDriveSpeed()));
-            Assert.IsType<Fault>(Robot.Call(_generic, new generic.RotateDegrees(new generic.RotateDegreesRequest(90, 0.5))));
-            Assert.IsType<Fault>(Robot.Call(_generic, new generic.DriveDistance(new generic.DriveDistanceRequest(1, 0.5))));
+            Assert.IsType<Fault>(Host.Call(_generic, new generic.Update()));
+            Assert.IsType<Fault>(Host.Call(_generic, new generic.SetDriveSpeed()));
+            Assert.IsType<Fault>(Host.Call(_generic, new generic.RotateDegrees(new generic.RotateDegreesRequest(90, 0.5))));
+            Assert.IsType<Fault>(Host.Call(_generic, new generic.DriveDistance(new generic.DriveDistanceRequest(1, 0.5))));
         }
 
         [Fact]
         public void TheEncodersReportTheBoardsCountsOrderedBySerialNumber()
         {
-            Robot.Call(_encoders, new encoders.ResetEncoders(new encoders.ResetEncodersMessage()));
+            Host.Call(_encoders, new encoders.ResetEncoders(new encoders.ResetEncodersMessage()));
             encoders.CoroBotMotorEncodersOperations notifications = new encoders.CoroBotMotorEncodersOperations();
-            Robot.Call(_encoders, new encoders.Subscribe(), notifications);
+            Host.Call(_encoders, new encoders.Subscribe(), notifications);
 
             Robot.SetDevices("encoder.10002 = 300", "encoder.10001 = -600");
-            Robot.WaitUntil(() => Robot.Next<encoders.Replace>(notifications).Body.RightValue == 1800);
-            encoders.CoroBotMotorEncodersState state = (encoders.CoroBotMotorEncodersState)Robot.Call(_encoders, new encoders.Get());
+            Host.WaitUntil(() => Host.Next<encoders.Replace>(notifications).Body.RightValue == 1800);
+            encoders.CoroBotMotorEncodersState state = (encoders.CoroBotMotorEncodersState)Host.Call(_encoders, new encoders.Get());
             Assert.Equal(3600, state.LeftValue);
             Assert.Equal(0.3444875, state.LeftDistance, 9);
             Assert.Equal(0.3444875 / 2, state.RightDistance, 9);
             Assert.Contains("RightDistance", Robot.Http("/corobotmotorencoders"));
 
-            Robot.Call(_encoders, new encoders.ResetEncoders(new encoders.ResetEncodersMessage()));
-            state = (encoders.CoroBotMotorEncodersState)Robot.Call(_encoders, new encoders.Get());
+            Host.Call(_encoders, new encoders.ResetEncoders(new encoders.ResetEncodersMessage()));
+            state = (encoders.CoroBotMotorEncodersState)Host.Call(_encoders, new encoders.Get());
             Assert.Equal(new[] { 0, 0 }, new[] { state.LeftValue, state.RightValue });
             Thread.Sleep(300);
-            state = (encoders.CoroBotMotorEncodersState)Robot.Call(_encoders, new encoders.Get());
+            state = (encoders.CoroBotMotorEncodersState)Host.Call(_encoders, new encoders.Get());
             Assert.Equal(new[] { 0, 0 }, new[] { state.LeftValue, state.RightValue });
         }
 
@@ -126,7 +126,7 @@ namespace CoroBot.Tests
         public void SetIntervalChangesThePollingInterval()
         {
             _encoders.Post(new encoders.SetInterval(new encoders.SetIntervalMessage { NewInterval = 250 }));
-            Robot.WaitUntil(() => ((encoders.CoroBotMotorEncodersState)Robot.Call(_encoders, new encoders.Get())).UpdateInterval == 250);
+            Host.WaitUntil(() => ((encoders.CoroBotMotorEncodersState)Host.Call(_encoders, new encoders.Get())).UpdateInterval == 250);
             _encoders.Post(new encoders.SetInterval(new encoders.SetIntervalMessage { NewInterval = 100 }));
         }
 

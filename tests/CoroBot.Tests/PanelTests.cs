@@ -29,7 +29,7 @@ namespace CoroBot.Tests
         {
             Robot.Node.ToString();
             MainUI form = null;
-            Robot.WaitUntil(() => (form = Application.OpenForms.OfType<MainUI>().FirstOrDefault()) != null, 20000);
+            Host.WaitUntil(() => (form = Application.OpenForms.OfType<MainUI>().FirstOrDefault()) != null, 20000);
             return form;
         }
 
@@ -57,7 +57,7 @@ namespace CoroBot.Tests
         {
             SetState(MainUI.ConnectionState.UI_CONNECTING);
             Post(new OnConnect(_form, "http://localhost:" + Robot.Port + "/directory"));
-            Robot.WaitUntil(() => _form.connectionState == MainUI.ConnectionState.UI_CONNECTED, 10000);
+            Host.WaitUntil(() => _form.connectionState == MainUI.ConnectionState.UI_CONNECTED, 10000);
         }
 
         /// <summary>Runs the job connected, as the window's connect and disconnect button would.</summary>
@@ -72,18 +72,18 @@ namespace CoroBot.Tests
             {
                 SetState(MainUI.ConnectionState.UI_DISCONNECTING);
                 Post(new OnDisconnect(_form));
-                Robot.WaitUntil(() => _form.connectionState == MainUI.ConnectionState.UI_DISCONNECTED, 10000);
+                Host.WaitUntil(() => _form.connectionState == MainUI.ConnectionState.UI_DISCONNECTED, 10000);
             }
         }
 
         private drive.CoroBotDriveState Drive()
         {
-            return (drive.CoroBotDriveState)Robot.Call(_drive, new drive.Get());
+            return (drive.CoroBotDriveState)Host.Call(_drive, new drive.Get());
         }
 
         private bool Arm(double outward, double upward, double wrist, double gripper)
         {
-            ik.QuaveZaState state = (ik.QuaveZaState)Robot.Call(_ik, new ik.Get());
+            ik.QuaveZaState state = (ik.QuaveZaState)Host.Call(_ik, new ik.Get());
             return Math.Abs(state.Outward - outward) + Math.Abs(state.Upward - upward) + Math.Abs(state.WristRoll - wrist) + Math.Abs(state.GripperWidth - gripper) < 1e-9;
         }
 
@@ -94,10 +94,10 @@ namespace CoroBot.Tests
             {
                 Assert.Equal("Disconnect", OnForm(() => Field<ConnectionPanel>("connectionPanel1").ToggleConnectionButton.Text));
                 Assert.True(OnForm(() => Field<CheckBox>("DemoCheckBox").Enabled));
-                ui.CoroBotUIState state = (ui.CoroBotUIState)Robot.Call(Robot.Forwarder<ui.CoroBotUIOperations>("/corobotui"), new ui.Get());
+                ui.CoroBotUIState state = (ui.CoroBotUIState)Host.Call(Robot.Forwarder<ui.CoroBotUIOperations>("/corobotui"), new ui.Get());
                 Assert.Equal(Drive().InSequenceNumber, state.LastSetMotorSequenceNumber);
                 Assert.Contains("LastIKArmMoveSequenceNumber", Robot.Http("/corobotui"));
-                Robot.WaitUntil(() => OnForm(() => Field<TextBox>("VoltageTextBox").Text) == "12");
+                Host.WaitUntil(() => OnForm(() => Field<TextBox>("VoltageTextBox").Text) == "12");
             });
             Assert.Equal("Connect", OnForm(() => Field<ConnectionPanel>("connectionPanel1").ToggleConnectionButton.Text));
             Assert.Empty(Robot.DeviceLinesDuring(() => Post(new OnDriveMove(_form, 0.5, 0, true))));
@@ -130,7 +130,7 @@ namespace CoroBot.Tests
                     Post(new OnWristMove(_form, -0.4));
                     Post(new OnGripperMove(_form, 0.015));
                 });
-                Robot.WaitUntil(() => Arm(0.22, 0.12, -0.4, 0.015));
+                Host.WaitUntil(() => Arm(0.22, 0.12, -0.4, 0.015));
                 Assert.Contains(sent, l => l.Contains("#4 P"));
             });
         }
@@ -142,12 +142,12 @@ namespace CoroBot.Tests
             {
                 Robot.SetDevices("sensor.0 = 750", "sensor.1 = 222", "sensor.3 = 250");
                 Post(new OnArmMove(_form, 0.2, 0.15));
-                Robot.WaitUntil(() => OnForm(() => Field<TextBox>("VoltageTextBox").Text) == "15"
+                Host.WaitUntil(() => OnForm(() => Field<TextBox>("VoltageTextBox").Text) == "15"
                     && Math.Abs(OnForm(() => Field<DrivePanel>("DrivePanel").FrontIR) - 0.254) < 1e-9
                     && OnForm(() => Field<LinearPanel>("GripperPanel").GripperPressure) == 0.25);
                 arm.CoroBotArmOperations armPort = Robot.Forwarder<arm.CoroBotArmOperations>("/corobotarm");
-                Robot.WaitUntil(() => OnForm(() => Field<TextBox>("ShoulderTextBox").Text)
-                    == ((int)(((arm.CoroBotArmState)Robot.Call(armPort, new arm.Get())).ShoulderPitch / Math.PI * 180)).ToString());
+                Host.WaitUntil(() => OnForm(() => Field<TextBox>("ShoulderTextBox").Text)
+                    == ((int)(((arm.CoroBotArmState)Host.Call(armPort, new arm.Get())).ShoulderPitch / Math.PI * 180)).ToString());
             });
             Robot.SetDevices("sensor.0 = 700", "sensor.1 = 400", "sensor.3 = 0");
         }
@@ -159,10 +159,10 @@ namespace CoroBot.Tests
             Connected(delegate
             {
                 Assert.Equal(new[] { "Stand-in camera" }, OnForm(() => Field<ComboBox>("VideoDeviceComboBox").Items.Cast<string>().ToArray()));
-                Robot.WaitUntil(() => OnForm(() => Field<PictureBox>("CameraPictureBox").Image) != null, 10000);
-                Robot.Call(cameraPort, new camera.ConfigureCamera(new camera.ConfigureCameraMessage { DeviceNumber = -1, DeviceWidth = 320, DeviceHeight = 240, DeviceBitsPerPixel = -1 }));
+                Host.WaitUntil(() => OnForm(() => Field<PictureBox>("CameraPictureBox").Image) != null, 10000);
+                Host.Call(cameraPort, new camera.ConfigureCamera(new camera.ConfigureCameraMessage { DeviceNumber = -1, DeviceWidth = 320, DeviceHeight = 240, DeviceBitsPerPixel = -1 }));
                 Post(new OnVideoDeviceChanged(_form, 0));
-                Robot.WaitUntil(() => ((camera.CoroBotCameraState)Robot.Call(cameraPort, new camera.Get())).DeviceWidth == 640);
+                Host.WaitUntil(() => ((camera.CoroBotCameraState)Host.Call(cameraPort, new camera.Get())).DeviceWidth == 640);
             });
         }
 
@@ -173,7 +173,7 @@ namespace CoroBot.Tests
             {
                 string[] first = Robot.DeviceLinesDuring(() => Post(new OnDemoModeToggled(_form, true,
                     "NOOP GRIPPER 0.02\r\nWRIST 0.5  OUTWARD 0.25 UPWARD 0.1 FORWARD 0.3 DELAY 500\r\nDRIVESTOP DELAY 100000 REPEAT")));
-                Robot.WaitUntil(() => Arm(0.25, 0.1, 0.5, 0.02));
+                Host.WaitUntil(() => Arm(0.25, 0.1, 0.5, 0.02));
                 Assert.Equal(0.3, Drive().Translation);
                 Assert.DoesNotContain(first, l => l.Contains("#0 P1430"));
                 Assert.Contains(Robot.DeviceLinesDuring(() => { }, 600), l => l.Contains("#0 P1430"));
@@ -187,11 +187,11 @@ namespace CoroBot.Tests
             Connected(delegate
             {
                 Post(new OnDemoModeToggled(_form, true, "SMOOTHARM 200 0.1 0.25 0 0.15 0.2 0.3 DELAY 400 ROTATE 0.4 DELAY 300 DRIVESTOP REPEAT"));
-                Robot.WaitUntil(() => Arm(0.2, 0.15, 0.3, ((ik.QuaveZaState)Robot.Call(_ik, new ik.Get())).GripperWidth));
+                Host.WaitUntil(() => Arm(0.2, 0.15, 0.3, ((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).GripperWidth));
                 for (int round = 0; round < 2; round++)
                 {
-                    Robot.WaitUntil(() => Drive().Rotation == 0.4);
-                    Robot.WaitUntil(() => Drive().Rotation == 0);
+                    Host.WaitUntil(() => Drive().Rotation == 0.4);
+                    Host.WaitUntil(() => Drive().Rotation == 0);
                 }
                 Post(new OnDemoModeToggled(_form, false, ""));
             });
@@ -208,12 +208,12 @@ namespace CoroBot.Tests
                 Assert.Contains(Robot.DeviceLinesDuring(() => Robot.SetDevices("joystick.button.0 = 0")), l => l.Contains("#0 P1430"));
                 Assert.False(Drive().DriveEnable);
 
-                double outward = ((ik.QuaveZaState)Robot.Call(_ik, new ik.Get())).Outward;
+                double outward = ((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).Outward;
                 Robot.SetDevices("joystick.pov.0 = 9000");
                 Robot.SetDevices("joystick.pov.0 = -1");
-                Assert.True(((ik.QuaveZaState)Robot.Call(_ik, new ik.Get())).Outward > outward + 0.004);
+                Assert.True(((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).Outward > outward + 0.004);
                 Robot.SetDevices("joystick.slider.0 = 1000");
-                Robot.WaitUntil(() => ((ik.QuaveZaState)Robot.Call(_ik, new ik.Get())).GripperWidth == 0.03302);
+                Host.WaitUntil(() => ((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).GripperWidth == 0.03302);
             });
             Robot.SetDevices("joystick.y = 0", "joystick.slider.0 = 0");
         }
@@ -227,7 +227,7 @@ namespace CoroBot.Tests
                 foreach (int[] stick in new[] { new[] { 0, -1000, 1000, 0 }, new[] { 1000, 0, 0, -1000 }, new[] { 600, -800, 800, -600 }, new[] { -1000, 1000, -707, 707 } })
                 {
                     Robot.SetDevices("joystick.x = " + stick[0], "joystick.y = " + stick[1]);
-                    Robot.WaitUntil(() =>
+                    Host.WaitUntil(() =>
                     {
                         drive.CoroBotDriveState state = Drive();
                         return Math.Abs(state.Translation * 1000 - stick[2]) < 1 && Math.Abs(state.Rotation * 1000 - stick[3]) < 1;
@@ -244,9 +244,9 @@ namespace CoroBot.Tests
             try
             {
                 _form.BeginInvoke(new MethodInvoker(_form.Close));
-                Robot.WaitUntil(() => _form.IsDisposed, 10000);
+                Host.WaitUntil(() => _form.IsDisposed, 10000);
                 Assert.Equal(MainUI.ConnectionState.UI_DISCONNECTED, _form.connectionState);
-                Robot.WaitUntil(() => ((QueryResponseType)Robot.Call(Robot.Node.DirectoryPort,
+                Host.WaitUntil(() => ((QueryResponseType)Host.Call(Robot.Node.DirectoryPort,
                     new Query(new QueryRequestType(new ServiceInfoType(ui.Contract.Identifier))))).RecordList.Length == 0);
             }
             finally
@@ -255,7 +255,7 @@ namespace CoroBot.Tests
                 if (_form.IsDisposed)
                 {
                     Robot.Node.CreateService(new ServiceInfoType(ui.Contract.Identifier));
-                    Robot.WaitUntil(() => Application.OpenForms.OfType<MainUI>().Any(f => f != _form), 20000);
+                    Host.WaitUntil(() => Application.OpenForms.OfType<MainUI>().Any(f => f != _form), 20000);
                 }
             }
         }

@@ -19,14 +19,14 @@ namespace CoroBot.Tests
         public void TheBoardReportsItsInputsAndNotifiesTheirChanges()
         {
             board.CoroBotInterfaceBoardOperations notifications = new board.CoroBotInterfaceBoardOperations();
-            Robot.Call(_board, new board.Subscribe(), notifications);
-            Assert.Equal(8, Robot.Next<board.Replace>(notifications).Body.AnalogInputs.Length);
+            Host.Call(_board, new board.Subscribe(), notifications);
+            Assert.Equal(8, Host.Next<board.Replace>(notifications).Body.AnalogInputs.Length);
 
             Robot.SetDevices("sensor.5 = 321", "input.4 = 1");
-            board.SensorChangeMessage sensor = Robot.Next<board.SensorChange>(notifications).Body;
+            board.SensorChangeMessage sensor = Host.Next<board.SensorChange>(notifications).Body;
             Assert.Equal(new[] { 5, 321 }, new[] { sensor.SensorPort, sensor.SensorValue });
-            Assert.Equal(4, Robot.Next<board.InputChange>(notifications).Body.InputPort);
-            board.CoroBotInterfaceBoardState state = (board.CoroBotInterfaceBoardState)Robot.Call(_board, new board.Get());
+            Assert.Equal(4, Host.Next<board.InputChange>(notifications).Body.InputPort);
+            board.CoroBotInterfaceBoardState state = (board.CoroBotInterfaceBoardState)Host.Call(_board, new board.Get());
             Assert.Equal(321, state.AnalogInputs[5]);
             Assert.True(state.DigitalInputs[4]);
             Assert.Contains("<AnalogInputs>", Robot.Http("/corobotinterfaceboard"));
@@ -36,23 +36,23 @@ namespace CoroBot.Tests
         public void SetOutputSetsADigitalOutput()
         {
             board.CoroBotInterfaceBoardOperations notifications = new board.CoroBotInterfaceBoardOperations();
-            Robot.Call(_board, new board.Subscribe(), notifications);
-            Assert.IsType<DefaultSubmitResponseType>(Robot.Call(_board, new board.SetOutput(new board.SetOutputMessage { OutputPort = 2, OutputValue = true })));
-            Assert.Equal(2, Robot.Next<board.OutputChange>(notifications).Body.OutputPort);
-            Assert.True(((board.CoroBotInterfaceBoardState)Robot.Call(_board, new board.Get())).DigitalOutputs[2]);
+            Host.Call(_board, new board.Subscribe(), notifications);
+            Assert.IsType<DefaultSubmitResponseType>(Host.Call(_board, new board.SetOutput(new board.SetOutputMessage { OutputPort = 2, OutputValue = true })));
+            Assert.Equal(2, Host.Next<board.OutputChange>(notifications).Body.OutputPort);
+            Assert.True(((board.CoroBotInterfaceBoardState)Host.Call(_board, new board.Get())).DigitalOutputs[2]);
         }
 
         [Fact]
         public void TheBatteryVoltageFollowsInputZero()
         {
-            Assert.Equal(12.0, ((battery.CoroBotBatteryState)Robot.Call(_battery, new battery.Get())).Voltage, 9);
+            Assert.Equal(12.0, ((battery.CoroBotBatteryState)Host.Call(_battery, new battery.Get())).Voltage, 9);
             battery.CoroBotBatteryOperations notifications = new battery.CoroBotBatteryOperations();
-            Robot.Call(_battery, new battery.Subscribe(), notifications);
-            Robot.Next<battery.Replace>(notifications);
+            Host.Call(_battery, new battery.Subscribe(), notifications);
+            Host.Next<battery.Replace>(notifications);
             Robot.SetDevices("sensor.0 = 750");
-            Assert.Equal(15.0, Robot.Next<battery.Replace>(notifications).Body.Voltage, 9);
+            Assert.Equal(15.0, Host.Next<battery.Replace>(notifications).Body.Voltage, 9);
             Assert.Contains("Voltage", Robot.Http("/corobotbattery"));
-            Assert.IsType<DefaultReplaceResponseType>(Robot.Call(_battery, new battery.Replace(new battery.CoroBotBatteryState())));
+            Assert.IsType<DefaultReplaceResponseType>(Host.Call(_battery, new battery.Replace(new battery.CoroBotBatteryState())));
             Robot.SetDevices("sensor.0 = 700");
         }
 
@@ -60,17 +60,17 @@ namespace CoroBot.Tests
         public void TheIrRangesComeFromInputsOneAndTwoThroughTheTable()
         {
             ir.CoroBotIROperations notifications = new ir.CoroBotIROperations();
-            Robot.Call(_ir, new ir.Subscribe(), notifications);
-            Robot.Next<ir.Replace>(notifications);
+            Host.Call(_ir, new ir.Subscribe(), notifications);
+            Host.Next<ir.Replace>(notifications);
 
             Robot.SetDevices("sensor.1 = 222", "sensor.2 = 50");
-            Robot.WaitUntil(() =>
+            Host.WaitUntil(() =>
             {
-                ir.CoroBotIRState state = (ir.CoroBotIRState)Robot.Call(_ir, new ir.Get());
+                ir.CoroBotIRState state = (ir.CoroBotIRState)Host.Call(_ir, new ir.Get());
                 return System.Math.Abs(state.LastFrontRange - 0.254) < 1e-9 && state.LastBackRange == 25.400000000000002;
             });
             Robot.SetDevices("sensor.1 = 400");
-            Robot.WaitUntil(() => System.Math.Abs(Robot.Next<ir.Replace>(notifications).Body.LastFrontRange - (0.25 / -0.275 + 6) * 0.0254) < 1e-9);
+            Host.WaitUntil(() => System.Math.Abs(Host.Next<ir.Replace>(notifications).Body.LastFrontRange - (0.25 / -0.275 + 6) * 0.0254) < 1e-9);
             Assert.Contains("LastBackRange", Robot.Http("/corobotir"));
         }
 
@@ -78,10 +78,10 @@ namespace CoroBot.Tests
         public void TheGripperForceIsInputThreeInThousandths()
         {
             gripper.CoroBotGripperSensorOperations notifications = new gripper.CoroBotGripperSensorOperations();
-            Robot.Call(_gripper, new gripper.Subscribe(), notifications);
+            Host.Call(_gripper, new gripper.Subscribe(), notifications);
             Robot.SetDevices("sensor.3 = 250");
-            Robot.WaitUntil(() => Robot.Next<gripper.Replace>(notifications).Body.GripperForce == 0.25);
-            Assert.Equal(0.25, ((gripper.CoroBotGripperSensorState)Robot.Call(_gripper, new gripper.Get())).GripperForce);
+            Host.WaitUntil(() => Host.Next<gripper.Replace>(notifications).Body.GripperForce == 0.25);
+            Assert.Equal(0.25, ((gripper.CoroBotGripperSensorState)Host.Call(_gripper, new gripper.Get())).GripperForce);
             Assert.Contains("GripperForce", Robot.Http("/corobotgrippersensor"));
         }
     }

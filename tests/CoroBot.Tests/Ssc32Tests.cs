@@ -15,13 +15,13 @@ namespace CoroBot.Tests
         private object Move(int[] channels, int[] widths, int time = 500)
         {
             ssc32.SSC32ServoMove move = new ssc32.SSC32ServoMove { Channels = channels, PulseWidths = widths, Time = time };
-            return Robot.Receive(_port.SendSSC32Command(move));
+            return Host.Receive(_port.SendSSC32Command(move));
         }
 
         [Fact]
         public void GetReturnsThePulsesReadAtStart()
         {
-            ssc32.SSC32State state = (ssc32.SSC32State)Robot.Receive(_port.Get());
+            ssc32.SSC32State state = (ssc32.SSC32State)Host.Receive(_port.Get());
             Assert.Equal(1500, state.ServoPulse31);
         }
 
@@ -29,14 +29,14 @@ namespace CoroBot.Tests
         public void ServoMoveReachesTheBoardUpdatesTheStateAndNotifies()
         {
             ssc32.SSC32Operations notifications = new ssc32.SSC32Operations();
-            Robot.Receive(_port.Subscribe(notifications));
-            Robot.Next<ssc32.Replace>(notifications);
+            Host.Receive(_port.Subscribe(notifications));
+            Host.Next<ssc32.Replace>(notifications);
 
             string[] sent = Robot.DeviceLinesDuring(() => Assert.IsType<ssc32.SSC32ResponseType>(Move(new[] { 8, 9 }, new[] { 1200, 1800 })));
 
             Assert.Equal(new[] { "SSC-32 received: #8 P1200 T500", "SSC-32 received: #9 P1800 T500" }, sent);
-            Assert.Equal(1800, Robot.Next<ssc32.Replace>(notifications).Body.ServoPulse9);
-            ssc32.SSC32State state = (ssc32.SSC32State)Robot.Receive(_port.Get());
+            Assert.Equal(1800, Host.Next<ssc32.Replace>(notifications).Body.ServoPulse9);
+            ssc32.SSC32State state = (ssc32.SSC32State)Host.Receive(_port.Get());
             Assert.Equal(new[] { 1200, 1800 }, new[] { state.ServoPulse8, state.ServoPulse9 });
         }
 
@@ -63,20 +63,20 @@ namespace CoroBot.Tests
         {
             Move(new[] { 13 }, new[] { 2000 });
             ssc32.SSC32QueryPulseWidth query = new ssc32.SSC32QueryPulseWidth { Channels = new[] { 13, 31 } };
-            ssc32.SSC32PulseWidthResponse response = (ssc32.SSC32PulseWidthResponse)Robot.Receive(_port.SendSSC32Command(query));
+            ssc32.SSC32PulseWidthResponse response = (ssc32.SSC32PulseWidthResponse)Host.Receive(_port.SendSSC32Command(query));
             Assert.Equal(new[] { 2000, 1500 }, response.PulseWidths);
         }
 
         [Fact]
         public void AnotherCommandIdFaults()
         {
-            Assert.IsType<Fault>(Robot.Receive(_port.SendSSC32Command(new ssc32.SSC32Command())));
+            Assert.IsType<Fault>(Host.Receive(_port.SendSSC32Command(new ssc32.SSC32Command())));
         }
 
         [Fact]
         public void ReplaceIsAcknowledged()
         {
-            Assert.IsType<DefaultReplaceResponseType>(Robot.Receive(_port.Replace(new ssc32.SSC32State())));
+            Assert.IsType<DefaultReplaceResponseType>(Host.Receive(_port.Replace(new ssc32.SSC32State())));
         }
 
         [Fact]
