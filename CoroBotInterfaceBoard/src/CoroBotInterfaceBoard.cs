@@ -183,8 +183,11 @@ namespace NorvoVo.Robotics.Services.CoroBotInterfaceBoard
                 SubscribeHelper(_submgrPort, request, subscribe.ResponsePort),
                 delegate(SuccessResult success)
                 {
-                    // A new subscriber gets all the inputs at once.
+                    // A new subscriber gets all the inputs at once, and each analog input as its change, so
+                    // that a subscriber reading only sensor changes starts from the current values.
                     SendNotification<Replace>(_submgrPort, request.Subscriber, _state);
+                    for (int i = 0; i < _state.AnalogInputs.Length; i++)
+                        SendNotification<SensorChange>(_submgrPort, request.Subscriber, new SensorChangeMessage { SensorPort = i, SensorValue = _state.AnalogInputs[i] });
                 },
                 delegate(Exception e)
                 {

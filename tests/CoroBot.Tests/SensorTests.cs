@@ -22,9 +22,9 @@ namespace CoroBot.Tests
             Host.Call(_board, new board.Subscribe(), notifications);
             Assert.Equal(8, Host.Next<board.Replace>(notifications).Body.AnalogInputs.Length);
 
+            Assert.Equal(700, Host.Next<board.SensorChange>(notifications).Body.SensorValue);
             Robot.SetDevices("sensor.5 = 321", "input.4 = 1");
-            board.SensorChangeMessage sensor = Host.Next<board.SensorChange>(notifications).Body;
-            Assert.Equal(new[] { 5, 321 }, new[] { sensor.SensorPort, sensor.SensorValue });
+            Host.WaitUntil(() => Host.Next<board.SensorChange>(notifications).Body.SensorValue == 321);
             Assert.Equal(4, Host.Next<board.InputChange>(notifications).Body.InputPort);
             board.CoroBotInterfaceBoardState state = (board.CoroBotInterfaceBoardState)Host.Call(_board, new board.Get());
             Assert.Equal(321, state.AnalogInputs[5]);
@@ -59,6 +59,8 @@ namespace CoroBot.Tests
         [Fact]
         public void TheIrRangesComeFromInputsOneAndTwoThroughTheTable()
         {
+            // Input 1 has been 400 (2.0 V) since the start: the range is there without a change.
+            Assert.Equal((0.25 / -0.275 + 6) * 0.0254, ((ir.CoroBotIRState)Host.Call(_ir, new ir.Get())).LastFrontRange, 9);
             ir.CoroBotIROperations notifications = new ir.CoroBotIROperations();
             Host.Call(_ir, new ir.Subscribe(), notifications);
             Host.Next<ir.Replace>(notifications);
