@@ -81,3 +81,9 @@ namespace Microsoft.Dss.Core.Utilities
     /// <summary>Placeholder: the runtime's namespace, imported by files that use none of its types.</summary>
     public static class Namespace { }
 }
+
+namespace Microsoft.Robotics.Common
+{
+    /// <summary>Placeholder: the runtime library's namespace, aliased by files that use none of its types.</summary>
+    public static class Namespace { }
+}
