@@ -21,10 +21,24 @@ namespace CoroBot.Simulation.Tests
             form.m_eventsPort.PostUnknownType(new OnConnect(form, "http://localhost:" + Simulation.Port + "/directory"));
             Host.WaitUntil(() => form.connectionState == MainUI.ConnectionState.UI_CONNECTED, 20000);
 
-            drive.CoroBotDriveOperations simulatedDrive = Simulation.Forwarder<drive.CoroBotDriveOperations>("/SimulatedCoroBotDrive");
-            form.m_eventsPort.PostUnknownType(new OnDriveMove(form, 0.5, 0, true));
-            Host.WaitUntil(() => ((drive.CoroBotDriveState)Host.Receive(simulatedDrive.Get())).Translation == 0.5);
-            form.m_eventsPort.PostUnknownType(new OnDriveMove(form, 0, 0, true));
+            try
+            {
+                drive.CoroBotDriveOperations simulatedDrive = Simulation.Forwarder<drive.CoroBotDriveOperations>("/SimulatedCoroBotDrive");
+                form.m_eventsPort.PostUnknownType(new OnDriveMove(form, 0.5, 0, true));
+                Host.WaitUntil(() => ((drive.CoroBotDriveState)Host.Receive(simulatedDrive.Get())).Translation == 0.5);
+                form.m_eventsPort.PostUnknownType(new OnDriveMove(form, 0, 0, true));
+            }
+            finally
+            {
+                // Disconnected and closed, as its button and close box would, so that no window of the node's UI
+                // thread is open while other tests show the licence dialogs on threads of their own (Mono's X11
+                // driver keeps one caret for all threads).
+                form.Invoke((MethodInvoker)delegate { form.connectionState = MainUI.ConnectionState.UI_DISCONNECTING; });
+                form.m_eventsPort.PostUnknownType(new OnDisconnect(form));
+                Host.WaitUntil(() => form.connectionState == MainUI.ConnectionState.UI_DISCONNECTED, 20000);
+                form.Invoke((MethodInvoker)form.Close);
+                Host.WaitUntil(() => form.IsDisposed || !form.Visible, 20000);
+            }
         }
     }
 }
