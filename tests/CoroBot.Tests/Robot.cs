@@ -91,7 +91,13 @@ namespace CoroBot.Tests
                     _devices.RemoveAll(entry => entry.Key == parts[0].Trim());
                     _devices.Add(new KeyValuePair<string, string>(parts[0].Trim(), parts[1].Trim()));
                 }
-                File.WriteAllLines(Path.Combine(Run, "devices.txt"), _devices.Select(entry => entry.Key + " = " + entry.Value));
+                // Written beside it and put in its place, so that the boards, reading it meanwhile, see the old or the new.
+                string path = Path.Combine(Run, "devices.txt");
+                File.WriteAllLines(path + ".new", _devices.Select(entry => entry.Key + " = " + entry.Value));
+                if (File.Exists(path))
+                    File.Replace(path + ".new", path, null);
+                else
+                    File.Move(path + ".new", path);
             }
             Thread.Sleep(200);
         }
