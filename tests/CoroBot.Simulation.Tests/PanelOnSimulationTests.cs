@@ -30,14 +30,11 @@ namespace CoroBot.Simulation.Tests
             }
             finally
             {
-                // Disconnected and closed, as its button and close box would, so that no window of the node's UI
-                // thread is open while other tests show the licence dialogs on threads of their own (Mono's X11
-                // driver keeps one caret for all threads).
-                form.Invoke((MethodInvoker)delegate { form.connectionState = MainUI.ConnectionState.UI_DISCONNECTING; });
-                form.m_eventsPort.PostUnknownType(new OnDisconnect(form));
-                Host.WaitUntil(() => form.connectionState == MainUI.ConnectionState.UI_DISCONNECTED, 20000);
-                form.Invoke((MethodInvoker)form.Close);
-                Host.WaitUntil(() => form.IsDisposed || !form.Visible, 20000);
+                // Closed, as its close box would (it disconnects first), so that no window of the node's UI thread
+                // is open while other tests show the licence dialogs on threads of their own (Mono's X11 driver
+                // keeps one caret for all threads).
+                form.BeginInvoke(new MethodInvoker(form.Close));
+                Host.WaitUntil(() => form.IsDisposed, 20000);
             }
         }
     }
