@@ -199,7 +199,9 @@ namespace Microsoft.Dss.ServiceModel.DsspServiceBase
             {
                 port.Post(DateTime.Now);
                 timer.Dispose();
-            }, null, Math.Max(0, milliseconds), Timeout.Infinite);
+            }, null, Timeout.Infinite, Timeout.Infinite);
+            // Started once timer is set: with 0 ms the callback may run before the constructor returns.
+            timer.Change(Math.Max(0, milliseconds), Timeout.Infinite);
             return port;
         }
 
@@ -372,7 +374,8 @@ namespace Microsoft.Dss.Services.SubscriptionManager
             delete.ResponsePort.Post(DefaultDeleteResponseType.Instance);
         }
 
-        [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
+        // Exclusive: a subscriber gets the notifications in the order they were sent.
+        [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
         public void SubmitHandler(Submit submit)
         {
             SubmitRequestType message = submit.Body;
