@@ -108,8 +108,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
 
 
             // Several keyword checks can match in one pass because each is a separate if on the
-            // updated pointer. A token that matches none of them leaves the pointer unchanged and
-            // the loop spins forever.
+            // updated pointer. A keyword with a bad parameter is passed over with its parameter,
+            // and a token that matches none of them is reported and passed over.
             while (!commandProcessed) // Loop until a DELAY instruction is found
             {
                 if (_strParsedScript[_iScriptReadPointer].StartsWith("DELAY", StringComparison.CurrentCultureIgnoreCase))
@@ -123,10 +123,12 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                     catch
                     {
                         Console.WriteLine("Illegal character in DELAY parameter ({0}) at token {1} ",_strParsedScript[_iScriptReadPointer + 1],_iScriptReadPointer+1 );
+                        _iScriptReadPointer += 2;
                     }
                 }
                 else
                 {
+                    int iPassStart = _iScriptReadPointer;
                     if (_strParsedScript[_iScriptReadPointer].StartsWith("FORWARD", StringComparison.CurrentCultureIgnoreCase))
                     {
                         bNewForwardTargetReceived = true;
@@ -138,6 +140,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         catch
                         {
                             Console.WriteLine("Illegal character in FORWARD parameter ({0}) at token {1} ", _strParsedScript[_iScriptReadPointer + 1], _iScriptReadPointer + 1);
+                            _iScriptReadPointer += 2;
                         }
                     }
                     // DRIVESTOP clears both translation and rotation, sending a full stop through
@@ -172,6 +175,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         catch
                         {
                             Console.WriteLine("Illegal character in ROTATE parameter ({0}) at token {1} ", _strParsedScript[_iScriptReadPointer + 1], _iScriptReadPointer + 1);
+                            _iScriptReadPointer += 2;
                         }
                     }
                     if (_strParsedScript[_iScriptReadPointer].StartsWith("GRIPPER", StringComparison.CurrentCultureIgnoreCase))
@@ -185,6 +189,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         catch
                         {
                             Console.WriteLine("Illegal character in GRIPPER parameter ({0}) at token {1} ", _strParsedScript[_iScriptReadPointer + 1], _iScriptReadPointer + 1);
+                            _iScriptReadPointer += 2;
                         }
                     }
                     if (_strParsedScript[_iScriptReadPointer].StartsWith("WRIST", StringComparison.CurrentCultureIgnoreCase))
@@ -198,6 +203,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         catch
                         {
                             Console.WriteLine("Illegal character in WRIST parameter ({0}) at token {1} ", _strParsedScript[_iScriptReadPointer + 1], _iScriptReadPointer + 1);
+                            _iScriptReadPointer += 2;
                         }
                     }
                     if (_strParsedScript[_iScriptReadPointer].StartsWith("OUTWARD", StringComparison.CurrentCultureIgnoreCase))
@@ -212,6 +218,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         catch
                         {
                             Console.WriteLine("Illegal character in OUTWARD parameter ({0}) at token {1} ", _strParsedScript[_iScriptReadPointer + 1], _iScriptReadPointer + 1);
+                            _iScriptReadPointer += 2;
                         }
                     }
                     if (_strParsedScript[_iScriptReadPointer].StartsWith("UPWARD", StringComparison.CurrentCultureIgnoreCase))
@@ -225,6 +232,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         catch
                         {
                             Console.WriteLine("Illegal character in UPWARD parameter ({0}) at token {1} ", _strParsedScript[_iScriptReadPointer + 1], _iScriptReadPointer + 1);
+                            _iScriptReadPointer += 2;
                         }
                     }
                     // SMOOTHARM takes seven parameters: time in ms, then origin upward, outward
@@ -312,6 +320,11 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         Activate(Arbiter.Receive(false, this.TimeoutPort(0), delegate(DateTime time) {
                                 _demoArmControllerTimerPort.Post(time);
                             }));
+                    }
+                    if (_iScriptReadPointer == iPassStart)
+                    {
+                        Console.WriteLine("Unknown instruction ({0}) at token {1} ", _strParsedScript[_iScriptReadPointer], _iScriptReadPointer);
+                        _iScriptReadPointer += 1;
                     }
                 }
             }

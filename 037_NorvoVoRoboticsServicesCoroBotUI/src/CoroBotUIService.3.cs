@@ -84,7 +84,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
                 WinFormsServicePort.FormInvoke(delegate()
                 {
-                    m_mainUIForm.UpdateIRs(update.Body.LastFrontRange, update.Body.LastBackRange);
+                    // The IR service reports metres; the panels hold and draw inches.
+                    m_mainUIForm.UpdateIRs(update.Body.LastFrontRange / 0.0254, update.Body.LastBackRange / 0.0254);
                 });
             }
         }

@@ -143,7 +143,8 @@ namespace CoroBot.Tests
                 Robot.SetDevices("sensor.0 = 750", "sensor.1 = 222", "sensor.3 = 250");
                 Post(new OnArmMove(_form, 0.2, 0.15));
                 Host.WaitUntil(() => OnForm(() => Field<TextBox>("VoltageTextBox").Text) == "15"
-                    && Math.Abs(OnForm(() => Field<DrivePanel>("DrivePanel").FrontIR) - 0.254) < 1e-9
+                    && Math.Abs(OnForm(() => Field<DrivePanel>("DrivePanel").FrontIR) - 10) < 1e-9
+                    && Math.Abs(OnForm(() => Field<Arm3DOFPanel>("ArmPanel").FrontIR) - 10) < 1e-9
                     && OnForm(() => Field<LinearPanel>("GripperPanel").GripperPressure) == 0.25);
                 arm.CoroBotArmOperations armPort = Robot.Forwarder<arm.CoroBotArmOperations>("/corobotarm");
                 Host.WaitUntil(() => OnForm(() => Field<TextBox>("ShoulderTextBox").Text)
@@ -177,6 +178,18 @@ namespace CoroBot.Tests
                 Assert.Equal(0.3, Drive().Translation);
                 Assert.DoesNotContain(first, l => l.Contains("#0 P1430"));
                 Assert.Contains(Robot.DeviceLinesDuring(() => { }, 600), l => l.Contains("#0 P1430"));
+                Post(new OnDemoModeToggled(_form, false, ""));
+            });
+        }
+
+        [Fact]
+        public void TheDemoScriptPassesOverABadParameterAndAnUnknownWord()
+        {
+            Connected(delegate
+            {
+                Post(new OnDemoModeToggled(_form, true, "GRIPPER 2cm JUMP WRIST 0.45 DELAY soon OUTWARD 0.23 DELAY 100000 REPEAT"));
+                Host.WaitUntil(() => ((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).WristRoll == 0.45);
+                Host.WaitUntil(() => ((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).Outward == 0.23);
                 Post(new OnDemoModeToggled(_form, false, ""));
             });
         }
