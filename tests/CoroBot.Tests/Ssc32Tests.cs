@@ -91,6 +91,11 @@ namespace CoroBot.Tests
             Assert.Equal(32, sent.Length);
             Assert.Equal("SSC-32 received: #30 P1490 S2000", sent[30]);
             Assert.Contains("value=\"1490\"", page);
+
+            // A field that is empty moves nothing, and the page (the unchanged state) comes back at once.
+            string[] none = Robot.DeviceLinesDuring(() => page = Robot.Http("/SSC32", form.Replace("ServoPulse2=1210", "ServoPulse2=")));
+            Assert.Empty(none);
+            Assert.Contains("value=\"1490\"", page);
         }
     }
 }

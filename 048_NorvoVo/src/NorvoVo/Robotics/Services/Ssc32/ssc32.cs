@@ -228,6 +228,8 @@ namespace NorvoVo.Robotics.Services.Ssc32
 				catch (Exception e)
 				{
 					LogError(e);
+					// Nothing moves; the page comes back with the unchanged state.
+					httpPost.ResponsePort.Post(new HttpResponseType(HttpStatusCode.OK, _state, _transform));
 					yield break;
 				}
 
