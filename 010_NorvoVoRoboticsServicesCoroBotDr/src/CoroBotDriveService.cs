@@ -152,7 +152,9 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
                 Arbiter.ReceiveWithIterator<Correct.SetDriveSpeed>(true, _alternatePort, MSSetDriveSpeedHandler),
                 Arbiter.ReceiveWithIterator<Correct.RotateDegrees>(true, _alternatePort, MSRotateDegreesHandler),
                 Arbiter.ReceiveWithIterator<Correct.DriveDistance>(true, _alternatePort, MSDriveDistanceHandler),
-                Arbiter.ReceiveWithIterator<Correct.AllStop>(true, _alternatePort, MSAllStopHandler)),
+                Arbiter.ReceiveWithIterator<Correct.AllStop>(true, _alternatePort, MSAllStopHandler),
+                // The page at /drive is the CoroBot drive page; its form drives as the one at /corobotdrive does.
+                Arbiter.ReceiveWithIterator<HttpPost>(true, _alternatePort, HttpPostHandler)),
                 new ConcurrentReceiverGroup(
                 Arbiter.ReceiveWithIterator<Correct.Get>(true, _alternatePort, MSGetHandler),
                 Arbiter.ReceiveWithIterator<HttpGet>(true, _alternatePort, MSHttpGetHandler)))

@@ -73,6 +73,10 @@ namespace CoroBot.Tests
             Assert.Contains("name=\"Translation\"", Robot.Http("/corobotdrive"));
             string[] sent = Robot.DeviceLinesDuring(() => Robot.Http("/corobotdrive", "operation=pos&Translation=0.2&Rotation=0"));
             Assert.Equal(new[] { "SSC-32 received: #0 P1330", "SSC-32 received: #1 P1330" }, sent);
+            // The same page and form at /drive, the generic Drive contract's port.
+            Assert.Contains("name=\"Translation\"", Robot.Http("/drive"));
+            sent = Robot.DeviceLinesDuring(() => Robot.Http("/drive", "operation=pos&Translation=-0.2&Rotation=0"));
+            Assert.Equal(new[] { "SSC-32 received: #0 P1530", "SSC-32 received: #1 P1530" }, sent);
             Replace(0, 0);
         }
 
