@@ -37,12 +37,12 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim.LicenseManager
             TopMost = true;
 
             _prompt = new Label();
-            _prompt.AutoSize = true;
-            _prompt.MaximumSize = new Size(440, 0);
             _prompt.Location = new Point(12, 12);
             _prompt.Text = prompt;
+            // As high as the prompt's lines once the label wraps them, so the entry box and buttons come below them all.
+            _prompt.Size = new Size(440, TextRenderer.MeasureText(prompt, _prompt.Font, new Size(440, 0), TextFormatFlags.WordBreak).Height);
             Controls.Add(_prompt);
-            int y = 12 + _prompt.PreferredSize.Height + 12;
+            int y = 12 + _prompt.Height + 12;
 
             _entry = new TextBox();
             _entry.Location = new Point(12, y);

@@ -6,7 +6,7 @@ namespace NorvoVo.ClassPack
 {
     /// <summary>
     /// The ClassPack licence: its expiry, kept in the registry (HKEY_LOCAL_MACHINE\Software\NorvoVo\ClassPack).
-    /// A licence is written either as the 15-day trial or with the expiry the maker's licence server returns for a
+    /// A licence is written either as the 15-day trial (had once) or with the expiry the maker's licence server returns for a
     /// purchased GUID; Check is true only while a written licence has not expired.
     /// </summary>
     public static class LicenseChecker
@@ -34,9 +34,14 @@ namespace NorvoVo.ClassPack
             return Math.Max(0, (int)Math.Ceiling((expires - DateTime.UtcNow).TotalDays));
         }
 
-        /// <summary>Writes a trial licence that expires 15 days from now; false when the registry cannot be written.</summary>
+        /// <summary>Writes a trial licence that expires 15 days from now, once: false, writing nothing, where a trial licence is
+        /// already recorded; false when the registry cannot be written.</summary>
         public static bool CreateTrialLicense()
         {
+            DateTime expires;
+            bool trial;
+            if (Read(out expires, out trial) && trial)
+                return false;
             return Write(DateTime.UtcNow.AddDays(TrialDays), true);
         }
 

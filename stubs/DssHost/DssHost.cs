@@ -1,10 +1,12 @@
 // Stand-in for the 2008 DSS runtime's host program: DssHost.exe /p:PORT /m:MANIFEST [/m:MANIFEST ...].
-// Starts a node on http://127.0.0.1:PORT/ with the assemblies beside it and creates the services the manifests list.
+// Starts a node on http://127.0.0.1:PORT/ with the assemblies beside it and creates the services the manifests list;
+// records the runtime's registry key (HKEY_LOCAL_MACHINE\Software\Microsoft\MSRS) where it is missing, as an installation does.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Microsoft.Dss.Hosting;
+using Microsoft.Win32;
 
 namespace Microsoft.Dss.Hosting
 {
@@ -28,6 +30,15 @@ namespace Microsoft.Dss.Hosting
                     Console.Error.WriteLine("usage: DssHost.exe /p:PORT /m:MANIFEST [/m:MANIFEST ...]");
                     return 2;
                 }
+            }
+            // An installed runtime has its registry key; it is recorded where it is missing, in the machine's store.
+            try
+            {
+                Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\MSRS").Close();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("The runtime's registry key could not be recorded: " + e.Message);
             }
             DssNode node = DssNode.Start(port, Path.GetDirectoryName(typeof(DssHost).Assembly.Location));
             foreach (string manifest in manifests)

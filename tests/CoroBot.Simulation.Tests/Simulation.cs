@@ -20,7 +20,8 @@ namespace CoroBot.Simulation.Tests
     /// <summary>
     /// The simulation as the start command runs it, once for all tests: a node with the simulation manifest, in a
     /// working directory where C:/config.xml is the shipped settings, with a display for the licence dialog (Xvfb
-    /// when none is set). The tests begin behind the licence check: the product's own trial licence is created first.
+    /// when none is set). The tests begin behind the licence check: the product's own trial licence is created first,
+    /// in a registry store of the run's own; the obstacles before the IR sensors are set in a device-state file of its own.
     /// </summary>
     public static class Simulation
     {
@@ -50,9 +51,17 @@ namespace CoroBot.Simulation.Tests
             if (!Directory.Exists(Path.Combine(run, "C:")))
                 Process.Start("ln", "-sfn ../../../config \"" + Path.Combine(run, "C:") + "\"").WaitForExit();
             Directory.SetCurrentDirectory(run);
+            // The licence is kept in a registry store of this run's own (Mono's machine store), begun empty: the
+            // machine's store is never read or written by a test. The device-state file is the run's own too.
+            string own = Directory.CreateDirectory(Path.Combine(run, Process.GetCurrentProcess().Id.ToString())).FullName;
+            string registry = Path.Combine(own, "registry");
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+            Environment.SetEnvironmentVariable("COROBOT_DEVICES", Path.Combine(own, "devices.txt"));
+            AppDomain.CurrentDomain.ProcessExit += delegate { Directory.Delete(own, true); };
             StartDisplay();
             Console.SetOut(new LogWriter(Console.Out));
             Assert.True(LicenseChecker.CreateTrialLicense(), "the trial licence could not be written");
+            Assert.True(Directory.Exists(registry), "the trial licence went to another registry store");
             DssNode node = DssNode.Start(Port, Path.GetDirectoryName(typeof(Simulation).Assembly.Location));
             node.LoadManifest(Path.Combine(Top, "manifests", "simulation.manifest.xml"));
             // The environment logs CoroBotSim's reply to its InsertRobot once the arm, the last part, is in.
@@ -115,14 +124,21 @@ namespace CoroBot.Simulation.Tests
         /// <summary>Answers the dialog of this title: types the entry into its text box (when given) and chooses the button.</summary>
         public static void Answer(string title, string entry, string button)
         {
-            Form form = null;
-            Host.WaitUntil(() => (form = OpenForm(title)) != null, 10000);
+            Form form = Dialog(title);
             form.Invoke((MethodInvoker)delegate
             {
                 if (entry != null)
                     form.Controls.OfType<TextBox>().Single().Text = entry;
                 form.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == button).PerformClick();
             });
+        }
+
+        /// <summary>The dialog of this title, once it is shown.</summary>
+        public static Form Dialog(string title)
+        {
+            Form form = null;
+            Host.WaitUntil(() => (form = OpenForm(title)) != null, 10000);
+            return form;
         }
 
         private static Form OpenForm(string title)
