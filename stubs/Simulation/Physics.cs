@@ -1,8 +1,9 @@
 // Stand-in for the simulation engine's physics (Microsoft.Robotics.Simulation.Physics): shapes and their
 // properties, materials, physics entities and joints, raycasts and the angle helpers. Nothing is integrated: a
 // physics object holds what the code sets on it (wheel axle speed and motor torque, joint drive targets, flags),
-// and a raycast reports no impact unless impacts were set for its origin (SetRaycastImpacts, the obstacles a test or
-// a user places). Only the members the project's code uses.
+// and a raycast from an inserted entity (an IR sensor) hits the nearest obstacle in front of it at the distance the
+// device-state file gives for it by name, "obstacle.<entity name> = <metres>" (stubs/Phidgets/DeviceState.cs), or
+// nothing. Only the members the project's code uses.
 using System;
 using System.Collections.Generic;
 using Microsoft.Ccr.Core;
@@ -338,51 +339,30 @@ namespace Microsoft.Robotics.Simulation.Physics
                 _joints.Add(joint);
         }
 
-        /// <summary>Casts the rays the properties describe; the result arrives on the port. It has no impact point,
-        /// unless impacts were set for the rays' origin: then one at each of those distances within the range.</summary>
+        /// <summary>Casts the rays the properties describe; the result arrives on the port. It has one impact point, at the
+        /// distance of the nearest obstacle in front of the inserted entity at the rays' origin (its pose's position), as
+        /// the device-state file gives it ("obstacle.<entity name> = <metres>"), when that is within the range; else none.</summary>
         public Port<RaycastResult> Raycast2D(RaycastProperties properties)
         {
             RaycastResult cast = new RaycastResult();
-            float[] distances = null;
-            lock (_lock)
+            float distance = -1;
+            foreach (VisualEntity entity in SimulationEngine.NamedEntities())
             {
-                foreach (KeyValuePair<Vector3, float[]> impacts in _raycastImpacts)
-                {
-                    if (SamePosition(impacts.Key, properties.OriginPose.Position))
-                        distances = impacts.Value;
-                }
+                if (distance < 0 && SamePosition(entity.State.Pose.Position, properties.OriginPose.Position))
+                    distance = (float)Phidgets.DeviceState.Get("obstacle." + entity.State.Name, -1);
             }
-            if (distances != null)
+            if (distance >= 0 && distance <= properties.Range)
             {
-                // The hits lie ahead of the origin (its -Z axis, turned by its orientation).
+                // The hit lies ahead of the origin (its -Z axis, turned by its orientation).
                 Vector3 ahead = Rotate(properties.OriginPose.Orientation, new Vector3(0, 0, -1));
-                foreach (float distance in distances)
-                {
-                    if (distance > properties.Range)
-                        continue;
-                    RaycastImpactPoint impact = new RaycastImpactPoint();
-                    impact.Position = new Vector4(properties.OriginPose.Position.X + ahead.X * distance,
-                        properties.OriginPose.Position.Y + ahead.Y * distance, properties.OriginPose.Position.Z + ahead.Z * distance, distance);
-                    cast.ImpactPoints.Add(impact);
-                }
+                RaycastImpactPoint impact = new RaycastImpactPoint();
+                impact.Position = new Vector4(properties.OriginPose.Position.X + ahead.X * distance,
+                    properties.OriginPose.Position.Y + ahead.Y * distance, properties.OriginPose.Position.Z + ahead.Z * distance, distance);
+                cast.ImpactPoints.Add(impact);
             }
             Port<RaycastResult> result = new Port<RaycastResult>();
             result.Post(cast);
             return result;
-        }
-
-        private readonly List<KeyValuePair<Vector3, float[]>> _raycastImpacts = new List<KeyValuePair<Vector3, float[]>>();
-
-        /// <summary>Places obstacles for the rays cast from the origin (the caster's position, e.g. an IR sensor's
-        /// pose on its robot): they hit at these distances, one impact each. No distances: they hit nothing again.</summary>
-        public void SetRaycastImpacts(Vector3 origin, params float[] distances)
-        {
-            lock (_lock)
-            {
-                _raycastImpacts.RemoveAll(delegate(KeyValuePair<Vector3, float[]> impacts) { return SamePosition(impacts.Key, origin); });
-                if (distances != null && distances.Length > 0)
-                    _raycastImpacts.Add(new KeyValuePair<Vector3, float[]>(origin, distances));
-            }
         }
 
         private static bool SamePosition(Vector3 a, Vector3 b)

@@ -132,6 +132,13 @@ namespace Microsoft.Robotics.Simulation.Engine
             }
         }
 
+        /// <summary>The inserted entities and their parts, those with a name.</summary>
+        internal static List<VisualEntity> NamedEntities()
+        {
+            lock (_lock)
+                return new List<VisualEntity>(_named.Values);
+        }
+
         private static void Run()
         {
             Stopwatch clock = Stopwatch.StartNew();

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
@@ -89,6 +91,32 @@ namespace CoroBot
             Arbiter.Receive(false, port, delegate(T item) { result = item; done.Set(); }).Run(null);
             Assert.True(done.WaitOne(milliseconds), "no notification");
             return result;
+        }
+
+        private static readonly List<KeyValuePair<string, string>> _devices = new List<KeyValuePair<string, string>>();
+
+        /// <summary>Sets entries ("name = value"; "name =" takes one away) of the device-state file the stand-ins read
+        /// (the one COROBOT_DEVICES names).</summary>
+        public static void SetDevices(params string[] lines)
+        {
+            lock (_devices)
+            {
+                foreach (string line in lines)
+                {
+                    string[] parts = line.Split('=');
+                    _devices.RemoveAll(entry => entry.Key == parts[0].Trim());
+                    if (parts[1].Trim() != "")
+                        _devices.Add(new KeyValuePair<string, string>(parts[0].Trim(), parts[1].Trim()));
+                }
+                // Written beside it and put in its place, so that the boards, reading it meanwhile, see the old or the new.
+                string path = Environment.GetEnvironmentVariable("COROBOT_DEVICES");
+                File.WriteAllLines(path + ".new", _devices.Select(entry => entry.Key + " = " + entry.Value));
+                if (File.Exists(path))
+                    File.Replace(path + ".new", path, null);
+                else
+                    File.Move(path + ".new", path);
+            }
+            Thread.Sleep(200);
         }
 
         /// <summary>A service's page (GET), or its answer to a form (POST), as a browser gets it.</summary>

@@ -131,27 +131,28 @@ namespace CoroBot.Simulation.Tests
         {
             CoroBotIR();
             simulatedir.IROperations front = SimulatedIR("My CoroBot:IRSensor:Front");
-            Vector3 frontOrigin = Simulation.Inserted("My CoroBot:IRSensor:Front")["My CoroBot:IRSensor:Front"].State.Pose.Position;
-            Vector3 backOrigin = Simulation.Inserted("My CoroBot:IRSensor:Back")["My CoroBot:IRSensor:Back"].State.Pose.Position;
             ir.CoroBotIROperations coroBotIR = Simulation.Forwarder<ir.CoroBotIROperations>("/CoroBotIR");
             Func<ir.CoroBotIRState> ranges = () => (ir.CoroBotIRState)Host.Call(coroBotIR, new ir.Get());
             try
             {
-                // Hits under 0.8 m are averaged; a hit at 0.8 m counts as none.
-                PhysicsEngine.GlobalInstance.SetRaycastImpacts(frontOrigin, 0.3f, 0.5f, 0.8f);
-                Host.WaitUntil(() => Math.Abs(((simulatedir.IRState)Host.Receive(front.Get())).DistanceReading - 0.4) < 1e-6);
-                Host.WaitUntil(() => Math.Abs(ranges().LastFrontRange - 0.4) < 1e-6);
+                // The obstacle before the front sensor, as a user sets it while the simulation runs: each plane of
+                // the sensor's cone hits it, and the reading is the mean of the hits under 0.8 m.
+                Host.SetDevices("obstacle.My CoroBot:IRSensor:Front = 0.3");
+                Host.WaitUntil(() => Math.Abs(((simulatedir.IRState)Host.Receive(front.Get())).DistanceReading - 0.3) < 1e-6);
+                Host.WaitUntil(() => Math.Abs(ranges().LastFrontRange - 0.3) < 1e-6);
                 Assert.Equal(25.4, ranges().LastBackRange);
                 // Under 0.8 m a reading passes as it is; at 0.8 m (only a hit at the range) it is out of range.
-                PhysicsEngine.GlobalInstance.SetRaycastImpacts(backOrigin, 0.79f);
+                Host.SetDevices("obstacle.My CoroBot:IRSensor:Back = 0.79");
                 Host.WaitUntil(() => Math.Abs(ranges().LastBackRange - 0.79) < 1e-6);
-                PhysicsEngine.GlobalInstance.SetRaycastImpacts(frontOrigin, 0.8f);
+                Host.SetDevices("obstacle.My CoroBot:IRSensor:Front = 0.8");
                 Host.WaitUntil(() => ranges().LastFrontRange == 25.4);
+                // When the line goes, nothing is in front of the sensor.
+                Host.SetDevices("obstacle.My CoroBot:IRSensor:Back =");
+                Host.WaitUntil(() => ranges().LastBackRange == 25.4);
             }
             finally
             {
-                PhysicsEngine.GlobalInstance.SetRaycastImpacts(frontOrigin);
-                PhysicsEngine.GlobalInstance.SetRaycastImpacts(backOrigin);
+                Host.SetDevices("obstacle.My CoroBot:IRSensor:Front =", "obstacle.My CoroBot:IRSensor:Back =");
             }
         }
 

@@ -110,7 +110,7 @@ namespace CoroBot.Tests
             encoders.CoroBotMotorEncodersOperations notifications = new encoders.CoroBotMotorEncodersOperations();
             Host.Call(_encoders, new encoders.Subscribe(), notifications);
 
-            Robot.SetDevices("encoder.10002 = 300", "encoder.10001 = -600");
+            Host.SetDevices("encoder.10002 = 300", "encoder.10001 = -600");
             Host.WaitUntil(() => Host.Next<encoders.Replace>(notifications).Body.RightValue == 1800);
             encoders.CoroBotMotorEncodersState state = (encoders.CoroBotMotorEncodersState)Host.Call(_encoders, new encoders.Get());
             Assert.Equal(3600, state.LeftValue);

@@ -101,9 +101,9 @@ namespace CoroBot.Tests
             });
             Assert.Equal("Connect", OnForm(() => Field<ConnectionPanel>("connectionPanel1").ToggleConnectionButton.Text));
             Assert.Empty(Robot.DeviceLinesDuring(() => Post(new OnDriveMove(_form, 0.5, 0, true))));
-            Robot.SetDevices("sensor.0 = 750");
+            Host.SetDevices("sensor.0 = 750");
             Assert.Equal("12", OnForm(() => Field<TextBox>("VoltageTextBox").Text));
-            Robot.SetDevices("sensor.0 = 700");
+            Host.SetDevices("sensor.0 = 700");
         }
 
         [Fact]
@@ -140,7 +140,7 @@ namespace CoroBot.Tests
         {
             Connected(delegate
             {
-                Robot.SetDevices("sensor.0 = 750", "sensor.1 = 222", "sensor.3 = 250");
+                Host.SetDevices("sensor.0 = 750", "sensor.1 = 222", "sensor.3 = 250");
                 Post(new OnArmMove(_form, 0.2, 0.15));
                 Host.WaitUntil(() => OnForm(() => Field<TextBox>("VoltageTextBox").Text) == "15"
                     && Math.Abs(OnForm(() => Field<DrivePanel>("DrivePanel").FrontIR) - 10) < 1e-9
@@ -150,7 +150,7 @@ namespace CoroBot.Tests
                 Host.WaitUntil(() => OnForm(() => Field<TextBox>("ShoulderTextBox").Text)
                     == ((int)(((arm.CoroBotArmState)Host.Call(armPort, new arm.Get())).ShoulderPitch / Math.PI * 180)).ToString());
             });
-            Robot.SetDevices("sensor.0 = 700", "sensor.1 = 400", "sensor.3 = 0");
+            Host.SetDevices("sensor.0 = 700", "sensor.1 = 400", "sensor.3 = 0");
         }
 
         [Fact]
@@ -215,20 +215,20 @@ namespace CoroBot.Tests
         {
             Connected(delegate
             {
-                string[] driving = Robot.DeviceLinesDuring(() => Robot.SetDevices("joystick.y = -1000", "joystick.button.0 = 1"));
+                string[] driving = Robot.DeviceLinesDuring(() => Host.SetDevices("joystick.y = -1000", "joystick.button.0 = 1"));
                 Assert.Contains(driving, l => l.Contains("#0 P") && !l.Contains("#0 P1430"));
                 Assert.Equal("100%", OnForm(() => Field<TextBox>("TranslationTextBox").Text));
-                Assert.Contains(Robot.DeviceLinesDuring(() => Robot.SetDevices("joystick.button.0 = 0")), l => l.Contains("#0 P1430"));
+                Assert.Contains(Robot.DeviceLinesDuring(() => Host.SetDevices("joystick.button.0 = 0")), l => l.Contains("#0 P1430"));
                 Assert.False(Drive().DriveEnable);
 
                 double outward = ((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).Outward;
-                Robot.SetDevices("joystick.pov.0 = 9000");
-                Robot.SetDevices("joystick.pov.0 = -1");
+                Host.SetDevices("joystick.pov.0 = 9000");
+                Host.SetDevices("joystick.pov.0 = -1");
                 Assert.True(((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).Outward > outward + 0.004);
-                Robot.SetDevices("joystick.slider.0 = 1000");
+                Host.SetDevices("joystick.slider.0 = 1000");
                 Host.WaitUntil(() => ((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).GripperWidth == 0.03302);
             });
-            Robot.SetDevices("joystick.y = 0", "joystick.slider.0 = 0");
+            Host.SetDevices("joystick.y = 0", "joystick.slider.0 = 0");
         }
 
         [Fact]
@@ -236,17 +236,17 @@ namespace CoroBot.Tests
         {
             Connected(delegate
             {
-                Robot.SetDevices("joystick.button.0 = 1");
+                Host.SetDevices("joystick.button.0 = 1");
                 foreach (int[] stick in new[] { new[] { 0, -1000, 1000, 0 }, new[] { 1000, 0, 0, -1000 }, new[] { 600, -800, 800, -600 }, new[] { -1000, 1000, -707, 707 } })
                 {
-                    Robot.SetDevices("joystick.x = " + stick[0], "joystick.y = " + stick[1]);
+                    Host.SetDevices("joystick.x = " + stick[0], "joystick.y = " + stick[1]);
                     Host.WaitUntil(() =>
                     {
                         drive.CoroBotDriveState state = Drive();
                         return Math.Abs(state.Translation * 1000 - stick[2]) < 1 && Math.Abs(state.Rotation * 1000 - stick[3]) < 1;
                     });
                 }
-                Robot.SetDevices("joystick.button.0 = 0", "joystick.x = 0", "joystick.y = 0");
+                Host.SetDevices("joystick.button.0 = 0", "joystick.x = 0", "joystick.y = 0");
             });
         }
 

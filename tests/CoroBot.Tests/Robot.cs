@@ -64,7 +64,7 @@ namespace CoroBot.Tests
             Directory.SetCurrentDirectory(run);
             Environment.SetEnvironmentVariable("COROBOT_DEVICES", Path.Combine(run, "devices.txt"));
             // The encoder boards are listed higher serial number first; the service orders them.
-            SetDevices("encoder.10002 = 0", "encoder.10001 = 0", "interfacekit.10003 = 1", "sensor.0 = 700", "sensor.1 = 400", "sensor.2 = 400");
+            Host.SetDevices("encoder.10002 = 0", "encoder.10001 = 0", "interfacekit.10003 = 1", "sensor.0 = 700", "sensor.1 = 400", "sensor.2 = 400");
             DssNode node = DssNode.Start(Port, Path.GetDirectoryName(typeof(Robot).Assembly.Location));
             node.LoadManifest(Path.Combine(Top, "manifests", "robot.manifest.xml"));
             // The control panel in the same node, as ./start panel runs it; its window needs a display.
@@ -76,30 +76,6 @@ namespace CoroBot.Tests
             int count = -1;
             Host.WaitUntil(() => { Thread.Sleep(500); int now = DeviceLines().Length; bool quiet = now == count; count = now; return quiet; }, 30000);
             return node;
-        }
-
-        private static readonly List<KeyValuePair<string, string>> _devices = new List<KeyValuePair<string, string>>();
-
-        /// <summary>Sets entries ("name = value") of the device-state file the stand-in boards read.</summary>
-        public static void SetDevices(params string[] lines)
-        {
-            lock (_devices)
-            {
-                foreach (string line in lines)
-                {
-                    string[] parts = line.Split('=');
-                    _devices.RemoveAll(entry => entry.Key == parts[0].Trim());
-                    _devices.Add(new KeyValuePair<string, string>(parts[0].Trim(), parts[1].Trim()));
-                }
-                // Written beside it and put in its place, so that the boards, reading it meanwhile, see the old or the new.
-                string path = Path.Combine(Run, "devices.txt");
-                File.WriteAllLines(path + ".new", _devices.Select(entry => entry.Key + " = " + entry.Value));
-                if (File.Exists(path))
-                    File.Replace(path + ".new", path, null);
-                else
-                    File.Move(path + ".new", path);
-            }
-            Thread.Sleep(200);
         }
 
         public static T Forwarder<T>(string path) where T : IPortSet, new()

@@ -23,7 +23,7 @@ namespace CoroBot.Tests
             Assert.Equal(8, Host.Next<board.Replace>(notifications).Body.AnalogInputs.Length);
 
             Assert.Equal(700, Host.Next<board.SensorChange>(notifications).Body.SensorValue);
-            Robot.SetDevices("sensor.5 = 321", "input.4 = 1");
+            Host.SetDevices("sensor.5 = 321", "input.4 = 1");
             Host.WaitUntil(() => Host.Next<board.SensorChange>(notifications).Body.SensorValue == 321);
             Assert.Equal(4, Host.Next<board.InputChange>(notifications).Body.InputPort);
             board.CoroBotInterfaceBoardState state = (board.CoroBotInterfaceBoardState)Host.Call(_board, new board.Get());
@@ -49,11 +49,11 @@ namespace CoroBot.Tests
             battery.CoroBotBatteryOperations notifications = new battery.CoroBotBatteryOperations();
             Host.Call(_battery, new battery.Subscribe(), notifications);
             Host.Next<battery.Replace>(notifications);
-            Robot.SetDevices("sensor.0 = 750");
+            Host.SetDevices("sensor.0 = 750");
             Assert.Equal(15.0, Host.Next<battery.Replace>(notifications).Body.Voltage, 9);
             Assert.Contains("Voltage", Robot.Http("/corobotbattery"));
             Assert.IsType<DefaultReplaceResponseType>(Host.Call(_battery, new battery.Replace(new battery.CoroBotBatteryState())));
-            Robot.SetDevices("sensor.0 = 700");
+            Host.SetDevices("sensor.0 = 700");
         }
 
         [Fact]
@@ -65,13 +65,13 @@ namespace CoroBot.Tests
             Host.Call(_ir, new ir.Subscribe(), notifications);
             Host.Next<ir.Replace>(notifications);
 
-            Robot.SetDevices("sensor.1 = 222", "sensor.2 = 50");
+            Host.SetDevices("sensor.1 = 222", "sensor.2 = 50");
             Host.WaitUntil(() =>
             {
                 ir.CoroBotIRState state = (ir.CoroBotIRState)Host.Call(_ir, new ir.Get());
                 return System.Math.Abs(state.LastFrontRange - 0.254) < 1e-9 && state.LastBackRange == 25.400000000000002;
             });
-            Robot.SetDevices("sensor.1 = 400");
+            Host.SetDevices("sensor.1 = 400");
             Host.WaitUntil(() => System.Math.Abs(Host.Next<ir.Replace>(notifications).Body.LastFrontRange - (0.25 / -0.275 + 6) * 0.0254) < 1e-9);
             Assert.Contains("LastBackRange", Robot.Http("/corobotir"));
         }
@@ -81,7 +81,7 @@ namespace CoroBot.Tests
         {
             gripper.CoroBotGripperSensorOperations notifications = new gripper.CoroBotGripperSensorOperations();
             Host.Call(_gripper, new gripper.Subscribe(), notifications);
-            Robot.SetDevices("sensor.3 = 250");
+            Host.SetDevices("sensor.3 = 250");
             Host.WaitUntil(() => Host.Next<gripper.Replace>(notifications).Body.GripperForce == 0.25);
             Assert.Equal(0.25, ((gripper.CoroBotGripperSensorState)Host.Call(_gripper, new gripper.Get())).GripperForce);
             Assert.Contains("GripperForce", Robot.Http("/corobotgrippersensor"));
