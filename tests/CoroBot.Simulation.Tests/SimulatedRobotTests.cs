@@ -8,7 +8,6 @@ using Microsoft.Dss.Hosting;
 using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.Services.Directory;
 using Microsoft.Robotics.PhysicalModel;
-using Microsoft.Robotics.Simulation.Physics;
 using NorvoVo.Robotics.Simulation.Entities;
 using Xunit;
 using arm = NorvoVo.Robotics.Services.CoroBotArm.Proxy;
