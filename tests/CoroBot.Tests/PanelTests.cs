@@ -143,8 +143,8 @@ namespace CoroBot.Tests
                 Host.SetDevices("sensor.0 = 750", "sensor.1 = 222", "sensor.3 = 250");
                 Post(new OnArmMove(_form, 0.2, 0.15));
                 Host.WaitUntil(() => OnForm(() => Field<TextBox>("VoltageTextBox").Text) == "15"
-                    && Math.Abs(OnForm(() => Field<DrivePanel>("DrivePanel").FrontIR) - 10) < 1e-9
-                    && Math.Abs(OnForm(() => Field<Arm3DOFPanel>("ArmPanel").FrontIR) - 10) < 1e-9
+                    && Math.Abs(OnForm(() => Field<DrivePanel>("DrivePanel").FrontIR) - 0.1 / 0.0254) < 1e-9
+                    && Math.Abs(OnForm(() => Field<Arm3DOFPanel>("ArmPanel").FrontIR) - 0.1 / 0.0254) < 1e-9
                     && OnForm(() => Field<LinearPanel>("GripperPanel").GripperPressure) == 0.25);
                 arm.CoroBotArmOperations armPort = Robot.Forwarder<arm.CoroBotArmOperations>("/corobotarm");
                 Host.WaitUntil(() => OnForm(() => Field<TextBox>("ShoulderTextBox").Text)

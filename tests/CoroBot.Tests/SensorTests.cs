@@ -60,7 +60,7 @@ namespace CoroBot.Tests
         public void TheIrRangesComeFromInputsOneAndTwoThroughTheTable()
         {
             // Input 1 has been 400 (2.0 V) since the start: the range is there without a change.
-            Assert.Equal((0.25 / -0.275 + 6) * 0.0254, ((ir.CoroBotIRState)Host.Call(_ir, new ir.Get())).LastFrontRange, 9);
+            Assert.Equal((0.25 / -0.275 + 6) * 0.01, ((ir.CoroBotIRState)Host.Call(_ir, new ir.Get())).LastFrontRange, 9);
             ir.CoroBotIROperations notifications = new ir.CoroBotIROperations();
             Host.Call(_ir, new ir.Subscribe(), notifications);
             Host.Next<ir.Replace>(notifications);
@@ -69,10 +69,10 @@ namespace CoroBot.Tests
             Host.WaitUntil(() =>
             {
                 ir.CoroBotIRState state = (ir.CoroBotIRState)Host.Call(_ir, new ir.Get());
-                return System.Math.Abs(state.LastFrontRange - 0.254) < 1e-9 && state.LastBackRange == 25.400000000000002;
+                return System.Math.Abs(state.LastFrontRange - 0.1) < 1e-9 && state.LastBackRange == 25.400000000000002;
             });
             Host.SetDevices("sensor.1 = 400");
-            Host.WaitUntil(() => System.Math.Abs(Host.Next<ir.Replace>(notifications).Body.LastFrontRange - (0.25 / -0.275 + 6) * 0.0254) < 1e-9);
+            Host.WaitUntil(() => System.Math.Abs(Host.Next<ir.Replace>(notifications).Body.LastFrontRange - (0.25 / -0.275 + 6) * 0.01) < 1e-9);
             Assert.Contains("LastBackRange", Robot.Http("/corobotir"));
         }
 

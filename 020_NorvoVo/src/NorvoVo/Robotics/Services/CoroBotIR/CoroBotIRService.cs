@@ -278,8 +278,8 @@ namespace NorvoVo.Robotics.Services.CoroBotIR
 				// Example at 1.0 V: i=9, dvolt=0.975-1.055=-0.08, dcm=1, so
 				// val=(1.0-0.975)/-0.08+12=11.6875.
 				double val = (volts-volt[i])/dvolt*dcm+cm[i];
-				// The table value is multiplied by 0.0254, so 11.6875 becomes about 0.2969 m.
-				double retval = val*2.54*(0.01); // in m!
+				// The table value is in centimetres and is multiplied by 0.01, so 11.6875 becomes about 0.1169 m.
+				double retval = val*(0.01); // in m!
 				return retval;
 			}
 		}
