@@ -127,6 +127,16 @@ namespace CoroBot.Tests
         }
 
         [Fact]
+        public void TheEncodersReportALongDriveWithoutWrapping()
+        {
+            Host.SetDevices("encoder.10002 = 0");
+            Host.Call(_encoders, new encoders.ResetEncoders(new encoders.ResetEncodersMessage()));
+            Host.SetDevices("encoder.10002 = 600000");
+            Host.WaitUntil(() => ((encoders.CoroBotMotorEncodersState)Host.Call(_encoders, new encoders.Get())).RightValue == 3600000);
+            Host.SetDevices("encoder.10002 = 0");
+        }
+
+        [Fact]
         public void SetIntervalChangesThePollingInterval()
         {
             _encoders.Post(new encoders.SetInterval(new encoders.SetIntervalMessage { NewInterval = 250 }));

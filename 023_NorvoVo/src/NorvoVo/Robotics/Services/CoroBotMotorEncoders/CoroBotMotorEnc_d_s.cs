@@ -84,6 +84,7 @@ namespace NorvoVo.Robotics.Services.CoroBotMotorEncoders
     {
       int[] tmpSerNum = new int[NUM_ENCODERS];
       int encIdx, detIdx;
+      int numOpened = 0;
       
       foreach(string err in xmlconfig.XMLConfig.GetErrors()) {
 	LogError(err);
@@ -105,6 +106,7 @@ namespace NorvoVo.Robotics.Services.CoroBotMotorEncoders
 	    encoders[encIdx].open(-1);
 	    encoders[detIdx].Error += new Phidgets.Events.ErrorEventHandler(_encoder_error_handler);
 	    encoders[detIdx].Detach += new Phidgets.Events.DetachEventHandler(_encoder_detach_handler);
+	    numOpened++;
 	  }
 	  catch(Phidgets.PhidgetException e) {
 	    encoders[encIdx] = null;
@@ -130,11 +132,13 @@ namespace NorvoVo.Robotics.Services.CoroBotMotorEncoders
       // Posts one tick so the first poll runs at once. Each later tick is rearmed from inside
       // TimeoutHandler.
       _tmoPort.Post(DateTime.Now);
-      Activate(Arbiter.Receive(true, _tmoPort, 
-	       new Handler<DateTime>(TimeoutHandler)));
+      // The polling runs in the main interleave's exclusive group, so it never overlaps the request
+      // handlers that read or reset the state.
+      MainPortInterleave.CombineWith(new Interleave(new ExclusiveReceiverGroup(Arbiter.Receive(true, _tmoPort, 
+	       new Handler<DateTime>(TimeoutHandler))), new ConcurrentReceiverGroup()));
 
-      if(encIdx < NUM_ENCODERS) {
-	LogError("Found " + encIdx + " motor encoders; expected " + NUM_ENCODERS);
+      if(numOpened < NUM_ENCODERS) {
+	LogError("Found " + numOpened + " motor encoders; expected " + NUM_ENCODERS);
       }
     }
 
@@ -165,14 +169,14 @@ namespace NorvoVo.Robotics.Services.CoroBotMotorEncoders
 	if(uninitedEncoders == 0) {
 	  _allEncodersAttached = true;
 
-	  // Reached only when every non-null slot is attached. If an open failed, one slot is null and
-	  // this dereference throws.
-	  if(encoders[0].SerialNumber == encoders[1].SerialNumber) {
+	  // Reached only when every non-null slot is attached. If an open failed, one slot is null, so
+	  // the serial numbers are compared only when both boards are open.
+	  if(numEncoders == NUM_ENCODERS && encoders[0].SerialNumber == encoders[1].SerialNumber) {
 	    LogError("Encoder Error: found same encoder twice.");
 	  }
 	  // Sorting by serial number keeps the lower serial as the left wheel, so the sides stay
 	  // stable whatever order the boards open in.
-	  if(encoders[0].SerialNumber > encoders[1].SerialNumber) {
+	  if(numEncoders == NUM_ENCODERS && encoders[0].SerialNumber > encoders[1].SerialNumber) {
 	    LogInfo("Encoder Warning: found encoders in descending order. (was " + encoders[0].SerialNumber + " and " + encoders[1].SerialNumber + ")");
 	    Phidgets.Encoder temp = encoders[1];
 	    encoders[1] = encoders[0];

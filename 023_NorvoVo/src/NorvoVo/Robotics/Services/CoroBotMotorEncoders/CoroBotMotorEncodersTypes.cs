@@ -57,9 +57,9 @@ namespace NorvoVo.Robotics.Services.CoroBotMotorEncoders
 		private int encToServiceTicks(int encTickValue)
 		{
 			// Integer division truncates toward zero, so small or negative counts lose their
-			// fraction. Multiplying before dividing keeps precision but can overflow int once the
-			// count passes int.MaxValue / 3600.
-			return encTickValue * SERVICE_TICKS_PER_REV / CoroBotMotorEncodersService.ENC_TICKS_PER_REV;
+			// fraction. Multiplying before dividing keeps precision; the product is taken as a long,
+			// so it does not overflow once the count passes int.MaxValue / 3600.
+			return (int)((long)encTickValue * SERVICE_TICKS_PER_REV / CoroBotMotorEncodersService.ENC_TICKS_PER_REV);
 		}
 
 		/// <summary>
