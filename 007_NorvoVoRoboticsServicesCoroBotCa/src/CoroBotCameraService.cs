@@ -52,8 +52,8 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera
                 }
                 catch (System.Runtime.InteropServices.ExternalException)
                 {
-                    // If the JPEG encode fails, this ends with no reply posted on the response
-                    // port.
+                    // If the JPEG encode fails, the requester gets a fault instead of a frame.
+                    get.ResponsePort.Post(new Fault());
                     yield break;
                 }
                 // The latest frame is kept in the state and goes out whole in the Get reply.
@@ -73,6 +73,12 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera
         {
             HttpListenerRequest request = get.Body.Context.Request;
             HttpListenerResponse response = get.Body.Context.Response;
+            // With no capture open (a failed ConfigureCamera), the request faults as Get does.
+            if (cam == null)
+            {
+                get.ResponsePort.Post(new Fault());
+                yield break;
+            }
             response.StatusCode = (int)System.Net.HttpStatusCode.OK;
             response.ContentType = "image/jpeg";
             // Chunked sending lets the JPEG be streamed without knowing its length first.
@@ -88,7 +94,8 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera
             catch (System.Runtime.InteropServices.ExternalException)
             {
                 // Headers are already set and chunked output may have begun, so a failed encode
-                // just stops here without closing the stream.
+                // aborts the response, and the client sees the failure instead of waiting.
+                response.Abort();
                 yield break;
             }
             try
@@ -164,19 +171,19 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera
                 conf.ResponsePort.Post(new Fault());
                 yield break;
             }
+            // A field of -1 keeps the current value, so a caller can change only the settings
+            // it passes.
+            if (conf.Body.DeviceNumber != -1)
+                DN = conf.Body.DeviceNumber;
+            if (conf.Body.DeviceWidth != -1)
+                DW = conf.Body.DeviceWidth;
+            if (conf.Body.DeviceHeight != -1)
+                DH = conf.Body.DeviceHeight;
+            if (conf.Body.DeviceBitsPerPixel != -1)
+                DB = conf.Body.DeviceBitsPerPixel;
             //can't just grab the array here - that would throw off everything but device number ordering
             if (cam != null)
             {
-                // A field of -1 keeps the current value, so a caller can change only the settings
-                // it passes.
-                if (conf.Body.DeviceNumber != -1)
-                    DN = conf.Body.DeviceNumber;
-                if (conf.Body.DeviceWidth != -1)
-                    DW = conf.Body.DeviceWidth;
-                if (conf.Body.DeviceHeight != -1)
-                    DH = conf.Body.DeviceHeight;
-                if (conf.Body.DeviceBitsPerPixel != -1)
-                    DB = conf.Body.DeviceBitsPerPixel;
                 try
                 {
                     // This checks the requested index against the current device list before the
@@ -196,6 +203,7 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera
             try
             {
                 cam = new Capture(DN, DW, DH, DB);
+                DI = cam.DeviceList[DN];
                 conf.ResponsePort.Post(new DefaultSubmitResponseType());
             }
             catch (Exception)
