@@ -104,13 +104,14 @@ namespace NorvoVo.Robotics.Services.CoroBotBattery
             // Call the base class startup
             base.Start();
 
-            // Subscribe to interface board changes using receiver methods
-            Activate(
+            // Subscribe to interface board changes using receiver methods, in the main interleave's
+            // exclusive group so that they never run beside each other or the request handlers
+            MainPortInterleave.CombineWith(new Interleave(new ExclusiveReceiverGroup(
                 Arbiter.Receive<cbib.SensorChange>(true, _pIFBNotify,
                     NotifyIFBUpdateHandler),
                 Arbiter.Receive<cbib.Replace>(true, _pIFBNotify,
                     NotifyIFBReplaceHandler)
-                );
+                ), new ConcurrentReceiverGroup()));
 
             // Subscribe to the interface board
             _pIFB.Subscribe(_pIFBNotify);

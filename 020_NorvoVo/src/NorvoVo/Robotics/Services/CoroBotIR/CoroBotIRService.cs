@@ -120,10 +120,10 @@ namespace NorvoVo.Robotics.Services.CoroBotIR
                     delegate(SubscribeResponseType response)
                     {
                         // Receive notifications from CoroBotInterfaceBoard on _pIFBNotify port, and forward to
-                        // IFBHandler
-                        Activate(
+                        // IFBHandler, in the main interleave's exclusive group
+                        MainPortInterleave.CombineWith(new Interleave(new ExclusiveReceiverGroup(
                             Arbiter.Receive<InterfaceBoard.SensorChange>(true, _pIFBNotify, NotifyIFBUpdateHandler)
-                        );
+                        ), new ConcurrentReceiverGroup()));
                     },
                     delegate(W3C.Soap.Fault f)
                     {
