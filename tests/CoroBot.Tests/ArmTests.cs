@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Microsoft.Dss.ServiceModel.Dssp;
 using W3C.Soap;
 using Xunit;
@@ -158,6 +160,19 @@ namespace CoroBot.Tests
             string[] sent = Robot.DeviceLinesDuring(() => Robot.Http("/quaveza", "operation=pos&Outward=0.2&Upward=0.1&Wrist=0&Gripper=0.01651"));
             Assert.Contains("SSC-32 received: #7 P1500 T100", sent);
             Assert.Equal(0.01651, IkState().GripperWidth);
+        }
+
+        [Fact]
+        public void QuaveZaReadsItsLinkLengthsWrittenWithAPointUnderADecimalCommaCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try { Robot.Node.CreateService(new ServiceInfoType(ik.Contract.Identifier, "/quavezacomma")); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            ik.QuaveZaOperations comma = Robot.Forwarder<ik.QuaveZaOperations>("/quavezacomma");
+            Host.Call(comma, new ik.AbsoluteOutwardMove(new ik.AbsoluteOutwardMovementMessage { Outward = 0.25 }));
+            Assert.Equal(0.25, ((ik.QuaveZaState)Host.Call(comma, new ik.Get())).Outward);
+            Host.Call(comma, new DsspDefaultDrop());
         }
 
         private class Close : System.Collections.Generic.IEqualityComparer<double>

@@ -111,7 +111,7 @@ namespace XMLConfig
             {
                 try
                 {
-                    val = Convert.ToDouble(res);
+                    val = Convert.ToDouble(res, System.Globalization.CultureInfo.InvariantCulture);
                     return( true );
                 }
                 catch (Exception e)

@@ -130,9 +130,8 @@ namespace XMLConfig
 			{
 				try
 				{
-					// Parsing uses the current culture, so the decimal separator in the file must
-					// match that culture.
-					val = Convert.ToDouble(sval);
+					// Parsing uses the invariant culture: the file writes decimals with a point.
+					val = Convert.ToDouble(sval, System.Globalization.CultureInfo.InvariantCulture);
 				} 
 				catch(Exception e)
 				{

@@ -136,7 +136,7 @@ namespace XMLConfig
 			{
 				try
 				{
-					val = Convert.ToDouble(_tmp);
+					val = Convert.ToDouble(_tmp, System.Globalization.CultureInfo.InvariantCulture);
 					return true;
 				}
 				

@@ -142,7 +142,7 @@ namespace XMLConfig
 
 			try
 			{
-				val = Convert.ToDouble(temp);
+				val = Convert.ToDouble(temp, System.Globalization.CultureInfo.InvariantCulture);
 				return true;
 			}
 			catch(Exception e)

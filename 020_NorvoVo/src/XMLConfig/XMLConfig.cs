@@ -120,8 +120,8 @@ namespace XMLConfig
 			{
 				try
 				{
-					// Parsing follows the current culture's decimal separator.
-					val = Convert.ToDouble(val_string);
+					// Parsing uses the invariant culture: the file writes decimals with a point.
+					val = Convert.ToDouble(val_string, System.Globalization.CultureInfo.InvariantCulture);
 					return true;
 				}
 				catch(Exception e)

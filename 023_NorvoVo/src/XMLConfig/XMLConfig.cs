@@ -66,7 +66,7 @@ namespace XMLConfig {
       string strRead = null;
       if (GetAsString(name, ref strRead)) {
 	try {
-	  val = Convert.ToDouble(strRead);
+	  val = Convert.ToDouble(strRead, System.Globalization.CultureInfo.InvariantCulture);
 	  return true;
 	} catch (Exception e) {
 	  FlagError(name + ": Could not convert \"" + strRead + "\" to double (" + e.Message + ")");

@@ -102,7 +102,7 @@ namespace XMLConfig
 				{
 				try
 					{
-					val = Convert.ToDouble(valAsString);
+					val = Convert.ToDouble(valAsString, System.Globalization.CultureInfo.InvariantCulture);
 					return true;
 					}
 				catch (Exception e)

@@ -134,9 +134,8 @@ namespace XMLConfig
 			{
 				try
 				{
-					// Uses the current culture, so a decimal comma or point in the file depends on
-					// machine settings.
-					val = Convert.ToDouble( sval );
+					// Uses the invariant culture: the file writes decimals with a point.
+					val = Convert.ToDouble( sval, System.Globalization.CultureInfo.InvariantCulture );
 					return true;
 				}
 				catch (Exception e)

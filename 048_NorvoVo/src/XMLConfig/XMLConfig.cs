@@ -124,7 +124,7 @@ namespace XMLConfig
 			{
 				try
 				{	//parse the string into an double
-					val = Convert.ToDouble( tempVal );
+					val = Convert.ToDouble( tempVal, System.Globalization.CultureInfo.InvariantCulture );
 					return true;
 				}
 				catch( Exception e )
