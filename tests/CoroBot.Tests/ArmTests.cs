@@ -87,10 +87,16 @@ namespace CoroBot.Tests
         }
 
         [Fact]
-        public void SetJointTargetPoseMovesOneServo()
+        public void SetJointTargetPoseMovesOneServoAndTheArmStateFollows()
         {
+            arm.CoroBotArmOperations notifications = new arm.CoroBotArmOperations();
+            Host.Call(_arm, new arm.Subscribe(), notifications);
+            Host.Next<arm.Replace>(notifications);
             string[] sent = Robot.DeviceLinesDuring(() => Assert.IsType<DefaultUpdateResponseType>(SetJoint("Wrist", 90)));
             Assert.Equal(new[] { "SSC-32 received: #6 P2500" }, sent);
+            Assert.Equal(Math.PI / 2, Host.Next<arm.Replace>(notifications).Body.WristRoll, 6);
+            Robot.DeviceLinesDuring(() => SetJoint("Gripper", 45));
+            Assert.Equal(0.008255, ((arm.CoroBotArmState)Host.Call(_arm, new arm.Get())).GripperWidth, 6);
         }
 
         [Fact]
@@ -148,6 +154,15 @@ namespace CoroBot.Tests
         }
 
         [Fact]
+        public void QuaveZaFaultsAGripperWidthOutOfRangeAndKeepsItsPlaceForATargetOutOfReach()
+        {
+            Assert.IsType<Fault>(Host.Call(_ik, new ik.AbsoluteGripperMove(new ik.AbsoluteGripperMovementMessage { GripperWidth = 0.05 })));
+            double outward = IkState().Outward;
+            Moves(() => Host.Call(_ik, new ik.RelativeMove(new ik.RelativeMovementMessage { Outward = 1 })));
+            Assert.Equal(outward, IkState().Outward);
+        }
+
+        [Fact]
         public void QuaveZaNotifiesSubscribersAndServesItsPage()
         {
             ik.QuaveZaOperations notifications = new ik.QuaveZaOperations();
@@ -170,7 +185,7 @@ namespace CoroBot.Tests
             try { Robot.Node.CreateService(new ServiceInfoType(ik.Contract.Identifier, "/quavezacomma")); }
             finally { Thread.CurrentThread.CurrentCulture = culture; }
             ik.QuaveZaOperations comma = Robot.Forwarder<ik.QuaveZaOperations>("/quavezacomma");
-            Host.Call(comma, new ik.AbsoluteOutwardMove(new ik.AbsoluteOutwardMovementMessage { Outward = 0.25 }));
+            Moves(() => Host.Call(comma, new ik.AbsoluteOutwardMove(new ik.AbsoluteOutwardMovementMessage { Outward = 0.25 })));
             Assert.Equal(0.25, ((ik.QuaveZaState)Host.Call(comma, new ik.Get())).Outward);
             Host.Call(comma, new DsspDefaultDrop());
         }

@@ -46,6 +46,7 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
 
         // include this as a sub class so we are guaranteed
         // to have a standard schema.
+        [DataMember]
         public ArticulatedArmState m_msArmState = new ArticulatedArmState();
 
 

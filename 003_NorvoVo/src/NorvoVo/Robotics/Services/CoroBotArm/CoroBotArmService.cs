@@ -332,20 +332,22 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
             // Start.
             if (sjtp.Body.JointName.CompareTo("Shoulder") == 0)
             {
-                if ((iangle >= 0) && (iangle <= 150))
+                if ((iangle >= 0) && (iangle <= 135))
                 {
                     valid = true;
                     channel = SHOULDER_CHANNEL;
                     pw = ShoulderPulsewidthFromAngle(angle);
+                    _state.ShoulderPitch = angle;
                 }
             }
             else if (sjtp.Body.JointName.CompareTo("Elbow") == 0)
             {
-                if ((iangle >= -175) && (iangle <= 0))
+                if ((iangle >= -135) && (iangle <= 0))
                 {
                     valid = true;
                     channel = ELBOW_CHANNEL;
                     pw = ElbowPulsewidthFromAngle(angle);
+                    _state.ElbowPitch = angle;
                 }
             }
             else if (sjtp.Body.JointName.CompareTo("Wrist") == 0)
@@ -355,6 +357,7 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
                     valid = true;
                     channel = WRIST_CHANNEL;
                     pw = WristPulsewidthFromAngle(angle);
+                    _state.WristRoll = angle;
                 }
             }
             else if (sjtp.Body.JointName.CompareTo("Gripper") == 0)
@@ -367,6 +370,7 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
                     channel = GRIPPER_CHANNEL;
                     double percent = Math.Abs(Math.PI - angle) / Math.PI;
                     pw = (int)(500 + 2000 * percent); 
+                    _state.GripperWidth = angle / Math.PI * 0.03302;
                 }
             }
             else
@@ -387,8 +391,10 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
                 move.Channels[0] = channel;
                 move.PulseWidths[0] = pw;
                 _ssc32Port.Post(new ssc32.SendSSC32Command(move));
-                // The stored joint state is not changed by this handler, so the notification
-                // carries the state as it was.
+                // The stored joint state now holds the new angle; subscribers of both contracts
+                // are told.
+                _state.OutSequenceNumber = _state.OutSequenceNumber + 1;
+                base.SendNotification<Replace>(_submgrPort, _state);
                 base.SendNotification<Proxy.Replace>(_msSubmgrPort, _state.m_msArmState);
                 sjtp.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             }

@@ -298,14 +298,16 @@ namespace NorvoVo.Robotics.Services.QuaveZa
 					outward = _state.Outward;
 					upward = _state.Upward;
 				}
-                UpdateArm(outward, upward, ref shoulder, ref elbow);
+                bool updated = UpdateArm(outward, upward, ref shoulder, ref elbow);
                 _state.ShoulderJoint = shoulder;
                 _state.ElbowJoint = elbow;
 
-                // The result of UpdateArm is ignored. An in-zone target that has no IK solution is
-                // still stored as Outward/Upward, even though the joints did not move.
-                _state.Outward = outward;
-                _state.Upward = upward;
+                // Outward and Upward are only stored when the solver found angles, as in Replace.
+                if(updated)
+                {
+                    _state.Outward = outward;
+                    _state.Upward = upward;
+                }
 
 				// Update the sequence number, if it's valid
 				if(msgMove.Body.InSequenceNumber > 0)
@@ -339,8 +341,8 @@ namespace NorvoVo.Robotics.Services.QuaveZa
                 // Limit gripper width affector to acceptable values
                 if(msgMove.Body.GripperWidth < 0.000 || msgMove.Body.GripperWidth > 0.03302)
                 {
-                    // An out-of-range width returns without posting any response, so the sender's
-                    // response port never receives a reply.
+                    // An out-of-range width moves nothing and is answered with a fault.
+                    msgMove.ResponsePort.Post(Fault.FromException(new ArgumentOutOfRangeException("GripperWidth")));
                     return;
                 }
 				_state.GripperWidth = msgMove.Body.GripperWidth;
@@ -370,6 +372,11 @@ namespace NorvoVo.Robotics.Services.QuaveZa
 				// Send notification
 				SendNotification<Replace>(_submgrPort, _state);
 
+			}
+			else
+			{
+				// A stale request moves nothing, but is answered as Replace answers it.
+				msgMove.ResponsePort.Post(DefaultSubmitResponseType.Instance);
 			}
 
 		}
@@ -416,6 +423,11 @@ namespace NorvoVo.Robotics.Services.QuaveZa
 				// Send notification
 				SendNotification<Replace>(_submgrPort, _state);
 
+			}
+			else
+			{
+				// A stale request moves nothing, but is answered as Replace answers it.
+				msgMove.ResponsePort.Post(DefaultSubmitResponseType.Instance);
 			}
 
 		}
@@ -473,6 +485,11 @@ namespace NorvoVo.Robotics.Services.QuaveZa
 				SendNotification<Replace>(_submgrPort, _state);
 
 			}
+			else
+			{
+				// A stale request moves nothing, but is answered as Replace answers it.
+				msgMove.ResponsePort.Post(DefaultSubmitResponseType.Instance);
+			}
 
 		}
 
@@ -528,6 +545,11 @@ namespace NorvoVo.Robotics.Services.QuaveZa
 				// Send notification
 				SendNotification<Replace>(_submgrPort, _state);
 
+			}
+			else
+			{
+				// A stale request moves nothing, but is answered as Replace answers it.
+				msgMove.ResponsePort.Post(DefaultSubmitResponseType.Instance);
 			}
 
 		}
