@@ -211,8 +211,11 @@ namespace NorvoVo.Robotics.Services.CoroBotGripperSensor
 									{
 										// The receiver is persistent and only activated once the
 										// subscription succeeds, so when the subscribe fails no
-										// sensor changes are ever processed.
-										Activate(Arbiter.Receive<Change>(true, _pIFBNotify, SensorChangeHandler));
+										// sensor changes are ever processed. It joins the exclusive
+										// group, so no change runs beside another or a handler.
+										MainPortInterleave.CombineWith(new Interleave(
+											new ExclusiveReceiverGroup(Arbiter.Receive<Change>(true, _pIFBNotify, SensorChangeHandler)),
+											new ConcurrentReceiverGroup()));
 									},
 									delegate(W3C.Soap.Fault f)
 									{
