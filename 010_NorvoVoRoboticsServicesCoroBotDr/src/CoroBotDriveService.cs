@@ -101,6 +101,8 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// Watchdog timer.  Stops the motor of the watchdog isn't updated in the timeout specified
         /// </summary>
         System.Timers.Timer watchdog = new System.Timers.Timer();
+        // The timer's thread posts here; the exclusive group runs the timeout.
+        Port<System.Timers.ElapsedEventArgs> _watchdogPort = new Port<System.Timers.ElapsedEventArgs>();
 
         /// <summary>
         /// Public Constructor
@@ -133,7 +135,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
             // command.
             this.watchdog.AutoReset = false;
             this.watchdog.Interval = (double)DRIVE_WATCHDOG_TIMEOUT;
-            this.watchdog.Elapsed += new System.Timers.ElapsedEventHandler(OnWatchdogTimeout);
+            this.watchdog.Elapsed += delegate(object source, System.Timers.ElapsedEventArgs e) { _watchdogPort.Post(e); };
             this.watchdog.Stop();
 
             // base.Start must run before CombineWith, so the main interleave exists to extend. The
@@ -154,7 +156,8 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
                 Arbiter.ReceiveWithIterator<Correct.DriveDistance>(true, _alternatePort, MSDriveDistanceHandler),
                 Arbiter.ReceiveWithIterator<Correct.AllStop>(true, _alternatePort, MSAllStopHandler),
                 // The page at /drive is the CoroBot drive page; its form drives as the one at /corobotdrive does.
-                Arbiter.ReceiveWithIterator<HttpPost>(true, _alternatePort, HttpPostHandler)),
+                Arbiter.ReceiveWithIterator<HttpPost>(true, _alternatePort, HttpPostHandler),
+                Arbiter.Receive<System.Timers.ElapsedEventArgs>(true, _watchdogPort, delegate(System.Timers.ElapsedEventArgs e) { OnWatchdogTimeout(watchdog, e); })),
                 new ConcurrentReceiverGroup(
                 Arbiter.ReceiveWithIterator<Correct.Get>(true, _alternatePort, MSGetHandler),
                 Arbiter.ReceiveWithIterator<HttpGet>(true, _alternatePort, MSHttpGetHandler)))
@@ -259,8 +262,8 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// <param name="e">Event arguments</param>
         private void OnWatchdogTimeout(object source, System.EventArgs e)
         {
-            // Runs on a timer thread, outside the exclusive handler group, so these writes to
-            // _state can interleave with ReplaceHandler and readers.
+            // Runs in the exclusive handler group (the timer posts to _watchdogPort), so these
+            // writes to _state never interleave with ReplaceHandler and readers.
             _state.Translation = _state.Rotation = 0;
             _state.DriveEnable = false;
             // Sends zero power straight to the servos instead of going through Drive, so the
