@@ -84,7 +84,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
             SerialPortConfig targetTyped = target as SerialPortConfig;
             if (targetTyped == null)
             {
-                throw new ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName);
+                throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName));
             }
 
             // This list must match Clone, Serialize and Deserialize. A DataMember missing from it

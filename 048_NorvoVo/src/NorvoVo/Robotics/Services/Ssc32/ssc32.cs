@@ -71,11 +71,15 @@ namespace NorvoVo.Robotics.Services.Ssc32
 
             _httpUtilities = DsspHttpUtilitiesService.Create(Environment);
 
-            // Runs as its own CCR task, so requests can reach the handlers before the initial
-            // positions have been read.
-            SpawnIterator(InitState);
-		  
 		  base.Start();
+
+            // Runs in the exclusive group, once, so no move or read meets the state while the
+            // initial positions are read.
+            Port<bool> init = new Port<bool>();
+            MainPortInterleave.CombineWith(new Interleave(
+                new ExclusiveReceiverGroup(Arbiter.ReceiveWithIterator<bool>(true, init, delegate(bool start) { return InitState(); })),
+                new ConcurrentReceiverGroup()));
+            init.Post(true);
 		}
 
 		IEnumerator<ITask> InitState()
