@@ -48,6 +48,14 @@ namespace CoroBot.Tests
             _form.m_eventsPort.PostUnknownType(uiEvent);
         }
 
+        /// <summary>Presses the left button on one of the window's panels at (x, y).</summary>
+        private void Press(string panel, int x, int y)
+        {
+            Control control = Field<Control>(panel);
+            _form.Invoke(new MethodInvoker(() => typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) })));
+        }
+
         private void SetState(MainUI.ConnectionState state)
         {
             _form.Invoke(new MethodInvoker(delegate { _form.connectionState = state; }));
@@ -132,6 +140,41 @@ namespace CoroBot.Tests
                 });
                 Host.WaitUntil(() => Arm(0.22, 0.12, -0.4, 0.015));
                 Assert.Contains(sent, l => l.Contains("#4 P"));
+            });
+        }
+
+        [Fact]
+        public void APressOnTheWristPanelsUpperLeftRollsTheWristWithinAHalfTurn()
+        {
+            Connected(delegate
+            {
+                // Left of and above the centre: the angle from the left, a little below zero.
+                System.Drawing.Size size = OnForm(() => Field<Control>("WristPanel").Size);
+                Press("WristPanel", 4, size.Height / 2 - 4);
+                double roll = Math.Atan2(size.Height / 2f - (size.Height / 2 - 4), 4 - size.Width / 2f) - Math.PI;
+                Host.WaitUntil(() => Math.Abs(((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).WristRoll - roll) < 1e-6);
+            });
+        }
+
+        [Fact]
+        public void TheGripperPanelsMarkersStayWithinItsLimitLines()
+        {
+            Connected(delegate
+            {
+                LinearPanel panel = Field<LinearPanel>("GripperPanel");
+                Post(new OnGripperMove(_form, 0.03302));
+                Host.WaitUntil(() => Math.Abs(OnForm(() => panel.Value) - 0.03302) < 1e-4);
+                int right = OnForm(delegate
+                {
+                    using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(panel.Width, panel.Height))
+                    using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+                    {
+                        typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel,
+                            new object[] { new PaintEventArgs(graphics, new System.Drawing.Rectangle(0, 0, panel.Width, panel.Height)) });
+                        return Enumerable.Range(0, panel.Width).Last(x => bitmap.GetPixel(x, panel.Height / 2).R > 150 && bitmap.GetPixel(x, panel.Height / 2).G < 100);
+                    }
+                });
+                Assert.True(right <= panel.Width * 0.8 - 3 + 1.5, right + " of " + panel.Width);
             });
         }
 

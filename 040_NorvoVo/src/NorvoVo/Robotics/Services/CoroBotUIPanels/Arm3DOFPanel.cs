@@ -40,6 +40,12 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 				{
 					components.Dispose();
 				}
+				m_armPen.Dispose();
+				m_jointPen.Dispose();
+				m_basePen.Dispose();
+				m_jointBrush.Dispose();
+				m_baseBrush.Dispose();
+				m_penObstacle.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -54,10 +60,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 		public Arm3DOFPanel() : base()
 		{
 			m_ArmMouseMoveCallback = null;
-			// This constructor never wires the mouse handlers, so a panel built this way ignores
-			// drags.
 			InitializeComponent();
 			MyInitialize();			
+			this.MouseDown += new MouseEventHandler(Arm3DOFPanel_MouseDown);
+			this.MouseMove += new MouseEventHandler(Arm3DOFPanel_MouseMove);
 		}
 
 		public Arm3DOFPanel(System.ComponentModel.IContainer container)
@@ -129,10 +135,9 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 
 			float scale_factor = (float)(panelLength / minsize);			
 			
-			// The origin sits 40% across and 60% down the shorter side, while OnPaint offsets by
-			// the full width and height, so clicks and drawing line up only on a square panel.
-			float translate_x = minsize *(0.4f);
-			float translate_y = minsize *(0.6f);
+			// The origin sits 40% across and 60% down, where OnPaint draws the shoulder.
+			float translate_x = width *(0.4f);
+			float translate_y = height *(0.6f);
 
 
 			worldX = (pixelX - translate_x) * scale_factor;
@@ -143,8 +148,9 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 		public void MyInitialize()
 		{			
 			
-			// Both joints start at pi/2, the arm's resting pose until the service reports angles.
-			m_ShoulderTheta = Math.PI/2;
+			// The shoulder starts at -pi/2 (up, as screen y grows downward) and the elbow at pi/2,
+			// the arm's resting pose until the service reports angles.
+			m_ShoulderTheta = -Math.PI/2;
 			m_ElbowTheta = Math.PI/2;
 			m_armPen = new Pen(Color.Red, 3);
 
@@ -304,7 +310,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 				// The obstacle line is drawn 3 inches past the shoulder plus the front IR
 				// distance, the base being 3 inches ahead of the shoulder.
 				pe.Graphics.DrawLine(m_penObstacle, translate_x + ConvertInchesToPixels(3) + ConvertInchesToPixels((float)(m_inchFrontIR)), 0, 
-					translate_x + ConvertInchesToPixels(3) + ConvertInchesToPixels((float) (m_inchFrontIR)), w);
+					translate_x + ConvertInchesToPixels(3) + ConvertInchesToPixels((float) (m_inchFrontIR)), h);
 
 				pe.Graphics.FillRectangle(m_baseBrush, 0, translate_y, translate_x + ConvertInchesToPixels(3) , h);
 				pe.Graphics.DrawLine(m_basePen, 0, translate_y, w, translate_y);

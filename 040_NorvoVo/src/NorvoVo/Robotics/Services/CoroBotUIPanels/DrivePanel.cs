@@ -594,8 +594,9 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
             {
             }
 
-            // This pen is created on every paint, so it is disposed here after drawing.
+            // These pens are created on every paint, so they are disposed here after drawing.
             drawPenAuxiliaryOrientation.Dispose();
+            drawPenNoneOrientation.Dispose();
 
             base.OnPaint(pe);
         }
@@ -658,6 +659,13 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                m_armPen.Dispose();
+                m_penObstacle.Dispose();
+                m_baseBrush.Dispose();
+                m_WheelBrush.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -236,7 +236,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
                     // circle shows whenever the gripper sensor is connected.
                     if (m_bConnected)
                     {
-                        pe.Graphics.DrawEllipse(new Pen(Color.Blue),
+                        pe.Graphics.DrawEllipse(m_circlePen,
                                                  new RectangleF((xCenter) - 2 * linearReticleOffset - ORIENTATION_PEN_WIDTH,
                                                  yCenter - 2 * linearReticleOffset - 1, 4 * linearReticleOffset, 4 * linearReticleOffset));
                     }
@@ -261,12 +261,12 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
                 pe.Graphics.DrawLine(m_circlePen, (float)(width * 0.2 - ORIENTATION_PEN_WIDTH), (float)((height - 1) * 0.0), (float)(width * 0.2 - ORIENTATION_PEN_WIDTH), (float)((height - 1) * 1.0));
                 pe.Graphics.DrawLine(m_circlePen, (float)(width * 0.8 - ORIENTATION_PEN_WIDTH), (float)((height - 1) * 0.0), (float)(width * 0.8 - ORIENTATION_PEN_WIDTH), (float)((height - 1) * 1.0));
 
-                pe.Graphics.DrawLine(m_basePen, 0, width-10,
-                                                    width, width-10);
+                pe.Graphics.DrawLine(m_basePen, 0, height-10,
+                                                    width, height-10);
 
-                // A width equal to MaxDistance puts each marker a third of the panel width from
-                // centre: at width 300 that is 100 px either side.
-                arrowWidth = m_value / m_maxDistance * width * 0.3333333;
+                // A width equal to MaxDistance puts each marker 0.3 of the panel width from
+                // centre, on the blue limit lines: at width 300 that is 90 px either side.
+                arrowWidth = m_value / m_maxDistance * width * 0.3;
                 
                 // The two markers are mirrored about the centre, so together they show the full
                 // opening.
@@ -303,6 +303,14 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                m_basePen.Dispose();
+                m_orientationPen.Dispose();
+                m_circlePen.Dispose();
+                m_erasepen.Dispose();
+                m_circleBrush.Dispose();
             }
             base.Dispose(disposing);
         }

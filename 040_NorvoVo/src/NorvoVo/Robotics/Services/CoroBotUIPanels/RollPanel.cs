@@ -105,6 +105,9 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 				{
 					// add pi to make origin be on the far left
 					val = Math.PI + Math.Atan2(dy, dx);
+					// Wrapped into plus or minus pi, as the move handler does.
+					while (val > Math.PI)
+						val -= 2 * Math.PI;
 					m_bMouseStartOnRight = false;
 				}
 				if (m_rollPanelMoveCallback != null) m_rollPanelMoveCallback(val / Math.PI * 180);
@@ -219,6 +222,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 				{
 					components.Dispose();
 				}
+				m_basePen.Dispose();
+				m_orientationPen.Dispose();
+				m_circlePen.Dispose();
+				m_erasepen.Dispose();
 			}
 			base.Dispose( disposing );
 		}
