@@ -29,10 +29,11 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
 
             // Each tick moves a fixed fraction of the remaining distance, 50 / remaining ms, and
             // the origin is then advanced to the new point. With 1000 ms and a 0.1 m gap the first
-            // tick moves 0.005 m, and the last tick (50 ms left) lands exactly on the target.
-            double newUpward = _metersDemoSmoothArmOriginUpward + diffUpward*50/_msecSmoothArmTime;
-            double newOutward = _metersDemoSmoothArmOriginOutward + diffOutward*50/_msecSmoothArmTime;
-            double newWrist = _radDemoSmoothArmOriginWrist + diffWrist * 50 / _msecSmoothArmTime;
+            // tick moves 0.005 m, and the last tick (50 ms or less left) lands on the target.
+            int msecStep = Math.Min(50, _msecSmoothArmTime);
+            double newUpward = _metersDemoSmoothArmOriginUpward + diffUpward*msecStep/_msecSmoothArmTime;
+            double newOutward = _metersDemoSmoothArmOriginOutward + diffOutward*msecStep/_msecSmoothArmTime;
+            double newWrist = _radDemoSmoothArmOriginWrist + diffWrist * msecStep / _msecSmoothArmTime;
 
             // The new values are computed before this check, so when the time is zero or negative
             // the divisions above may produce infinity or NaN, but they are then discarded and

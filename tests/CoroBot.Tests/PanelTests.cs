@@ -254,6 +254,17 @@ namespace CoroBot.Tests
         }
 
         [Fact]
+        public void ASmoothArmMoveOfPartTicksEndsOnItsTarget()
+        {
+            Connected(delegate
+            {
+                Post(new OnDemoModeToggled(_form, true, "SMOOTHARM 120 0.1 0.25 0 0.15 0.2 0.3 DELAY 100000"));
+                Host.WaitUntil(() => Arm(0.2, 0.15, 0.3, ((ik.QuaveZaState)Host.Call(_ik, new ik.Get())).GripperWidth));
+                Post(new OnDemoModeToggled(_form, false, ""));
+            });
+        }
+
+        [Fact]
         public void TheJoystickDrivesWhileButtonZeroIsHeldAndJogsTheArm()
         {
             Connected(delegate
