@@ -204,6 +204,9 @@ namespace CoroBot.Tests
             {
                 Assert.Equal(new[] { "Stand-in camera" }, OnForm(() => Field<ComboBox>("VideoDeviceComboBox").Items.Cast<string>().ToArray()));
                 Host.WaitUntil(() => OnForm(() => Field<PictureBox>("CameraPictureBox").Image) != null, 10000);
+                System.Drawing.Image first = OnForm(() => Field<PictureBox>("CameraPictureBox").Image);
+                Host.WaitUntil(() => OnForm(() => Field<PictureBox>("CameraPictureBox").Image) != first, 10000);
+                Assert.Throws<ArgumentException>(() => first.Width);
                 Host.Call(cameraPort, new camera.ConfigureCamera(new camera.ConfigureCameraMessage { DeviceNumber = -1, DeviceWidth = 320, DeviceHeight = 240, DeviceBitsPerPixel = -1 }));
                 Post(new OnVideoDeviceChanged(_form, 0));
                 Host.WaitUntil(() => ((camera.CoroBotCameraState)Host.Call(cameraPort, new camera.Get())).DeviceWidth == 640);
@@ -308,6 +311,8 @@ namespace CoroBot.Tests
         public void ClosingWhileConnectedDisconnectsThenClosesAndDropsTheService()
         {
             Connect();
+            // The wait for the disconnect touches the window only from its own thread.
+            Control.CheckForIllegalCrossThreadCalls = true;
             try
             {
                 _form.BeginInvoke(new MethodInvoker(_form.Close));
@@ -318,6 +323,7 @@ namespace CoroBot.Tests
             }
             finally
             {
+                Control.CheckForIllegalCrossThreadCalls = false;
                 // A new panel for the other tests.
                 if (_form.IsDisposed)
                 {

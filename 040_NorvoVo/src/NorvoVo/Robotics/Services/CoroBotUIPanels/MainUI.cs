@@ -693,8 +693,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 
 			// While services are attached, the close is cancelled. The form posts OnDisconnect and
 			// polls every 100 ms until every service reports disconnected or 450 ticks (about 45
-			// s) have passed.
-			if (connectionState != ConnectionState.UI_DISCONNECTED)
+			// s) have passed; after that timeout the close goes ahead.
+			if ((connectionState != ConnectionState.UI_DISCONNECTED) && (totalTmoCount <= 450))
 			{
 				Cursor = Cursors.WaitCursor;
 
@@ -721,6 +721,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 				m_eventsPort.Post(new OnDisconnect(this));
 
 				closeTimer.Interval = 100;
+				// The ticks run on this form's thread, as they touch its controls and close it.
+				closeTimer.SynchronizingObject = this;
 				// AutoReset is false, so each tick fires once and the handler restarts the timer
 				// itself. A slow check can therefore never overlap the next tick.
 				closeTimer.Elapsed += new System.Timers.ElapsedEventHandler(MainUI_DisconnectToCloseTimerHandler);
@@ -1176,7 +1178,11 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
                     cameraImage = new Bitmap(memoryStream);
                 }
 
+                // The frame shown before is released once replaced.
+                Image previousImage = CameraPictureBox.Image;
                 CameraPictureBox.Image = cameraImage;
+                if (previousImage != null)
+                    previousImage.Dispose();
             }
         }
 
@@ -1209,14 +1215,14 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 						break;
 					case DialogResult.No:    // Undo it
 						// Setting Checked here raises this handler again, this time with the box
-						// unchecked.
+						// unchecked, and that call posts the disable event.
 						DemoCheckBox.Checked = false;
 						skipDemoEnable = false; 
-						break;
+						return;
 					default: // Undo it
 						DemoCheckBox.Checked = false;
 						skipDemoEnable = false;
-						break;
+						return;
 				}
 			}
 			// The event is posted after a Yes or whenever the box ends up unchecked.
