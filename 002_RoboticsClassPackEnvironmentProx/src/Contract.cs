@@ -19,7 +19,7 @@ namespace Robotics.ClassPackEnvironment.Proxy
             // With no fields to copy, CopyTo only checks that the target is of the same state
             // type.
             ClassPackEnvironmentState typedTarget = target as ClassPackEnvironmentState;
-            if (typedTarget == null) throw new System.ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName);
+            if (typedTarget == null) throw new System.ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName));
         }
         
         public virtual object Clone()

@@ -135,7 +135,7 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera.Proxy
 		{
 			CoroBotCameraState targetTyped = target as CoroBotCameraState;
 			if (targetTyped == null)
-				throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+				throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
 			
 			targetTyped.DeviceName = DeviceName;
 			targetTyped.DeviceNumber = DeviceNumber;
@@ -253,7 +253,7 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera.Proxy
 		{
 			DeviceRequestMessage targetTyped = target as DeviceRequestMessage;
 			if (targetTyped == null)
-				throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+				throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
 			
 		}
 
@@ -310,7 +310,7 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera.Proxy
 		{
 			DeviceResponseMessage targetTyped = target as DeviceResponseMessage;
 			if (targetTyped == null)
-				throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+				throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
 			
 			targetTyped.CurrentDevice = CurrentDevice;
 
@@ -465,7 +465,7 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera.Proxy
 		{
 			ConfigureCameraMessage targetTyped = target as ConfigureCameraMessage;
 			if (targetTyped == null)
-				throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+				throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
 			
 			targetTyped.DeviceNumber = DeviceNumber;
 			targetTyped.DeviceWidth = DeviceWidth;

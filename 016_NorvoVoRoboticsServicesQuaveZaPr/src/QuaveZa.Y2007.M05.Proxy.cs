@@ -180,7 +180,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
             // causes an ArgumentException instead of a partial copy.
             QuaveZaState casted = target as QuaveZaState;
             if (casted == null) {
-                throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+                throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
             }
             // Every field is copied, so after this the target holds the same six values as this
             // instance.
@@ -329,7 +329,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
             // types throw.
             RelativeMovementMessage casted = target as RelativeMovementMessage;
             if (casted == null) {
-                throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+                throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
             }
             casted.InSequenceNumber = this.InSequenceNumber;
             casted.Outward = this.Outward;
@@ -422,7 +422,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
             // The target must be an AbsoluteGripperMovementMessage; other types throw.
             AbsoluteGripperMovementMessage casted = target as AbsoluteGripperMovementMessage;
             if (casted == null) {
-                throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+                throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
             }
             casted.InSequenceNumber = this.InSequenceNumber;
             casted.GripperWidth = this.GripperWidth;
@@ -502,7 +502,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
             // The target must be an AbsoluteWristMovementMessage; other types throw.
             AbsoluteWristMovementMessage casted = target as AbsoluteWristMovementMessage;
             if (casted == null) {
-                throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+                throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
             }
             casted.InSequenceNumber = this.InSequenceNumber;
             casted.WristRoll = this.WristRoll;
@@ -578,7 +578,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
             // The target must be an AbsoluteOutwardMovementMessage; other types throw.
             AbsoluteOutwardMovementMessage casted = target as AbsoluteOutwardMovementMessage;
             if (casted == null) {
-                throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+                throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
             }
             casted.InSequenceNumber = this.InSequenceNumber;
             casted.Outward = this.Outward;
@@ -655,7 +655,7 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
             // The target must be an AbsoluteUpwardMovementMessage; other types throw.
             AbsoluteUpwardMovementMessage casted = target as AbsoluteUpwardMovementMessage;
             if (casted == null) {
-                throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+                throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
             }
             casted.InSequenceNumber = this.InSequenceNumber;
             casted.Upward = this.Upward;

@@ -140,7 +140,7 @@ namespace NorvoVo.Robotics.Services.CoroBotIR.Proxy
             // null, fails the cast and ends in an ArgumentException rather than a partial copy.
             CoroBotIRState copyTarget = target as CoroBotIRState;
             if (copyTarget == null)
-                throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+                throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
             // Each field must be listed here, in Clone and in Serialize/Deserialize; a new data
             // member left out of any of them is silently dropped on that path.
             copyTarget.OutSequenceNumber = this.OutSequenceNumber;

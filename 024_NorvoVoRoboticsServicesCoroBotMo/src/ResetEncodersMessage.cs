@@ -58,7 +58,7 @@ namespace NorvoVo.Robotics.Services.CoroBotMotorEncoders.Proxy
 		{
 			ResetEncodersMessage targetCasted = target as ResetEncodersMessage;
 			if (targetCasted == null)
-				throw new System.ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+				throw new System.ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
 	
 			targetCasted.InSequenceNumber = this.InSequenceNumber;
 			return ;		

@@ -72,7 +72,7 @@ namespace NorvoVo.Robotics.Services.CoroBotMotorEncoders.Proxy
 		{
 			SetIntervalMessage targetCasted = target as SetIntervalMessage;
 			if (targetCasted == null)
-				throw new System.ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+				throw new System.ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
 	
 			targetCasted.InSequenceNumber = this.InSequenceNumber;
 			targetCasted.NewInterval = this.NewInterval;

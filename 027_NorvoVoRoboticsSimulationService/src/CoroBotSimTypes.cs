@@ -30,7 +30,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim.Proxy
         public virtual void CopyTo(IDssSerializable target) {
             CoroBotSimState copyTarget = target as CoroBotSimState;
 			// A null target or one of another type throws ArgumentException.
-			if (copyTarget == null) throw new ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName);
+			if (copyTarget == null) throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName));
 			copyTarget.Name = Name;
 		}
 
@@ -106,7 +106,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim.Proxy
 
         public virtual void CopyTo(IDssSerializable target) {
             InsertRobotRequest copyTarget = target as InsertRobotRequest;
-			if (copyTarget == null) throw new ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName);
+			if (copyTarget == null) throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName));
 			copyTarget.Position = Position;
 			copyTarget.Name = Name;
 

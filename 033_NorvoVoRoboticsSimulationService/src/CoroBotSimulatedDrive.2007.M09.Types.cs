@@ -128,7 +128,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive.Proxy
             WaitToRespond typedTarget = target as WaitToRespond;
             if( typedTarget == null )
             {
-                throw new System.ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+                throw new System.ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
             }
             typedTarget.RespondTo = this.RespondTo;
             typedTarget.CommandNumber = this.CommandNumber;

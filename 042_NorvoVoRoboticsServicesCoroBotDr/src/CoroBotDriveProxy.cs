@@ -137,7 +137,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive.Proxy {
         public virtual void CopyTo(Microsoft.Dss.Core.IDssSerializable target) {
             CoroBotDriveState targetLocal = target as CoroBotDriveState;
             if ((targetLocal == null)) {
-                throw new System.ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+                throw new System.ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
             }
             targetLocal.InSequenceNumber = this.InSequenceNumber;
             targetLocal.OutSequenceNumber = this.OutSequenceNumber;

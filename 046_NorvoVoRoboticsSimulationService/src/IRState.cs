@@ -123,7 +123,7 @@ namespace NorvoVo.Robotics.Simulation.Services.SimulatedIR.Proxy
             IRState concreteTarget = target as IRState;
             // Any target that is not an IRState, including null, is rejected before any field is
             // written.
-            if (concreteTarget == null) throw new ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName);
+            if (concreteTarget == null) throw new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName));
             concreteTarget.TimeStamp = TimeStamp;
             concreteTarget.HardwareIdentifier = HardwareIdentifier;
             concreteTarget.Name = Name;

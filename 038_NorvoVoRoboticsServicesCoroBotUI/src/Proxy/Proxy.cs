@@ -264,7 +264,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI.Proxy
 			CoroBotUIState copyInto = target as CoroBotUIState;
 			// A null target or one that is not a CoroBotUIState throws ArgumentException before
 			// any field is written, so the target is never partly updated.
-			if( copyInto == null ) throw new System.ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+			if( copyInto == null ) throw new System.ArgumentException(string.Format("CopyTo({0}) requires type {0}", this.GetType().FullName));
 			copyInto.LastIRSequenceNumber = this.LastIRSequenceNumber;
 			copyInto.LastGripperForceSequenceNumber = this.LastGripperForceSequenceNumber;
 			copyInto.LastSetMotorSequenceNumber = this.LastSetMotorSequenceNumber;

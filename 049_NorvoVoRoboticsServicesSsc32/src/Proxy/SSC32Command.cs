@@ -35,7 +35,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
             // Derived types pass themselves in here through base.CopyTo, so the cast succeeds for
             // any subclass. Unrelated types and null throw.
             SSC32Command targetCast = target as SSC32Command;
-            if (targetCast == null) throw (new ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName));
+            if (targetCast == null) throw (new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName)));
             // The enum is copied by value.
             targetCast.CommandType = CommandType;
         }

@@ -34,7 +34,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
         public override void CopyTo(Microsoft.Dss.Core.IDssSerializable target)
         {
             SSC32PulseWidthResponse targetCast = target as SSC32PulseWidthResponse;
-            if (targetCast == null) throw (new ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName));
+            if (targetCast == null) throw (new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName)));
             base.CopyTo((Microsoft.Dss.Core.IDssSerializable)targetCast);
             // When the source array is null, the target's existing PulseWidths is left as it was,
             // not set to null.

@@ -34,7 +34,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
         public override void CopyTo(Microsoft.Dss.Core.IDssSerializable target)
         {
             SSC32QueryPulseWidth targetCast = target as SSC32QueryPulseWidth;
-            if (targetCast == null) throw (new ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName));
+            if (targetCast == null) throw (new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName)));
             base.CopyTo(targetCast);
             // A null source leaves the target's Channels untouched.
             if(Channels != null)

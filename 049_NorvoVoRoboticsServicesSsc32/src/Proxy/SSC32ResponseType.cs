@@ -21,7 +21,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
             // The cast check restricts the target to this type or its subclasses before
             // base.CopyTo runs.
             SSC32ResponseType targetCast = target as SSC32ResponseType;
-            if (targetCast == null) throw (new ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName));
+            if (targetCast == null) throw (new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName)));
             // This type adds no fields, so copying the base command type is the whole copy.
             base.CopyTo(targetCast);
         }

@@ -69,7 +69,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
         public override void CopyTo(Microsoft.Dss.Core.IDssSerializable target)
         {
             SSC32ServoMove targetCast = target as SSC32ServoMove;
-            if (targetCast == null) throw (new ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName));
+            if (targetCast == null) throw (new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName)));
             base.CopyTo(targetCast);
             // Each array is copied only when non-null. A null source array leaves the target's
             // matching array as it was.

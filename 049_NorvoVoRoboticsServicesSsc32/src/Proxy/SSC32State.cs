@@ -377,7 +377,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
             // null target, make the cast yield null and raise ArgumentException before any field
             // is written.
             SSC32State targetCast = target as SSC32State;
-            if (targetCast == null) throw (new ArgumentException("CopyTo({0}) requires type {0}", GetType().FullName));
+            if (targetCast == null) throw (new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName)));
             // All 32 values are assigned in place, so the target object keeps its identity and
             // only its pulse widths change. Ints are value types, so nothing is shared afterwards.
             targetCast.ServoPulse0 = ServoPulse0;
