@@ -131,9 +131,9 @@ namespace Robotics.ClassPackEnvironment
 
             sun.Type = Microsoft.Robotics.Simulation.Engine.LightSourceEntityType.Directional;
             sun.Color = new Microsoft.Robotics.PhysicalModel.Vector4(0.8f, 0.8f, 0.8f, 1.0F);
-            // A positive y component makes the light point upward, so it is given as the light
-            // direction vector.
-            sun.Direction = new Microsoft.Robotics.PhysicalModel.Vector3(-1, 10, 0.5f);
+            // The direction is the way the light travels: a negative y component makes it point
+            // downward, as from a sun overhead.
+            sun.Direction = new Microsoft.Robotics.PhysicalModel.Vector3(-1, -10, 0.5f);
 
             SimulationEngine.GlobalInstancePort.Insert(sun);
         }
@@ -401,8 +401,9 @@ namespace Robotics.ClassPackEnvironment
 
         private void AddCone(Vector3 initialPos)
         {
-            // Cones have a small non-zero mass, so they are dynamic and can be knocked over.
-            BoxShape coneShape = new BoxShape(new BoxShapeProperties(0.5f, new Pose(), new Vector3(0.45f, 0.7f, 0.45f)));
+            // Cones have a small non-zero mass, so they are dynamic and can be knocked over. The
+            // pose lifts the box by half its height of 0.7, so it rests on the ground.
+            BoxShape coneShape = new BoxShape(new BoxShapeProperties(0.5f, new Pose(new Vector3(0, 0.35f, 0)), new Vector3(0.45f, 0.7f, 0.45f)));
             SingleShapeEntity cone = new SingleShapeEntity(coneShape, initialPos);
             cone.State.Assets.Mesh = "street_cone.obj";
             // A Guid suffix keeps the four cone names distinct.

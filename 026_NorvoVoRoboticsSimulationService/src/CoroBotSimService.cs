@@ -351,8 +351,10 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim
         IEnumerator<ITask> AddCoroBot(Port<bool> done, pxcommon.Vector3 position, string robotName)
         {
             // Faults while creating services or inserting entities are recorded here, but
-            // construction still continues, so later steps run even after an earlier failure.
+            // construction still continues, so later steps run even after an earlier failure,
+            // except the arm, which is joined to the base and so needs the base inserted.
             bool bodyResult = true;
+            bool baseInserted = false;
 
             #region CoroBot Body
 
@@ -371,8 +373,12 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim
             BackIR = CreateIRSensor(new pxcommon.Vector3(0f, 0.038f, 0.127f), new pxcommon.Vector3(0f, 180f, 0f), robotName + ":IRSensor:Back");
             MobileBase.InsertEntity(BackIR);
 
+            // The IR service is partnered to this robot's two IR entities, so it reads their sensors.
             yield return Arbiter.Choice(
-                this.CreateService("http://www.norvovo.com/2007/12/corobotsimulatedir.html"),
+                this.CreateService("http://www.norvovo.com/2007/12/corobotsimulatedir.html", new dssp.PartnerType[] { 
+                    Microsoft.Robotics.Simulation.Partners.CreateEntityPartner("http://localhost/" + FrontIR.State.Name),
+                    Microsoft.Robotics.Simulation.Partners.CreateEntityPartner("http://localhost/" + BackIR.State.Name)
+                }),
                 delegate(CreateResponse rsp) { LogInfo("CoroBotSimulatedIR service started OK"); },
                 delegate(W3C.Soap.Fault fault) { LogError(fault); bodyResult = false; });
 
@@ -387,14 +393,19 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim
                 delegate(DefaultInsertResponseType success)
                 {
                     LogInfo("CoroBot mobile base inserted into simulation environment OK.");
+                    baseInserted = true;
                 },
                 delegate(W3C.Soap.Fault fault) { LogError(fault); bodyResult = false; });
 
             #endregion
 
             bool armResult = true;
-            // The arm is added only after the base insert has answered, because the joints need
-            // the base.
+            // The arm is added only once the base is inserted, because the joints need the base.
+            if (!baseInserted)
+            {
+                done.Post(false);
+                yield break;
+            }
             yield return Arbiter.Receive<bool>(false, InsertArmHelper(position, robotName), delegate(bool result)
             {
                 armResult = result;
@@ -431,6 +442,12 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim
                     LogInfo("CoroBot arm inserted into simulation environment OK.");
                 },
                 delegate(W3C.Soap.Fault fault) { LogError(fault); armResult = false; });
+            // The joints to the base below need the arm inserted.
+            if (!armResult)
+            {
+                done.Post(false);
+                yield break;
+            }
 
 
             // create arm service to handle joint udpates from sim engine

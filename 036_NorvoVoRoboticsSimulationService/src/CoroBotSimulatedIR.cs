@@ -139,8 +139,9 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotIR
 
             bool frontAssigned = false;
             bool backAssigned = false;
-            // This loop repeats every 5 seconds until a single pass leaves both flags set. A
-            // second service ending in "front" would overwrite _frontIR, and the later one wins.
+            // This loop repeats every 5 seconds until a single pass leaves both flags set. Another
+            // robot's sensors are passed over; a second one of this robot ending in "front" would
+            // overwrite _frontIR, and the later one wins.
             while (!frontAssigned || !backAssigned)
             {
                 //Wait for another advertisement cycle
@@ -155,7 +156,10 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotIR
                             // The delegate runs before the iterator resumes, so foundServices[i]
                             // still refers to the entry whose Get produced this state. Matching is
                             // by name suffix and ignores case, so "IR_Front" and "irfront" both
-                            // qualify.
+                            // qualify. Only the sensors of this robot count: those of the IR entities
+                            // that this service is partnered to.
+                            if (!ServiceInfo.PartnerList.Exists(delegate(PartnerType partner) { return partner.Service == "http://localhost/" + success.Name; }))
+                                return;
                             if (success.Name.ToLower().EndsWith("front"))
                             {
                                 _frontIR = foundServices[i];

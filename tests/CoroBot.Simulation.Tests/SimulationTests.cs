@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Ccr.Core;
 using Microsoft.Dss.Hosting;
 using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.Services.Directory;
@@ -27,13 +30,19 @@ namespace CoroBot.Simulation.Tests
             Assert.Equal(new Vector4(0.8f, 0.25f, 0.25f, 1), ((SingleShapeEntity)room["box 1"]).BoxShape.State.DiffuseColor);
             Assert.Equal(new Vector4(0.25f, 0.25f, 0.8f, 1), ((SingleShapeEntity)room["box 2"]).BoxShape.State.DiffuseColor);
             Assert.Equal(new Vector4(0.25f, 0.8f, 0.25f, 1), ((SingleShapeEntity)room["box 3"]).BoxShape.State.DiffuseColor);
+            // The sun shines down on the room.
+            Assert.True(((LightSourceEntity)room["Sun"]).Direction.Y < 0);
         }
 
         [Fact]
         public void InsertRobotBuildsTheRobotAndCreatesItsServices()
         {
             corobotsim.CoroBotSimOperations sim = Simulation.Forwarder<corobotsim.CoroBotSimOperations>("/CoroBotSim");
-            object reply = Host.Receive(sim.InsertRobot(new corobotsim.InsertRobotRequest(new Microsoft.Robotics.PhysicalModel.Proxy.Vector3(2, 0, 2), "Second CoroBot")), 30000);
+            // Two robots, one right after the other.
+            PortSet<DefaultUpdateResponseType, Fault> second = sim.InsertRobot(new corobotsim.InsertRobotRequest(new Microsoft.Robotics.PhysicalModel.Proxy.Vector3(2, 0, 2), "Second CoroBot"));
+            PortSet<DefaultUpdateResponseType, Fault> third = sim.InsertRobot(new corobotsim.InsertRobotRequest(new Microsoft.Robotics.PhysicalModel.Proxy.Vector3(-2, 0, 2), "Third CoroBot"));
+            object reply = Host.Receive(second, 30000);
+            Assert.IsType<Fault>(Host.Receive(third, 30000));
 
             Dictionary<string, VisualEntity> robot = Simulation.Inserted("Second CoroBot:MobileBase", "Second CoroBot:Camera",
                 "Second CoroBot:IRSensor:Front", "Second CoroBot:IRSensor:Back", "Second CoroBot:Battery", "Second CoroBot:Arm");
@@ -41,20 +50,20 @@ namespace CoroBot.Simulation.Tests
             Assert.Equal(new Vector3(2, 0.06f, 2), mobileBase.State.Pose.Position);
             foreach (string part in new[] { "Camera", "IRSensor:Front", "IRSensor:Back", "Battery", "Arm" })
                 Assert.Same(mobileBase, robot["Second CoroBot:" + part].Parent);
-            // The manifest's robot was built with all its services, and CoroBotSim replied with success; this one gets its
+            // The manifest's robot was built with all its services, and CoroBotSim replied with success; these get their
             // simulated services too (they enter the directory once their entity is in: the drive, camera, battery, arm
             // and gripper sensor, two IR sensors and the IR service that reads them), but QuaveZa runs once per node
             // (one instance only), so its second creation faults and the code replies with its fault.
             Assert.Contains(Simulation.Log(), line => line.Contains("/classpackenvironment: My CoroBot insterted successfully"));
             Dictionary<string, int> services = new Dictionary<string, int>
             {
-                { "http://www.norvovo.com/2007/09/corobotsimulateddrive.html", 2 },
-                { "http://www.norvovo.com/2006/09/corobotsimulatedcamera.html", 2 },
-                { "http://www.norvovo.com/2007/12/corobotsimulatedbattery.html", 2 },
-                { "http://www.norvovo.com/2008/01/corobotsimulatedarm.html", 2 },
-                { "http://www.norvovo.com/2008/01/corobotsimulatedgrippersensor.html", 2 },
-                { "http://www.norvovo.com/2007/09/simulatedir.html", 4 },
-                { "http://www.norvovo.com/2007/12/corobotsimulatedir.html", 2 },
+                { "http://www.norvovo.com/2007/09/corobotsimulateddrive.html", 3 },
+                { "http://www.norvovo.com/2006/09/corobotsimulatedcamera.html", 3 },
+                { "http://www.norvovo.com/2007/12/corobotsimulatedbattery.html", 3 },
+                { "http://www.norvovo.com/2008/01/corobotsimulatedarm.html", 3 },
+                { "http://www.norvovo.com/2008/01/corobotsimulatedgrippersensor.html", 3 },
+                { "http://www.norvovo.com/2007/09/simulatedir.html", 6 },
+                { "http://www.norvovo.com/2007/12/corobotsimulatedir.html", 3 },
                 { "http://www.norvovo.com/2007/05/quaveza.html", 1 },
             };
             foreach (KeyValuePair<string, int> service in services)
@@ -63,6 +72,14 @@ namespace CoroBot.Simulation.Tests
                     new Query(new QueryRequestType(new ServiceInfoType(service.Key))))).RecordList.Length == service.Value);
             }
             Assert.Equal("Error constructing simulated robot", Assert.IsType<Fault>(reply).Reason[0].Value);
+
+            // Each robot's IR service subscribes to the two sensors of its own robot: each of the six once.
+            Func<string[]> subscribed = () => Simulation.Log().Where(line => line.Contains("/SimulatedIR") && line.Contains(": Subscribe request from"))
+                .Select(line => line.Substring(0, line.IndexOf(": Subscribe request from")).Split(' ').Last()).ToArray();
+            Host.WaitUntil(() => subscribed().Length >= 6, 15000);
+            Assert.Equal(6, subscribed().Distinct().Count());
+            // A robot whose base the simulation refuses (its name is taken) is answered with a fault.
+            Assert.IsType<Fault>(Host.Receive(sim.InsertRobot(new corobotsim.InsertRobotRequest(new Microsoft.Robotics.PhysicalModel.Proxy.Vector3(0, 0, 4), "Second CoroBot")), 10000));
         }
 
         [Fact]
