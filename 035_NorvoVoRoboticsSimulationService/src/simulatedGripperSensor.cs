@@ -109,6 +109,8 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotGripperSensor
 		[ServiceHandler( ServiceHandlerBehavior.Exclusive )]
 		public IEnumerator<ITask> ReplaceHandler( proxy.Replace replace )
 		{
+			_state = replace.Body;
+			SendNotification<proxy.Replace>( _submgrPort, _state );
 			replace.ResponsePort.Post( DefaultReplaceResponseType.Instance );
 			yield break;
 		}	

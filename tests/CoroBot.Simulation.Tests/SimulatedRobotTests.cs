@@ -76,14 +76,17 @@ namespace CoroBot.Simulation.Tests
         }
 
         [Fact]
-        public void TheGripperSensorGivesItsState()
+        public void TheGripperSensorGivesItsStateAndAReplaceSetsIt()
         {
             gripper.CoroBotGripperSensorOperations sensor = Simulation.Forwarder<gripper.CoroBotGripperSensorOperations>("/corobotgrippersensor");
             Assert.Equal(0.0, ((gripper.CoroBotGripperSensorState)Host.Call(sensor, new gripper.Get())).GripperForce);
-            Assert.IsType<DefaultReplaceResponseType>(Host.Call(sensor, new gripper.Replace(new gripper.CoroBotGripperSensorState { GripperForce = 3 })));
             gripper.CoroBotGripperSensorOperations notifications = new gripper.CoroBotGripperSensorOperations();
             Assert.IsType<SubscribeResponseType>(Host.Call(sensor, new gripper.Subscribe(), notifications));
             Assert.Equal(0.0, Host.Next<gripper.Replace>(notifications).Body.GripperForce);
+            // The new state is kept, and the subscribers are told of it.
+            Assert.IsType<DefaultReplaceResponseType>(Host.Call(sensor, new gripper.Replace(new gripper.CoroBotGripperSensorState { GripperForce = 3 })));
+            Assert.Equal(3.0, Host.Next<gripper.Replace>(notifications).Body.GripperForce);
+            Assert.Equal(3.0, ((gripper.CoroBotGripperSensorState)Host.Call(sensor, new gripper.Get())).GripperForce);
         }
 
         /// <summary>The SimulatedIR service of the sensor of that name.</summary>
