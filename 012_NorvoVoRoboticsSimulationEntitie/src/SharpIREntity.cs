@@ -77,12 +77,13 @@ namespace NorvoVo.Robotics.Simulation.Entities
         }
 
         /// <summary>
-        /// Sends every following scan to the port as well.
+        /// Sends every following scan to the port as well (once, however often it is registered).
         /// </summary>
         public void Register(Port<RaycastResult> scanPort)
         {
             lock (_scanPorts)
-                _scanPorts.Add(scanPort);
+                if (!_scanPorts.Contains(scanPort))
+                    _scanPorts.Add(scanPort);
         }
 
         public override void Initialize(GraphicsDevice device, PhysicsEngine physicsEngine)

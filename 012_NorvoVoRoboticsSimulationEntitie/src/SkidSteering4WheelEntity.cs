@@ -451,8 +451,8 @@ namespace NorvoVo.Robotics.Simulation.Entities
             if (degrees >= 180)
             {
                 // Turns of 180 degrees or more become the turn the other way; e.g. 270 becomes
-                // -90.
-                degrees = 180 - degrees;
+                // -90 and 200 becomes -160.
+                degrees = degrees - 360;
             }
 
             // Heading is read as the yaw in degrees from the current orientation and converted to
@@ -463,8 +463,12 @@ namespace NorvoVo.Robotics.Simulation.Entities
 
             TargetAngle = xna.MathHelper.ToRadians(newAngle);
 
+            // The heading lies in -PI..PI, so a target past either end is wrapped by a whole turn;
+            // e.g. heading 170 and a turn of 20 give -170 degrees.
             if (TargetAngle > Math.PI)
-                TargetAngle = Math.PI - TargetAngle;
+                TargetAngle = TargetAngle - 2 * Math.PI;
+            else if (TargetAngle < -Math.PI)
+                TargetAngle = TargetAngle + 2 * Math.PI;
 
             // The sign of degrees decides which side drives forward and which drives back.
             if (degrees < 0)
