@@ -128,8 +128,10 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotArm
                     new ConcurrentReceiverGroup()));
 
             // The CoroBotArm port is only served after the first entity insertion. Until then
-            // _entity and _jointLookup are unset, and requests on this port stay queued.
-            Activate(
+            // _entity and _jointLookup are unset, and requests on this port stay queued. Its
+            // handlers join the main interleave, so they never run beside the entity notifications
+            // or the ArticulatedArm commands.
+            MainPortInterleave.CombineWith(
                 new Interleave(
                     new ExclusiveReceiverGroup
                     (

@@ -138,8 +138,8 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotBattery
         /// <param name="del"></param>
         private void DeleteEntityNotificationHandler(SimEngine.DeleteSimulationEntity del)
         {
-            // Dropping the service ends the main interleave. Timers already scheduled may still
-            // post to _timerPort.
+            // Dropping the service ends the main interleave, and with it the timer ticks: a timer
+            // already scheduled posts to _timerPort, but no handler takes it.
             _entity = null;
             _mainPort.Post(DsspDefaultDrop.Instance);
         }
@@ -156,15 +156,21 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotBattery
             // start the service as it was not started earlier
             base.Start();
 
-            // sign up for future insert and delete notifications
+            // sign up for future insert and delete notifications, and for the timer ticks, which
+            // thus end when the service is dropped
             MainPortInterleave.CombineWith(new Interleave(
                 new TeardownReceiverGroup(),
                 new ExclusiveReceiverGroup(
                     Arbiter.Receive<SimEngine.InsertSimulationEntity>(true, _notificationTarget, InsertEntityNotificationHandler),
-                    Arbiter.Receive<SimEngine.DeleteSimulationEntity>(true, _notificationTarget, DeleteEntityNotificationHandler)
+                    Arbiter.Receive<SimEngine.DeleteSimulationEntity>(true, _notificationTarget, DeleteEntityNotificationHandler),
+                    Arbiter.Receive(true, _timerPort, TimerHandler)
                 ),
                 new ConcurrentReceiverGroup()
                 ));
+
+            // The first tick runs at once, so voltage drops by BATTERY_LOSS right after the entity
+            // attaches rather than after a full period.
+            _timerPort.Post(DateTime.Now);
         }
 
         /// <summary>
@@ -180,15 +186,6 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotBattery
             // This stamps the entity with this service's contract, so the entity points back to
             // this service.
             _entity.ServiceContract = Contract.Identifier;
-
-            // Posting before activating is fine because the message waits in the port. The first
-            // tick then runs at once, so voltage drops by BATTERY_LOSS right after the entity
-            // attaches rather than after a full period.
-            _timerPort.Post(DateTime.Now);
-            // Each insert notification adds another persistent receiver on _timerPort, and each
-            // receiver re-arms its own timeout. After a second insert, two chains run, so voltage
-            // drops twice per REFRESH_RATE period.
-            Activate(Arbiter.Receive(true, _timerPort, TimerHandler));
         }
 
         /// <summary>
@@ -201,7 +198,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotBattery
             // Nothing clamps the voltage, so it keeps falling past zero as long as the timer runs.
             _state.Voltage -= BATTERY_LOSS;
 
-            // The timer handler runs outside the exclusive group and changes _state directly.
+            // The timer handler runs in the exclusive group, so no Get reads _state meanwhile.
             // Routing the update through Replace on the main port lets the notification to
             // subscribers happen under the exclusive handler.
             Replace r = new Replace(_state);

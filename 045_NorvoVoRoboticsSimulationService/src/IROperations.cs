@@ -124,7 +124,7 @@ namespace NorvoVo.Robotics.Simulation.Services.SimulatedIR
             // registered.
             base.Start();
 
-            // Subscribe for Simulation Entity Inserts
+            // Subscribe for Simulation Entity Inserts, and take the scans in the exclusive group
             MainPortInterleave.CombineWith(Arbiter.Interleave(
                 new TeardownReceiverGroup
                 (
@@ -132,7 +132,8 @@ namespace NorvoVo.Robotics.Simulation.Services.SimulatedIR
                 new ExclusiveReceiverGroup
                 (
                 Arbiter.Receive<simengine.InsertSimulationEntity>(true, _notificationTarget, InsertEntityNotificationHandler),
-                Arbiter.Receive<simengine.DeleteSimulationEntity>(true, _notificationTarget, DeleteEntityNotificationHandler)
+                Arbiter.Receive<simengine.DeleteSimulationEntity>(true, _notificationTarget, DeleteEntityNotificationHandler),
+                Arbiter.Receive(true, _raycastResults, RaycastResultsHandler)
                 ),
                 new ConcurrentReceiverGroup()));
         }
@@ -155,19 +156,17 @@ namespace NorvoVo.Robotics.Simulation.Services.SimulatedIR
             _entity.ConeResolution = (float)_state.ConicAngularResolution;
             _entity.ScanInterval = _state.ScanInterval;
 
-            // Each insert registers the same port again and activates another persistent receiver
-            // on it.
+            // The port is registered with each entity once; its receiver is in the main interleave
+            // (see InsertEntityNotificationHandlerFirstTime).
             _entity.Register(_raycastResults);
 
             _state.Name = _entity.State.Name;
-
-            Activate(Arbiter.Receive(true, _raycastResults, RaycastResultsHandler));
         }
 
         void RaycastResultsHandler(phykit.RaycastResult result)
         {
-            // This is the same object as _state, not a copy, so its fields change outside the
-            // exclusive Replace handler while concurrent Get handlers may read them.
+            // This is the same object as _state, not a copy; the handler is exclusive, so no Get
+            // reads its fields meanwhile.
             IRState newState = _state;
 
             newState.ImpactPoints = new double[result.ImpactPoints.Count];

@@ -873,6 +873,11 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
         double LeftI = 0;
         double RightI = 0;
         Port<DateTime> _PIDPort = new Port<DateTime>();
+        /// <summary>
+        /// True while a PID tick is posted or scheduled, so that enabling the drive starts no
+        /// second chain.
+        /// </summary>
+        bool PIDLoopRunning = false;
         Port<WaitToRespond> _waitPort = new Port<WaitToRespond>();
 
         public IEnumerator<ITask> PIDControlHandler(DateTime msg)
@@ -880,7 +885,10 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
             // Returning here without rescheduling ends the PID timer chain. The motors keep
             // whatever torque was last set, so disabling must zero torque itself.
             if (!_msdriveState.IsEnabled)
+            {
+                PIDLoopRunning = false;
                 yield break;
+            }
 
             double leftkp, leftki, leftkd;      // loop parameters for motors
             float leftpower, rightpower;
@@ -982,8 +990,8 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
 
             // The loop reschedules itself every PID_LOOP_TIME ms. It stops only through the early
             // return above when the drive is disabled, and only the disabled-to-enabled transition
-            // in MSEnableDriveHandler posts to _PIDPort again. Posting elsewhere would start a
-            // second concurrent chain.
+            // in MSEnableDriveHandler posts to _PIDPort again, when no tick is pending. Posting
+            // elsewhere would start a second concurrent chain.
             Activate(Arbiter.Receive(false, TimeoutPort(PID_LOOP_TIME), delegate(DateTime time)
             {_PIDPort.Post(time);}
             ));
@@ -1169,7 +1177,12 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
                 LeftWheelTargetRotations = _entity.LeftFrontWheel.Rotations;
                 RightWheelTargetRotations = _entity.RightFrontWheel.Rotations;
                 _msdriveState.DriveState = Microsoft.Robotics.Services.Drive.Proxy.DriveState.Stopped;
-                _PIDPort.Post(DateTime.Now);
+                // A tick still pending from before a disable carries the loop on.
+                if (!PIDLoopRunning)
+                {
+                    PIDLoopRunning = true;
+                    _PIDPort.Post(DateTime.Now);
+                }
             }
             else 
             {
