@@ -85,6 +85,12 @@ namespace CoroBot.Tests
             Host.WaitUntil(() => Host.Next<gripper.Replace>(notifications).Body.GripperForce == 0.25);
             Assert.Equal(0.25, ((gripper.CoroBotGripperSensorState)Host.Call(_gripper, new gripper.Get())).GripperForce);
             Assert.Contains("GripperForce", Robot.Http("/corobotgrippersensor"));
+            // A Replace keeps its state and tells the subscribers.
+            Assert.IsType<DefaultReplaceResponseType>(Host.Call(_gripper, new gripper.Replace(new gripper.CoroBotGripperSensorState { GripperForce = 0.5 })));
+            Assert.Equal(0.5, Host.Next<gripper.Replace>(notifications).Body.GripperForce);
+            Assert.Equal(0.5, ((gripper.CoroBotGripperSensorState)Host.Call(_gripper, new gripper.Get())).GripperForce);
+            Host.SetDevices("sensor.3 = 0");
+            Host.WaitUntil(() => Host.Next<gripper.Replace>(notifications).Body.GripperForce == 0);
         }
     }
 }

@@ -148,8 +148,9 @@ namespace NorvoVo.Robotics.Services.CoroBotGripperSensor
 		[ServiceHandler(ServiceHandlerBehavior.Concurrent)]
 		public IEnumerator<ITask> ReplaceHandler(Replace replace)
 		{
-			// The body is ignored, so a Replace request never changes the state even though the
-			// reply reports success.
+			// The body becomes the state, until the next sensor change, and subscribers are told.
+			_state = replace.Body;
+			base.SendNotification<Replace>(_submgrPort, _state);
 			replace.ResponsePort.Post(DefaultReplaceResponseType.Instance);
 			yield break;
 		}
