@@ -76,9 +76,9 @@ namespace Robotics.ClassPackEnvironment.Proxy
         
         public static DsspResponsePort<CreateResponse> CreateService(ConstructorPort contructorServicePort)
         {
-            // Casting null to the array type passes no partner list at all, so the null check in
+            // A null array passes no partner list at all, so the null check in
             // the other overload leaves PartnerList unset.
-            return CreateService(contructorServicePort, ((PartnerType[])(null)));
+            return CreateService(contructorServicePort, null);
         }
     }
     
