@@ -38,8 +38,8 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
         static readonly int ELBOW_CHANNEL;
         static readonly int WRIST_CHANNEL;
         static readonly int GRIPPER_CHANNEL;
-        static double m_radElbowOffset = 0.0;
-        static double m_radShoulderOffset = 0.0;
+        static double m_radElbowOffset = RAD_DEFAULT_ELBOW_OFFSET;
+        static double m_radShoulderOffset = RAD_DEFAULT_SHOULDER_OFFSET;
         /// <summary>
         /// Channel defaults 4 to 7 are set before the config file is read, so a missing or
         /// unreadable entry leaves the default in place and the error text reports it.
@@ -213,7 +213,7 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
                     move.Channels[2] = WRIST_CHANNEL;
                     move.PulseWidths[2] = WristPulsewidthFromAngle(replace.Body.WristRoll);
                     move.Channels[3] = GRIPPER_CHANNEL;
-                    move.PulseWidths[3] = GripperPulsewidthFromAngle(replace.Body.GripperWidth);
+                    move.PulseWidths[3] = GripperPulsewidthFromWidth(replace.Body.GripperWidth);
                     // The command is posted with Time 100, as the move time the controller is
                     // given.
                     move.Time = 100;
@@ -262,9 +262,9 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
         /// Maps -π/2 to π/2 onto 500 to 2500 µs: -π/2 gives 500, 0 gives 1500, π/2 gives 2500.
         /// Clamped to 500 to 2500.
         /// </summary>
-        int WristPulsewidthFromAngle(double radWristPitch)
+        int WristPulsewidthFromAngle(double radWristRoll)
         {
-            int retVal = (int)(((radWristPitch + Math.PI / 2) / Math.PI) * 2000.0 + 500.0);
+            int retVal = (int)(((radWristRoll + Math.PI / 2) / Math.PI) * 2000.0 + 500.0);
             return (retVal > 500) ? (retVal < 2500) ? retVal : 2500 : 500;
 
         }
@@ -273,9 +273,9 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
         /// Inverted: a closed gripper (0 m) gives 2500, half open (0.01651 m) gives 1500, fully
         /// open (0.03302 m) gives 500. Clamped to 500 to 2500.
         /// </summary>
-        int GripperPulsewidthFromAngle(double metersGripperPitch)
+        int GripperPulsewidthFromWidth(double metersGripperWidth)
         {
-            int retVal = (int)((1.0 - (metersGripperPitch / 0.03302)) * 2000.0 + 500.0);
+            int retVal = (int)((1.0 - (metersGripperWidth / 0.03302)) * 2000.0 + 500.0);
             return (retVal > 500) ? (retVal < 2500) ? retVal : 2500 : 500;
         }
 
@@ -324,7 +324,7 @@ namespace NorvoVo.Robotics.Services.CoroBotArm
             double angle = sjtp.Body.TargetOrientation.Angle;
             // The target is rounded to whole degrees before the range check and conversion; 0.5
             // rad becomes 29 degrees, about 0.506 rad.
-            int iangle = (int)Math.Round((double)(angle * 180.0 / Math.PI));
+            int iangle = (int)Math.Round(angle * 180.0 / Math.PI);
             angle = iangle * Math.PI / 180.0;
             int channel = 0;
             int pw = 0;
