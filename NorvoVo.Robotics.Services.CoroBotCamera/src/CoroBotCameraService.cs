@@ -148,8 +148,7 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera
             }
             else
             {
-                DeviceResponseMessage result = new DeviceResponseMessage(cam.DeviceList, cam.DeviceList[_state.DeviceNumber]);
-                devreq.ResponsePort.Post(result);
+                devreq.ResponsePort.Post(new DeviceResponseMessage(cam.DeviceList, cam.DeviceList[_state.DeviceNumber]));
             }
             yield break;
         }
