@@ -215,7 +215,7 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera.Proxy
 		/// </summary>
 		public virtual object Deserialize(BinaryReader reader)
 		{
-			int temp_deviceName;
+			int imageDataLength;
 			// The leading byte is a presence flag written by Serialize. 1 means a length-prefixed
 			// string follows; 0 means nothing follows and DeviceName keeps whatever value this
 			// instance already had.
@@ -229,10 +229,10 @@ namespace NorvoVo.Robotics.Services.CoroBotCamera.Proxy
 			this.DeviceBPP = reader.ReadInt16();
 			if(reader.ReadByte() == (byte)1)
 			{
-				temp_deviceName = reader.ReadInt32();
+				imageDataLength = reader.ReadInt32();
 				// ReadBytes returns a shorter array if the stream ends before the count is
 				// reached, so imageData can be shorter than the length that was written.
-				this.imageData = reader.ReadBytes(temp_deviceName);
+				this.imageData = reader.ReadBytes(imageDataLength);
 
 			}
 
