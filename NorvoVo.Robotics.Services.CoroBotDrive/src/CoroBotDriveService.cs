@@ -13,7 +13,7 @@ using System.ComponentModel;
 using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.ServiceModel.DsspServiceBase;
 using ssc32 = NorvoVo.Robotics.Services.Ssc32.Proxy;
-using Correct = Microsoft.Robotics.Services.Drive.Proxy;
+using drive = Microsoft.Robotics.Services.Drive.Proxy;
 using submgr = Microsoft.Dss.Services.SubscriptionManager;
 
 namespace NorvoVo.Robotics.Services.CoroBotDrive
@@ -22,7 +22,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
     /// This is the implementation class for the CoroBot differential drive base
     /// </summary>
     [DisplayName("CoroBot Drive")]
-    [AlternateContract(Correct.Contract.Identifier)]
+    [AlternateContract(drive.Contract.Identifier)]
     [Description("The CoroBotDrive Service provides an interface to the CoroBot mobility base.")]
     [Contract(Contract.Identifier)]
     public class CoroBotDriveService : DsspServiceBase
@@ -80,8 +80,8 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         private CoroBotDriveState _state = new CoroBotDriveState();
         [ServicePort("/corobotdrive", AllowMultipleInstances = false)]
         private CoroBotDriveOperations _mainPort = new CoroBotDriveOperations();
-        [AlternateServicePort("/drive", AllowMultipleInstances = false, AlternateContract = Correct.Contract.Identifier)]
-        private Correct.DriveOperations _alternatePort = new Correct.DriveOperations();
+        [AlternateServicePort("/drive", AllowMultipleInstances = false, AlternateContract = drive.Contract.Identifier)]
+        private drive.DriveOperations _alternatePort = new drive.DriveOperations();
 
 		[Partner("ServoController", Contract = ssc32.Contract.Identifier, CreationPolicy = PartnerCreationPolicy.UseExistingOrCreate)]
 		private ssc32.SSC32Operations _ssc32Port = new ssc32.SSC32Operations();
@@ -146,20 +146,20 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
             MainPortInterleave.CombineWith(new Interleave(
                 new ExclusiveReceiverGroup(
                 // Microsoft Drive contract forwarding methods
-                Arbiter.ReceiveWithIterator<Correct.Update>(true, _alternatePort, MSUpdateHandler),
-                Arbiter.ReceiveWithIterator<Correct.Subscribe>(true, _alternatePort, MSSubscribeHandler),
-                Arbiter.ReceiveWithIterator<Correct.ReliableSubscribe>(true, _alternatePort, MSReliableSubscribeHandler),
-                Arbiter.ReceiveWithIterator<Correct.EnableDrive>(true, _alternatePort, MSEnableDriveHandler),
-                Arbiter.ReceiveWithIterator<Correct.SetDrivePower>(true, _alternatePort, MSSetDrivePowerHandler),
-                Arbiter.ReceiveWithIterator<Correct.SetDriveSpeed>(true, _alternatePort, MSSetDriveSpeedHandler),
-                Arbiter.ReceiveWithIterator<Correct.RotateDegrees>(true, _alternatePort, MSRotateDegreesHandler),
-                Arbiter.ReceiveWithIterator<Correct.DriveDistance>(true, _alternatePort, MSDriveDistanceHandler),
-                Arbiter.ReceiveWithIterator<Correct.AllStop>(true, _alternatePort, MSAllStopHandler),
+                Arbiter.ReceiveWithIterator<drive.Update>(true, _alternatePort, MSUpdateHandler),
+                Arbiter.ReceiveWithIterator<drive.Subscribe>(true, _alternatePort, MSSubscribeHandler),
+                Arbiter.ReceiveWithIterator<drive.ReliableSubscribe>(true, _alternatePort, MSReliableSubscribeHandler),
+                Arbiter.ReceiveWithIterator<drive.EnableDrive>(true, _alternatePort, MSEnableDriveHandler),
+                Arbiter.ReceiveWithIterator<drive.SetDrivePower>(true, _alternatePort, MSSetDrivePowerHandler),
+                Arbiter.ReceiveWithIterator<drive.SetDriveSpeed>(true, _alternatePort, MSSetDriveSpeedHandler),
+                Arbiter.ReceiveWithIterator<drive.RotateDegrees>(true, _alternatePort, MSRotateDegreesHandler),
+                Arbiter.ReceiveWithIterator<drive.DriveDistance>(true, _alternatePort, MSDriveDistanceHandler),
+                Arbiter.ReceiveWithIterator<drive.AllStop>(true, _alternatePort, MSAllStopHandler),
                 // The page at /drive is the CoroBot drive page; its form drives as the one at /corobotdrive does.
                 Arbiter.ReceiveWithIterator<HttpPost>(true, _alternatePort, HttpPostHandler),
                 Arbiter.Receive<System.Timers.ElapsedEventArgs>(true, _watchdogPort, delegate(System.Timers.ElapsedEventArgs e) { OnWatchdogTimeout(watchdog, e); })),
                 new ConcurrentReceiverGroup(
-                Arbiter.ReceiveWithIterator<Correct.Get>(true, _alternatePort, MSGetHandler),
+                Arbiter.ReceiveWithIterator<drive.Get>(true, _alternatePort, MSGetHandler),
                 Arbiter.ReceiveWithIterator<HttpGet>(true, _alternatePort, MSHttpGetHandler)))
             );
         }
@@ -468,7 +468,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// </summary>
         /// <param name="get">Get message</param>
         /// <returns>Differential drive state</returns>
-        IEnumerator<ITask> MSGetHandler(Correct.Get get)
+        IEnumerator<ITask> MSGetHandler(drive.Get get)
         {
             get.ResponsePort.Post(_state.m_driveState);
             yield break;
@@ -489,7 +489,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// </summary>
         /// <param name="subscribe"></param>
         /// <returns></returns>
-        IEnumerator<ITask> MSSubscribeHandler(Correct.Subscribe subscribe)
+        IEnumerator<ITask> MSSubscribeHandler(drive.Subscribe subscribe)
         {
             yield return Arbiter.Choice(
                 // success
@@ -500,7 +500,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
                     // The drive-contract subscribers use a separate subscription manager and
                     // receive only the wheel-level drive state, not the translation and rotation
                     // state.
-                    SendNotification<Correct.Update>(_msSubmgrPort, subscribe.Body.Subscriber, _state.m_driveState);
+                    SendNotification<drive.Update>(_msSubmgrPort, subscribe.Body.Subscriber, _state.m_driveState);
                 },
                 // failure
                 delegate(Exception e)
@@ -516,7 +516,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// </summary>
         /// <param name="subscribe"></param>
         /// <returns></returns>
-        IEnumerator<ITask> MSReliableSubscribeHandler(Correct.ReliableSubscribe subscribe)
+        IEnumerator<ITask> MSReliableSubscribeHandler(drive.ReliableSubscribe subscribe)
         {
             yield return Arbiter.Choice(
                 // success
@@ -524,7 +524,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
                 delegate(SuccessResult success)
                 {
                     LogInfo("CoroBotDrive MS Drive contract reliable subscription received from: " + subscribe.Body.Subscriber + "\nSubscribe successful");
-                    SendNotification<Correct.Update>(_msSubmgrPort, subscribe.Body.Subscriber, _state.m_driveState);
+                    SendNotification<drive.Update>(_msSubmgrPort, subscribe.Body.Subscriber, _state.m_driveState);
                 },
                 // failure
                 delegate(Exception e)
@@ -539,7 +539,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// Enable/Disable motors (MS Drive Contract Emulation)
         /// </summary>
         /// <param name="update">xml representing enable or disable</param>
-        IEnumerator<ITask> MSEnableDriveHandler(Correct.EnableDrive update)
+        IEnumerator<ITask> MSEnableDriveHandler(drive.EnableDrive update)
         {
             // This flag is separate from _state.DriveEnable. It does not gate MSDrive or Drive.
             _state.m_driveState.IsEnabled = update.Body.Enable;
@@ -548,7 +548,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
             update.ResponsePort.Post(Microsoft.Dss.ServiceModel.Dssp.DefaultUpdateResponseType.Instance);
 
             // subscriber notify
-            SendNotification<Correct.Update>(_msSubmgrPort, _state.m_driveState);
+            SendNotification<drive.Update>(_msSubmgrPort, _state.m_driveState);
             yield break;
         }
 
@@ -556,7 +556,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// Drive the robot (MS Drive Contract Emulation)
         /// </summary>
         /// <param name="update">xml representing drive state</param>
-        IEnumerator<ITask> MSSetDrivePowerHandler(Correct.SetDrivePower update)
+        IEnumerator<ITask> MSSetDrivePowerHandler(drive.SetDrivePower update)
         {
             // Wheel power is stored as given, before scaling and clamping. It goes through neither
             // the watchdog nor the enable flag, so the wheels keep this power until another
@@ -570,7 +570,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
             update.ResponsePort.Post(Microsoft.Dss.ServiceModel.Dssp.DefaultUpdateResponseType.Instance);
 
             // subscriber notify
-            SendNotification<Correct.Update>(_msSubmgrPort, _state.m_driveState);
+            SendNotification<drive.Update>(_msSubmgrPort, _state.m_driveState);
             yield break;
         }
 
@@ -578,7 +578,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// Stop the robot (MS Drive Contract Emulation)
         /// </summary>
         /// <param name="update">xml representing drive state</param>
-        IEnumerator<ITask> MSAllStopHandler(Correct.AllStop update)
+        IEnumerator<ITask> MSAllStopHandler(drive.AllStop update)
         {
             _state.m_driveState.LeftWheel.WheelSpeed = _state.m_driveState.RightWheel.WheelSpeed = 0;
             _state.m_driveState.TimeStamp = System.DateTime.Now;
@@ -588,7 +588,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
 
             update.ResponsePort.Post(Microsoft.Dss.ServiceModel.Dssp.DefaultUpdateResponseType.Instance);
             // subscriber notify
-            SendNotification<Correct.Update>(_msSubmgrPort, _state.m_driveState);
+            SendNotification<drive.Update>(_msSubmgrPort, _state.m_driveState);
             yield break;
         }
 
@@ -597,7 +597,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// This is not supported by Drive Differential Two Wheel under the alternate contract
         /// </summary>
         /// <param name="update">xml representing the differential drive state</param>
-        IEnumerator<ITask> MSUpdateHandler(Correct.Update update)
+        IEnumerator<ITask> MSUpdateHandler(drive.Update update)
         {
             // Unsupported operations reply with a fault, so callers get an error instead of
             // waiting for a response that never comes.
@@ -610,7 +610,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// SetDriveSpeed Handler (MS Drive Contract Emulation) - This is not supported by Drive Differential Two Wheel under the alternate contract
         /// </summary>
         /// <param name="update"></param>
-        IEnumerator<ITask> MSSetDriveSpeedHandler(Correct.SetDriveSpeed update)
+        IEnumerator<ITask> MSSetDriveSpeedHandler(drive.SetDriveSpeed update)
         {
             LogError("Drive.SetDriveSpeed is not supported by the alternate contract");
             update.ResponsePort.Post(W3C.Soap.Fault.FromException(new NotImplementedException()));
@@ -621,7 +621,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// RotateDegrees Handler (MS Drive Contract Emulation) - This is not supported by Drive Differential Two Wheel under the alternate contract
         /// </summary>
         /// <param name="update"></param>
-        IEnumerator<ITask> MSRotateDegreesHandler(Correct.RotateDegrees update)
+        IEnumerator<ITask> MSRotateDegreesHandler(drive.RotateDegrees update)
         {
             LogError("Drive.RotateDegrees is not supported by the alternate contract");
             update.ResponsePort.Post(W3C.Soap.Fault.FromException(new NotImplementedException()));
@@ -632,7 +632,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive
         /// DriveDistance Handler (MS Drive Contract Emulation) - This is not supported by Drive Differential Two Wheel under the alternate contract
         /// </summary>
         /// <param name="update"></param>
-        IEnumerator<ITask> MSDriveDistanceHandler(Correct.DriveDistance update)
+        IEnumerator<ITask> MSDriveDistanceHandler(drive.DriveDistance update)
         {
             LogError("Drive.DriveDistance is not supported by the alternate contract");
             update.ResponsePort.Post(W3C.Soap.Fault.FromException(new NotImplementedException()));
