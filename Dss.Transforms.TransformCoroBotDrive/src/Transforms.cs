@@ -22,12 +22,12 @@ namespace Dss.Transforms.TransformCoroBotDrive
         public static object Transform_NorvoVo_Robotics_Services_CoroBotDrive_CoroBotDriveState_TO_NorvoVo_Robotics_Services_CoroBotDrive_Proxy_CoroBotDriveState(object transformFrom)
         {
             NorvoVo.Robotics.Services.CoroBotDrive.Proxy.CoroBotDriveState state = new NorvoVo.Robotics.Services.CoroBotDrive.Proxy.CoroBotDriveState();
-            NorvoVo.Robotics.Services.CoroBotDrive.CoroBotDriveState proxyState = transformFrom as NorvoVo.Robotics.Services.CoroBotDrive.CoroBotDriveState;
-            state.InSequenceNumber = proxyState.InSequenceNumber;
-            state.OutSequenceNumber = proxyState.OutSequenceNumber;
-            state.Translation = proxyState.Translation;
-            state.Rotation = proxyState.Rotation;
-            state.DriveEnable = proxyState.DriveEnable;
+            NorvoVo.Robotics.Services.CoroBotDrive.CoroBotDriveState serviceState = transformFrom as NorvoVo.Robotics.Services.CoroBotDrive.CoroBotDriveState;
+            state.InSequenceNumber = serviceState.InSequenceNumber;
+            state.OutSequenceNumber = serviceState.OutSequenceNumber;
+            state.Translation = serviceState.Translation;
+            state.Rotation = serviceState.Rotation;
+            state.DriveEnable = serviceState.DriveEnable;
             return state;
 
         }
