@@ -490,9 +490,7 @@ namespace NorvoVo.Robotics.Simulation.Entities
             {
                 // The same conversion is used in RotateDegrees, so TargetAngle and CurrentHeading
                 // can be compared directly.
-                float angle = xna.MathHelper.ToRadians(UIMath.QuaternionToEuler(this.State.Pose.Orientation).Y);
-
-                return angle;
+                return xna.MathHelper.ToRadians(UIMath.QuaternionToEuler(this.State.Pose.Orientation).Y);
             }
         }
 
