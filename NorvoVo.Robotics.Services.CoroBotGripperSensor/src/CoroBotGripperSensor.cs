@@ -202,9 +202,8 @@ namespace NorvoVo.Robotics.Services.CoroBotGripperSensor
 		{
 			// Flushes errors collected by the static constructor and any earlier config reads into
 			// the service log.
-			string[] _es = XMLConfig.XMLConfig.GetErrors();
-			foreach (string _e in _es)
-				base.LogError(_e);
+			foreach (string err in XMLConfig.XMLConfig.GetErrors())
+				base.LogError(err);
 			
 			base.Start();
 			Activate(Arbiter.Choice(_pIFB.Subscribe(_pIFBNotify),

@@ -71,13 +71,13 @@ namespace XMLConfig
 					// The query is built as //XMLConfig/base/name, so with base
 					// "CoroBotConfig/Gripper" and name "AnalogInput" it reads
 					// //XMLConfig/CoroBotConfig/Gripper/AnalogInput. Only the first match is used.
-					XPathNavigator _xn = xNav.SelectSingleNode("//"+XMLROOT+"/"+searchBase+"/"+name);
+					XPathNavigator node = xNav.SelectSingleNode("//"+XMLROOT+"/"+searchBase+"/"+name);
 
 					// A query with no match returns false without flagging an error, and val keeps
 					// its previous value.
-					if (_xn != null)
+					if (node != null)
 					{
-						val = _xn.Value;
+						val = node.Value;
 						return true;
 					}
 				}
@@ -100,20 +100,20 @@ namespace XMLConfig
      /// <returns>TRUE on success, FALSE on failure</returns>                                 
 		public static bool GetAsInt(string name, ref int val)
 		{
-			string _tmp = null;
+			string sval = null;
 			
 			// On any failure val is left untouched, so callers can preload it with a default.
-			if (GetAsString(name, ref _tmp))
+			if (GetAsString(name, ref sval))
 			{
 				try
 				{
-					val = Convert.ToInt32(_tmp);
+					val = Convert.ToInt32(sval);
 					return true;
 				}
 				
 				catch (System.Exception err)
 				{
-					FlagError(name+": Could not convert \""+_tmp+"\" to int ("+err.Message+")");
+					FlagError(name+": Could not convert \""+sval+"\" to int ("+err.Message+")");
 					return false;
 				}
 			}
@@ -130,19 +130,19 @@ namespace XMLConfig
      /// <returns>TRUE on success, FALSE on failure</returns>                                 
 		public static bool GetAsDouble(string name, ref double val)
 		{
-			string _tmp = null;
+			string sval = null;
 			
-			if (GetAsString(name, ref _tmp))
+			if (GetAsString(name, ref sval))
 			{
 				try
 				{
-					val = Convert.ToDouble(_tmp, System.Globalization.CultureInfo.InvariantCulture);
+					val = Convert.ToDouble(sval, System.Globalization.CultureInfo.InvariantCulture);
 					return true;
 				}
 				
 				catch (System.Exception err)
 				{
-					FlagError(name+": Could not convert \""+_tmp+"\" to double ("+err.Message+")");
+					FlagError(name+": Could not convert \""+sval+"\" to double ("+err.Message+")");
 					return false;
 				}
 			}
