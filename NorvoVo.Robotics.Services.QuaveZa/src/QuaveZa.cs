@@ -43,12 +43,12 @@ namespace NorvoVo.Robotics.Services.QuaveZa
 		public const double INCHES_TO_METERS = 0.0254;
 
 		//IK Arm Configuration variables
-		private const double LOWERLINKLEN = 0.15716249999999998;	//6.1875 in
+		private const double LOWERLINKLEN = 6.1875 * INCHES_TO_METERS;	//6.1875 in
 		/// <summary>
 		/// The link lengths are the inch figures times INCHES_TO_METERS. For example, 8.25 × 0.0254
 		/// = 0.20955 m and 6.1875 × 0.0254 = 0.1571625 m.
 		/// </summary>
-		private const double UPPERLINKLEN = 0.20955;		//8.25 in
+		private const double UPPERLINKLEN = 8.25 * INCHES_TO_METERS;		//8.25 in
 
 		//State variables
 		private double m_metersOutward = UPPERLINKLEN;	//Upon startup, arm defaults [we'll call this] straight out (same as start of code)
