@@ -66,9 +66,9 @@ namespace NorvoVo.Robotics.Services.QuaveZa.Proxy
         /// </summary>
         public static Microsoft.Dss.ServiceModel.Dssp.DsspResponsePort<Microsoft.Dss.ServiceModel.Dssp.CreateResponse> CreateService(Microsoft.Dss.Services.Constructor.ConstructorPort contructorServicePort)
         {
-            // Passing a typed null array sends null as the params array itself, which the overload
+            // Passing null sends null as the params array itself, which the overload
             // above treats as "no partners".
-            return CreateService(contructorServicePort, ((Microsoft.Dss.ServiceModel.Dssp.PartnerType[])(null)));
+            return CreateService(contructorServicePort, null);
         }
     }
     
