@@ -64,13 +64,13 @@ namespace Dss.Transforms.TransformQuaveZa {
 		/// </summary>
 		public static object Transform_NorvoVo_Robotics_Services_QuaveZa_QuaveZaState_TO_NorvoVo_Robotics_Services_QuaveZa_Proxy_QuaveZaState (object transformFrom) {
 			NorvoVo.Robotics.Services.QuaveZa.Proxy.QuaveZaState transformTo = new NorvoVo.Robotics.Services.QuaveZa.Proxy.QuaveZaState ();
-			NorvoVo.Robotics.Services.QuaveZa.QuaveZaState proxyClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.QuaveZaState;
-			transformTo.InSequenceNumber = proxyClass.InSequenceNumber;
-			transformTo.OutSequenceNumber = proxyClass.OutSequenceNumber;
-			transformTo.Outward = proxyClass.Outward;
-			transformTo.Upward = proxyClass.Upward;
-			transformTo.WristRoll = proxyClass.WristRoll;
-			transformTo.GripperWidth = proxyClass.GripperWidth;
+			NorvoVo.Robotics.Services.QuaveZa.QuaveZaState serviceClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.QuaveZaState;
+			transformTo.InSequenceNumber = serviceClass.InSequenceNumber;
+			transformTo.OutSequenceNumber = serviceClass.OutSequenceNumber;
+			transformTo.Outward = serviceClass.Outward;
+			transformTo.Upward = serviceClass.Upward;
+			transformTo.WristRoll = serviceClass.WristRoll;
+			transformTo.GripperWidth = serviceClass.GripperWidth;
 			return transformTo;
 		}
 		/// <summary>
@@ -93,12 +93,12 @@ namespace Dss.Transforms.TransformQuaveZa {
 		/// </summary>
 		public static object Transform_NorvoVo_Robotics_Services_QuaveZa_RelativeMovementMessage_TO_NorvoVo_Robotics_Services_QuaveZa_Proxy_RelativeMovementMessage (object transformFrom) {
 			NorvoVo.Robotics.Services.QuaveZa.Proxy.RelativeMovementMessage transformTo = new NorvoVo.Robotics.Services.QuaveZa.Proxy.RelativeMovementMessage ();
-			NorvoVo.Robotics.Services.QuaveZa.RelativeMovementMessage proxyClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.RelativeMovementMessage;
-			transformTo.InSequenceNumber = proxyClass.InSequenceNumber;
-			transformTo.Outward = proxyClass.Outward;
-			transformTo.Upward = proxyClass.Upward;
-			transformTo.WristRoll = proxyClass.WristRoll;
-			transformTo.GripperWidth = proxyClass.GripperWidth;
+			NorvoVo.Robotics.Services.QuaveZa.RelativeMovementMessage serviceClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.RelativeMovementMessage;
+			transformTo.InSequenceNumber = serviceClass.InSequenceNumber;
+			transformTo.Outward = serviceClass.Outward;
+			transformTo.Upward = serviceClass.Upward;
+			transformTo.WristRoll = serviceClass.WristRoll;
+			transformTo.GripperWidth = serviceClass.GripperWidth;
 			return transformTo;
 		}
 		/// <summary>
@@ -120,9 +120,9 @@ namespace Dss.Transforms.TransformQuaveZa {
 		/// </summary>
 		public static object Transform_NorvoVo_Robotics_Services_QuaveZa_AbsoluteGripperMovementMessage_TO_NorvoVo_Robotics_Services_QuaveZa_Proxy_AbsoluteGripperMovementMessage (object transformFrom) {
 			NorvoVo.Robotics.Services.QuaveZa.Proxy.AbsoluteGripperMovementMessage transformTo = new NorvoVo.Robotics.Services.QuaveZa.Proxy.AbsoluteGripperMovementMessage ();
-			NorvoVo.Robotics.Services.QuaveZa.AbsoluteGripperMovementMessage proxyClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.AbsoluteGripperMovementMessage;
-			transformTo.InSequenceNumber = proxyClass.InSequenceNumber;
-			transformTo.GripperWidth = proxyClass.GripperWidth;
+			NorvoVo.Robotics.Services.QuaveZa.AbsoluteGripperMovementMessage serviceClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.AbsoluteGripperMovementMessage;
+			transformTo.InSequenceNumber = serviceClass.InSequenceNumber;
+			transformTo.GripperWidth = serviceClass.GripperWidth;
 			return transformTo;
 		}
 		/// <summary>
@@ -140,9 +140,9 @@ namespace Dss.Transforms.TransformQuaveZa {
 		/// </summary>
 		public static object Transform_NorvoVo_Robotics_Services_QuaveZa_AbsoluteWristMovementMessage_TO_NorvoVo_Robotics_Services_QuaveZa_Proxy_AbsoluteWristMovementMessage (object transformFrom) {
 			NorvoVo.Robotics.Services.QuaveZa.Proxy.AbsoluteWristMovementMessage transformTo = new NorvoVo.Robotics.Services.QuaveZa.Proxy.AbsoluteWristMovementMessage ();
-			NorvoVo.Robotics.Services.QuaveZa.AbsoluteWristMovementMessage proxyClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.AbsoluteWristMovementMessage;
-			transformTo.InSequenceNumber = proxyClass.InSequenceNumber;
-			transformTo.WristRoll = proxyClass.WristRoll;
+			NorvoVo.Robotics.Services.QuaveZa.AbsoluteWristMovementMessage serviceClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.AbsoluteWristMovementMessage;
+			transformTo.InSequenceNumber = serviceClass.InSequenceNumber;
+			transformTo.WristRoll = serviceClass.WristRoll;
 			return transformTo;
 		}
 		/// <summary>
@@ -160,9 +160,9 @@ namespace Dss.Transforms.TransformQuaveZa {
 		/// </summary>
 		public static object Transform_NorvoVo_Robotics_Services_QuaveZa_AbsoluteOutwardMovementMessage_TO_NorvoVo_Robotics_Services_QuaveZa_Proxy_AbsoluteOutwardMovementMessage (object transformFrom) {
 			NorvoVo.Robotics.Services.QuaveZa.Proxy.AbsoluteOutwardMovementMessage transformTo = new NorvoVo.Robotics.Services.QuaveZa.Proxy.AbsoluteOutwardMovementMessage ();
-			NorvoVo.Robotics.Services.QuaveZa.AbsoluteOutwardMovementMessage proxyClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.AbsoluteOutwardMovementMessage;
-			transformTo.InSequenceNumber = proxyClass.InSequenceNumber;
-			transformTo.Outward = proxyClass.Outward;
+			NorvoVo.Robotics.Services.QuaveZa.AbsoluteOutwardMovementMessage serviceClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.AbsoluteOutwardMovementMessage;
+			transformTo.InSequenceNumber = serviceClass.InSequenceNumber;
+			transformTo.Outward = serviceClass.Outward;
 			return transformTo;
 		}
 		/// <summary>
@@ -180,9 +180,9 @@ namespace Dss.Transforms.TransformQuaveZa {
 		/// </summary>
 		public static object Transform_NorvoVo_Robotics_Services_QuaveZa_AbsoluteUpwardMovementMessage_TO_NorvoVo_Robotics_Services_QuaveZa_Proxy_AbsoluteUpwardMovementMessage (object transformFrom) {
 			NorvoVo.Robotics.Services.QuaveZa.Proxy.AbsoluteUpwardMovementMessage transformTo = new NorvoVo.Robotics.Services.QuaveZa.Proxy.AbsoluteUpwardMovementMessage ();
-			NorvoVo.Robotics.Services.QuaveZa.AbsoluteUpwardMovementMessage proxyClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.AbsoluteUpwardMovementMessage;
-			transformTo.InSequenceNumber = proxyClass.InSequenceNumber;
-			transformTo.Upward = proxyClass.Upward;
+			NorvoVo.Robotics.Services.QuaveZa.AbsoluteUpwardMovementMessage serviceClass = transformFrom as NorvoVo.Robotics.Services.QuaveZa.AbsoluteUpwardMovementMessage;
+			transformTo.InSequenceNumber = serviceClass.InSequenceNumber;
+			transformTo.Upward = serviceClass.Upward;
 			return transformTo;
 		}
 		#endregion
