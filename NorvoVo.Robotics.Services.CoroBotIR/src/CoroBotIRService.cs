@@ -279,8 +279,7 @@ namespace NorvoVo.Robotics.Services.CoroBotIR
 				// val=(1.0-0.975)/-0.08+12=11.6875.
 				double val = (volts-volt[i])/dvolt*dcm+cm[i];
 				// The table value is in centimetres and is multiplied by 0.01, so 11.6875 becomes about 0.1169 m.
-				double retval = val*(0.01); // in m!
-				return retval;
+				return val*(0.01); // in m!
 			}
 		}
     }
