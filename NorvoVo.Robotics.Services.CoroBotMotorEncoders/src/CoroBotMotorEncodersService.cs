@@ -94,7 +94,7 @@ namespace NorvoVo.Robotics.Services.CoroBotMotorEncoders
       _openedTime = 0;
 
       // encIdx advances even when an open fails, so the slot stays null. It stays in step with
-      // detIdx, which is why lines 181-182 can use detIdx.
+      // detIdx, which is why the Error and Detach hookups can use detIdx.
       encIdx = 0;
       for(detIdx = 0; detIdx < NUM_ENCODERS; detIdx++) {
 	encoders[encIdx] = new Phidgets.Encoder();
