@@ -172,7 +172,7 @@ namespace Dss.Transforms.TransformCoroBotMotorEncoders
         /// <summary>
         /// Running Register from the static constructor means the transforms are added the first
         /// time this class is touched. Calling Register again by hand would add every pair a second
-        /// time, and the shown code does not guard against that.
+        /// time, and nothing here guards against that.
         /// </summary>
         static Transforms()
         {
