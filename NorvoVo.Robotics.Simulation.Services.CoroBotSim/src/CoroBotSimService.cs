@@ -433,10 +433,10 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim
             Arm = new corobot.CoroBotArmEntity(position + RelArmPosition);
             Arm.State.Name = robotName + ":Arm";
 
-            simengine.InsertSimulationEntity insert2 = new simengine.InsertSimulationEntity(Arm);
-            simengine.SimulationEngine.GlobalInstancePort.Post(insert2);
+            simengine.InsertSimulationEntity insert = new simengine.InsertSimulationEntity(Arm);
+            simengine.SimulationEngine.GlobalInstancePort.Post(insert);
             yield return Arbiter.Choice(
-                insert2.ResponsePort,
+                insert.ResponsePort,
                 delegate(DefaultInsertResponseType success)
                 {
                     LogInfo("CoroBot arm inserted into simulation environment OK.");
@@ -475,7 +475,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim
             Arm.Parent = MobileBase;
             // AddConnectionJoints already cleared the kinematic flag. Zeroing all State flags
             // again leaves the base fully dynamic, attached to the arm.
-            MobileBase.State.Flags = 0; // flag off that this is kinematic
+            MobileBase.State.Flags = pxphysics.EntitySimulationModifiers.None; // flag off that this is kinematic
 
             //create another service to control the gripper and check the grasp stuff
             responsePort =
@@ -597,8 +597,8 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotSim
         {
             // The Euler angles are in degrees, as with the 180 for the back sensor, and are turned
             // into the pose orientation.
-            pxcommon.Quaternion initalur = Microsoft.Robotics.Simulation.Physics.UIMath.EulerToQuaternion(Microsoft.Robotics.Simulation.Engine.TypeConversion.ToXNA(rotation));
-            corobot.SharpIREntity entity = new corobot.SharpIREntity(new pxcommon.Pose(position, initalur), name);
+            pxcommon.Quaternion orientation = Microsoft.Robotics.Simulation.Physics.UIMath.EulerToQuaternion(Microsoft.Robotics.Simulation.Engine.TypeConversion.ToXNA(rotation));
+            corobot.SharpIREntity entity = new corobot.SharpIREntity(new pxcommon.Pose(position, orientation), name);
             entity.IRBox.BoxState.DiffuseColor = new pxcommon.Vector4(0.25f, 0.25f, 0.8f, 1);
 
             this.CreateService("http://www.norvovo.com/2007/09/simulatedir.html", new dssp.PartnerType[] { Microsoft.Robotics.Simulation.Partners.CreateEntityPartner("http://localhost/" + entity.State.Name) });
