@@ -13,16 +13,16 @@ namespace Dss.Transforms.TransformDrawSquare
             Proxy.DrawSquareState ret = new Proxy.DrawSquareState();
             // If the argument is not a DrawSquareState, the as cast yields null and reading
             // CurrentAction throws a NullReferenceException.
-            DrawSquareState transformFromResult = transformFrom as DrawSquareState;
-            ret.CurrentAction = transformFromResult.CurrentAction;
+            DrawSquareState serviceState = transformFrom as DrawSquareState;
+            ret.CurrentAction = serviceState.CurrentAction;
             return ret;
         }
 
         public static object Transform_Sample_DrawSquare_Proxy_DrawSquareState_TO_Sample_DrawSquare_DrawSquareState(object transformFrom)
         {
             DrawSquareState ret = new DrawSquareState();
-            Proxy.DrawSquareState transformFromResult = transformFrom as Proxy.DrawSquareState;
-            ret.CurrentAction = transformFromResult.CurrentAction;
+            Proxy.DrawSquareState proxyState = transformFrom as Proxy.DrawSquareState;
+            ret.CurrentAction = proxyState.CurrentAction;
             return ret;
         }
 
