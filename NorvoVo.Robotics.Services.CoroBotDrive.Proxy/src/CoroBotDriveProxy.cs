@@ -60,7 +60,7 @@ namespace NorvoVo.Robotics.Services.CoroBotDrive.Proxy {
         ///  Used to create new service
         /// </remarks>
         public static Microsoft.Dss.ServiceModel.Dssp.DsspResponsePort<Microsoft.Dss.ServiceModel.Dssp.CreateResponse> CreateService(Microsoft.Dss.Services.Constructor.ConstructorPort contructorServicePort) {
-            return CreateService(contructorServicePort, ((Microsoft.Dss.ServiceModel.Dssp.PartnerType[])(null)));
+            return CreateService(contructorServicePort, null);
         }
     }
     
