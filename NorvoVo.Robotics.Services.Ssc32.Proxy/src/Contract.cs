@@ -55,8 +55,8 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
                 // array do not reach the posted request.
                 serviceInfo.PartnerList = new List<PartnerType>(partners);
             }
-            Create contructorCreateOperation = new Create(serviceInfo, response);
-            contructorServicePort.Post(contructorCreateOperation);
+            Create create = new Create(serviceInfo, response);
+            contructorServicePort.Post(create);
             return response;
         }
         /// <summary>
