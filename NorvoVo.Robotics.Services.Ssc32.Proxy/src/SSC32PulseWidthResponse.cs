@@ -35,7 +35,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
         {
             SSC32PulseWidthResponse targetCast = target as SSC32PulseWidthResponse;
             if (targetCast == null) throw (new ArgumentException(string.Format("CopyTo({0}) requires type {0}", GetType().FullName)));
-            base.CopyTo((Microsoft.Dss.Core.IDssSerializable)targetCast);
+            base.CopyTo(targetCast);
             // When the source array is null, the target's existing PulseWidths is left as it was,
             // not set to null.
             if(PulseWidths != null)
@@ -52,7 +52,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
         public override object Clone()
             {
             SSC32PulseWidthResponse cloneValue = new SSC32PulseWidthResponse();
-            base.CopyTo((Microsoft.Dss.Core.IDssSerializable)cloneValue);
+            base.CopyTo(cloneValue);
             // A new instance starts with a null array, so a null source gives a clone with null
             // PulseWidths.
             if(PulseWidths != null)
@@ -77,7 +77,7 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
                 else
                 {
                     writer.Write((byte)1);
-                    // This 1 is the rank count that Deserialize reads back as arrayLength_0.
+                    // This 1 is the rank count that Deserialize reads back as arrayRank.
                     writer.Write(1);
                     writer.Write(PulseWidths.GetLength(0));
                     for(int idx0 = 0; idx0 < PulseWidths.GetLength(0); ++idx0)
@@ -99,9 +99,9 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
             {
                 // These are the rank count and the per-dimension sizes. Only arrayDim[0] is used
                 // as the element count.
-                int arrayLength_0 = reader.ReadInt32();
-                int[] arrayDim = new int[arrayLength_0];
-                for(int idx0 = 0; idx0 < arrayLength_0; ++idx0)
+                int arrayRank = reader.ReadInt32();
+                int[] arrayDim = new int[arrayRank];
+                for(int idx0 = 0; idx0 < arrayRank; ++idx0)
                 {
                         arrayDim[idx0] = reader.ReadInt32();
                 }

@@ -97,9 +97,9 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
             {
                 // The rank count sizes arrayDim, and the first entry gives the number of channel
                 // values that follow.
-                int arrayLength_0 = reader.ReadInt32();
-                int[] arrayDim = new int[arrayLength_0];
-                for(int idx0 = 0; idx0 < arrayLength_0; ++idx0)
+                int arrayRank = reader.ReadInt32();
+                int[] arrayDim = new int[arrayRank];
+                for(int idx0 = 0; idx0 < arrayRank; ++idx0)
                 {
                         arrayDim[idx0] = reader.ReadInt32();
                 }

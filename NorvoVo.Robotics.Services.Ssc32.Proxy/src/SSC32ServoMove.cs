@@ -182,9 +182,9 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
             if(reader.ReadByte() == 0){}
             else
             {
-                int arrayLength_0 = reader.ReadInt32();
-                int[] arrayDim = new int[arrayLength_0];
-                for(int idx0 = 0; idx0 < arrayLength_0; ++idx0)
+                int arrayRank = reader.ReadInt32();
+                int[] arrayDim = new int[arrayRank];
+                for(int idx0 = 0; idx0 < arrayRank; ++idx0)
                 {
                         arrayDim[idx0] = reader.ReadInt32();
                 }
@@ -198,9 +198,9 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
             if(reader.ReadByte() == 0){}
             else
             {
-                int arrayLength_0 = reader.ReadInt32();
-                int[] arrayDim = new int[arrayLength_0];
-                for(int idx0 = 0; idx0 < arrayLength_0; ++idx0)
+                int arrayRank = reader.ReadInt32();
+                int[] arrayDim = new int[arrayRank];
+                for(int idx0 = 0; idx0 < arrayRank; ++idx0)
                 {
                         arrayDim[idx0] = reader.ReadInt32();
                 }
@@ -214,9 +214,9 @@ namespace NorvoVo.Robotics.Services.Ssc32.Proxy
             if(reader.ReadByte() == 0){}
             else
             {
-                int arrayLength_0 = reader.ReadInt32();
-                int[] arrayDim = new int[arrayLength_0];
-                for(int idx0 = 0; idx0 < arrayLength_0; ++idx0)
+                int arrayRank = reader.ReadInt32();
+                int[] arrayDim = new int[arrayRank];
+                for(int idx0 = 0; idx0 < arrayRank; ++idx0)
                 {
                         arrayDim[idx0] = reader.ReadInt32();
                 }
