@@ -65,11 +65,11 @@ namespace XMLConfig
 					// With searchBase "SSC32" and name "BaudRate" the query is
 					// "//XMLConfig/SSC32/BaudRate". The leading "//" finds the root element at any
 					// depth, and only the first matching node is used.
-					XPathNavigator x = xNav.SelectSingleNode("//"+XMLROOT+"/"+searchBase+"/"+name);
+					XPathNavigator node = xNav.SelectSingleNode("//"+XMLROOT+"/"+searchBase+"/"+name);
 
-					if( x != null )
+					if( node != null )
 					{   //Value found
-						val = x.Value;
+						val = node.Value;
 						return true;
 					}
 				}
