@@ -110,7 +110,7 @@ namespace NorvoVo.Robotics.Services.Ssc32
                 }
                 // Unlike SetServoPulseValue, out-of-range widths reject the whole command instead
                 // of being clamped. Zero passes, and 500 and 2500 are both accepted.
-                if (pulseWidths[i] != 0 && (pulseWidths[i] < 500 || pulseWidths[i] > 2500))
+                if (pulseWidths[i] != 0 && (pulseWidths[i] < SSC32State.MIN_PULSE_WIDTH || pulseWidths[i] > SSC32State.MAX_PULSE_WIDTH))
                 {
                     return null;
                 }
