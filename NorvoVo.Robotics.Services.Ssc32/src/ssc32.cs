@@ -373,7 +373,7 @@ namespace NorvoVo.Robotics.Services.Ssc32
                                 pulses[i] = retVal[i] * 10;
                             }
 
-                            submit.ResponsePort.Post((SSC32ResponseType)(new SSC32PulseWidthResponse(pulses)));
+                            submit.ResponsePort.Post(new SSC32PulseWidthResponse(pulses));
                         }
                     }
                     break;
