@@ -13,7 +13,6 @@ using Microsoft.Dss.ServiceModel.Dssp;
 
 using CoroBotIRProxy = NorvoVo.Robotics.Services.CoroBotIR.Proxy;
 using SimulatedIRProxy = NorvoVo.Robotics.Simulation.Services.SimulatedIR.Proxy;
-using SubscriptionManagerProxy = Microsoft.Dss.Services.SubscriptionManager;
 using HttpSupport = Microsoft.Dss.Core.DsspHttp;
 using submgr = Microsoft.Dss.Services.SubscriptionManager;
 using System.ComponentModel;
@@ -56,8 +55,8 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotIR
         [Partner("SubMgr",
             Contract = submgr.Contract.Identifier,
             CreationPolicy = PartnerCreationPolicy.CreateAlways)]
-        private SubscriptionManagerProxy.SubscriptionManagerPort _submgrPort =
-                    new SubscriptionManagerProxy.SubscriptionManagerPort();
+        private submgr.SubscriptionManagerPort _submgrPort =
+                    new submgr.SubscriptionManagerPort();
 
         /// <summary>
         /// This partner is only created so that a simulated IR service exists. It is never read,
