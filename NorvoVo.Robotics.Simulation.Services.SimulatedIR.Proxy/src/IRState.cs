@@ -224,7 +224,7 @@ namespace NorvoVo.Robotics.Simulation.Services.SimulatedIR.Proxy
             HardwareIdentifier = reader.ReadInt32();
             // On a 0 flag Name is not assigned, so it keeps whatever value this instance already
             // held.
-            if (reader.ReadByte() == (byte)0) { }
+            if (reader.ReadByte() == 0) { }
             else
             {
                 Name = reader.ReadString();
@@ -239,7 +239,7 @@ namespace NorvoVo.Robotics.Simulation.Services.SimulatedIR.Proxy
             // Serialize wrote.
             Pose = (Pose)((IDssSerializable)new Pose()).Deserialize(reader);
             // On a 0 flag ImpactPoints is not assigned and keeps this instance's existing array.
-            if (reader.ReadByte() == (byte)0) { }
+            if (reader.ReadByte() == 0) { }
             else
             {
                 // The rank and every dimension are read so the stream stays aligned, but only the
