@@ -314,15 +314,15 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotArm
         /// <summary>
         /// Get End Effector Pose (not supported)
         /// </summary>
-        /// <param name="update">update</param>
+        /// <param name="get">get</param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
-        public IEnumerator<ITask> MSSetJointTargetVelocity(ARMM.GetEndEffectorPose update)
+        public IEnumerator<ITask> MSGetEndEffectorPose(ARMM.GetEndEffectorPose get)
         {
             LogError("ArticulatedArm.GetEndEffectorPose is not supported by the NorvoVo ClassPack");
             // These unsupported operations reply with a fault, so callers get an answer rather
             // than a timeout.
-            update.ResponsePort.Post(Fault.FromException(new NotImplementedException()));
+            get.ResponsePort.Post(Fault.FromException(new NotImplementedException()));
             yield break;
         }
 
@@ -332,7 +332,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotArm
         /// <param name="update">update</param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
-        public IEnumerator<ITask> MSSetJointTargetVelocity(ARMM.SetEndEffectorPose update)
+        public IEnumerator<ITask> MSSetEndEffectorPose(ARMM.SetEndEffectorPose update)
         {
             LogError("ArticulatedArm.SetEndEffectorPose is not supported by the NorvoVo ClassPack");
             update.ResponsePort.Post(Fault.FromException(new NotImplementedException()));
@@ -345,7 +345,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotArm
         /// <param name="update">update</param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
-        public IEnumerator<ITask> MSSetJointTargetVelocity(ARMM.Replace update)
+        public IEnumerator<ITask> MSReplace(ARMM.Replace update)
         {
             LogError("ArticulatedArm.Replace is not supported by the NorvoVo ClassPack");
             update.ResponsePort.Post(Fault.FromException(new NotImplementedException()));
