@@ -19,7 +19,6 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotArm
 
     using ARMM = Microsoft.Robotics.Services.ArticulatedArm;
     using CBAPM = NorvoVo.Robotics.Services.CoroBotArm.Proxy;
-    using Drive = NorvoVo.Robotics.Services.CoroBotArm.Proxy;
     using PxMath = Microsoft.Robotics.PhysicalModel;
     using submgr = Microsoft.Dss.Services.SubscriptionManager;
     using SimEngine = Microsoft.Robotics.Simulation.Engine;
@@ -461,11 +460,11 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotArm
         }
         public virtual IEnumerator<ITask> CBHttpPostHandler(HttpPost httpPost)
         {
-            bool foundValues = false;
+            bool parseFailed = false;
 
             // Form fields are read asynchronously. A read failure is only logged, leaving
             // collection null, and the current state is still returned.
-            ReadFormData readFormData = new ReadFormData(((HttpRequestType)httpPost.Body).Context);
+            ReadFormData readFormData = new ReadFormData(httpPost.Body.Context);
             _httpUtilities.Post(readFormData);
             NameValueCollection collection = null;
             yield return Arbiter.Choice(
@@ -495,21 +494,21 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotArm
                     {
                         // Double.Parse uses the current culture. A missing field gives null, which
                         // throws and is caught below.
-                        Shoulder = (double)Double.Parse(collection["Shoulder"]);
-                        Elbow = (double)Double.Parse(collection["Elbow"]);
-                        Wrist = (double)Double.Parse(collection["Wrist"]);
-                        Gripper = (double)Double.Parse(collection["Gripper"]);
+                        Shoulder = Double.Parse(collection["Shoulder"]);
+                        Elbow = Double.Parse(collection["Elbow"]);
+                        Wrist = Double.Parse(collection["Wrist"]);
+                        Gripper = Double.Parse(collection["Gripper"]);
                     }
                     catch (Exception e)
                     {
                         LogError(e);
-                        // Despite its name, this flag marks a parse failure. When it is set, no
-                        // replace is sent and the form gets the unchanged state.
-                        foundValues = true;
+                        // When this flag is set, no replace is sent and the form gets the
+                        // unchanged state.
+                        parseFailed = true;
                     }
-                    if (!foundValues)
+                    if (!parseFailed)
                     {
-                        Drive::Replace replaceRequest = new Drive::Replace();
+                        CBAPM.Replace replaceRequest = new CBAPM.Replace();
                         replaceRequest.Body.ShoulderPitch = Shoulder;
                         replaceRequest.Body.ElbowPitch = Elbow;
                         replaceRequest.Body.WristRoll = Wrist;
