@@ -201,8 +201,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotBattery
             // The timer handler runs in the exclusive group, so no Get reads _state meanwhile.
             // Routing the update through Replace on the main port lets the notification to
             // subscribers happen under the exclusive handler.
-            Replace r = new Replace(_state);
-            _mainPort.Post(r);
+            _mainPort.Post(new Replace(_state));
 
             // set up our next timer
             Activate(Arbiter.Receive(false, TimeoutPort(REFRESH_RATE),
