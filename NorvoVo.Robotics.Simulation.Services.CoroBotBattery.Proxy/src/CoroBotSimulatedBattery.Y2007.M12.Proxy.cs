@@ -1,4 +1,4 @@
-using xml_primer_battery = global::NorvoVo.Robotics.Simulation.Services.CoroBotBattery.Proxy;
+using batteryproxy = global::NorvoVo.Robotics.Simulation.Services.CoroBotBattery.Proxy;
 using submgr = Microsoft.Dss.Services.SubscriptionManager;
 using dssphttp = Microsoft.Dss.ServiceModel.Dssp;
 using W3C.Soap;
