@@ -1199,7 +1199,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 
 		private void DemoCheckBox_CheckedChanged(object sender, System.EventArgs e)
 		{
-			bool skipDemoEnable = false;
+			bool demoEnableConfirmed = false;
 			// The user must confirm before demo mode turns on. Any answer but Yes unchecks the box
 			// again.
 			if (DemoCheckBox.Checked)
@@ -1211,23 +1211,23 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 				switch (res)
 				{
 				    case DialogResult.Yes:
-						skipDemoEnable = true; 
+						demoEnableConfirmed = true; 
 						break;
 					case DialogResult.No:    // Undo it
 						// Setting Checked here raises this handler again, this time with the box
 						// unchecked, and that call posts the disable event.
 						DemoCheckBox.Checked = false;
-						skipDemoEnable = false; 
+						demoEnableConfirmed = false; 
 						return;
 					default: // Undo it
 						DemoCheckBox.Checked = false;
-						skipDemoEnable = false;
+						demoEnableConfirmed = false;
 						return;
 				}
 			}
 			// The event is posted after a Yes or whenever the box ends up unchecked.
-			// skipDemoEnable is true only after Yes.
-			if ((skipDemoEnable == true) || (DemoCheckBox.Checked == false))
+			// demoEnableConfirmed is true only after Yes.
+			if ((demoEnableConfirmed == true) || (DemoCheckBox.Checked == false))
 			{
 				m_eventsPort.Post(new OnDemoModeToggled(this, DemoCheckBox.Checked, DemoScriptTextBox.Text));
 			}
