@@ -71,7 +71,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
         /// <param name="e"></param>
         private void MouseMoveHandler(Object sender, MouseEventArgs e)
         {
-            float yPos;
+            float xOffset;
             double linearValue;
 
             //if the Left Button is pressed Down
@@ -79,13 +79,13 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
             {
                 // The cursor's horizontal offset from centre, shifted by the pen width so it lines
                 // up with the drawn markers; both sides of centre give the same width.
-                yPos = Math.Abs((e.X - Size.Width / 2f) + ORIENTATION_PEN_WIDTH);
+                xOffset = Math.Abs((e.X - Size.Width / 2f) + ORIENTATION_PEN_WIDTH);
 
                 //if the position of the cursor is within 30% of the width from the center
-                if (yPos <= 0.3 * Size.Width)
+                if (xOffset <= 0.3 * Size.Width)
                 {
                     //Get the Distance (In Meters) of this simulate distance sensor
-                    linearValue = yPos / (0.3 * Size.Width) * MaxDistance;
+                    linearValue = xOffset / (0.3 * Size.Width) * MaxDistance;
                     // The panel only reports the width; Value is not changed here, so the markers
                     // move only when the owner sets Value.
                     if (m_linearPanelMoveCallback != null) m_linearPanelMoveCallback(linearValue);
@@ -98,19 +98,19 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
         /// </summary>
         private void MouseDownHandler(Object sender, MouseEventArgs e)
         {
-            float yPos;
+            float xOffset;
             double linearValue;
 
             //if the Left Button is pressed Down
             if (e.Button == MouseButtons.Left)
             {
-                yPos = Math.Abs((e.X - Size.Width / 2f) + ORIENTATION_PEN_WIDTH);
+                xOffset = Math.Abs((e.X - Size.Width / 2f) + ORIENTATION_PEN_WIDTH);
 
                 //if the position of the cursor is within 30% of the width from the center
-                if (yPos <= 0.3 * Size.Width)
+                if (xOffset <= 0.3 * Size.Width)
                 {
                     //Get the Distance (In Meters) of this simulate distance sensor
-                    linearValue = yPos / (0.3 * Size.Width) * MaxDistance;
+                    linearValue = xOffset / (0.3 * Size.Width) * MaxDistance;
                     if (m_linearPanelMoveCallback!=null) m_linearPanelMoveCallback(linearValue);
                 }
             }
