@@ -256,10 +256,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
         {
             // Visual Height and Width
 
-            int vHeight = (int)this.Size.Width / 2;
-            int vWidth = (int)this.Size.Height / 2;
-            int length = (int)this.Size.Width;
-            int width = (int)this.Size.Height;
+            int vHeight = this.Size.Width / 2;
+            int vWidth = this.Size.Height / 2;
+            int length = this.Size.Width;
+            int width = this.Size.Height;
 
             // Robot Height and Width
 
@@ -273,10 +273,10 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
             // px.
             float dxRobotHeight = (float)(width * 0.15);
 
-            float dxRobotLength = (float)(dxRobotHeight * 7.75f / 9.25f);
-            float dxRobotWheelSize = (float)(dxRobotHeight * 2.5f / 9.25f);
-            float dxRobotWheelWidth = (float)(dxRobotHeight * 5f / 9.25f);
-            float dxRobotOffset = (float)(dxRobotHeight * 3.0f / 9.25f);
+            float dxRobotLength = dxRobotHeight * 7.75f / 9.25f;
+            float dxRobotWheelSize = dxRobotHeight * 2.5f / 9.25f;
+            float dxRobotWheelWidth = dxRobotHeight * 5f / 9.25f;
+            float dxRobotOffset = dxRobotHeight * 3.0f / 9.25f;
 
             float distance_to_circle_center;
 
@@ -494,7 +494,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
                                                     0, scaleFactor * 360 * -Math.Sign(m_Translation));
 
                                 // Note that this is only snipping arrowsheads.
-                                float angle = 90 + (float)(scaleFactor * 360 * -Math.Sign(m_Translation));
+                                float angle = 90 + scaleFactor * 360 * -Math.Sign(m_Translation);
 
                                 x_slice = (float)(rHeight + (Math.Cos((((scaleFactor * 360 * -Math.Sign(m_Translation)) / 180) * Math.PI)) * distance_to_circle_center));
                                 y_slice = (float)(rWidth + (Math.Sin((((scaleFactor * 360 * -Math.Sign(m_Translation)) / 180) * Math.PI)) * distance_to_circle_center));
@@ -507,7 +507,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
                                                     180,
                                                     scaleFactor * 360 * Math.Sign(m_Translation));
 
-                                float angle = 90 + (float)(scaleFactor * 360 * Math.Sign(m_Translation));
+                                float angle = 90 + scaleFactor * 360 * Math.Sign(m_Translation);
 
                                 x_slice = (float)(rHeight + (Math.Cos((180 + scaleFactor * 360 * Math.Sign(m_Translation)) / 180 * Math.PI) * distance_to_circle_center));
                                 y_slice = (float)(rWidth + (Math.Sin((180 + scaleFactor * 360 * Math.Sign(m_Translation)) / 180 * Math.PI) * distance_to_circle_center));
@@ -539,7 +539,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
                                                     0, -Math.Sign(m_Translation) * angle_circumference);
 
                                 // Note that this is only drawing semi-head at the end of the arc.
-                                float angle = 90 + (float)(angle_circumference);
+                                float angle = 90 + angle_circumference;
 
                                 x_slice = (float)(rHeight + (Math.Cos((angle_circumference / 180) * Math.PI) * distance_to_circle_center));
 
@@ -603,18 +603,17 @@ namespace NorvoVo.Robotics.Services.CoroBotUIPanels
 
 
         /// <summary>
-        /// Draws a two-stroke arrowhead at the tip (x, y). radDirection is in degrees even though
-        /// its name says radians. The strokes go out at radDirection - 45 and radDirection + 225,
-        /// each ARROW_LENGTH pixels long.
+        /// Draws a two-stroke arrowhead at the tip (x, y). degDirection is in degrees. The strokes
+        /// go out at degDirection - 45 and degDirection + 225, each ARROW_LENGTH pixels long.
         /// </summary>
-        private void DrawArrowHeads(Pen pen, float x, float y, float radDirection, float dxRobotHeight, float anchorX, float anchorY, PaintEventArgs pe)
+        private void DrawArrowHeads(Pen pen, float x, float y, float degDirection, float dxRobotHeight, float anchorX, float anchorY, PaintEventArgs pe)
         {
-            float sideAngle1 = radDirection + 90 - 135;
-            float sideAngle2 = radDirection + 90 + 135;
+            float sideAngle1 = degDirection + 90 - 135;
+            float sideAngle2 = degDirection + 90 + 135;
 
             // Figure out where to arrows hang from
-            float xArrowHead = anchorX + (float)(Math.Cos(((radDirection) / 180) * Math.PI) * (dxRobotHeight * CIRCLE_FACTOR / 2));
-            float yArrowHead = anchorY + (float)(Math.Sin(((radDirection) / 180) * Math.PI) * (dxRobotHeight * CIRCLE_FACTOR / 2));
+            float xArrowHead = anchorX + (float)(Math.Cos(((degDirection) / 180) * Math.PI) * (dxRobotHeight * CIRCLE_FACTOR / 2));
+            float yArrowHead = anchorY + (float)(Math.Sin(((degDirection) / 180) * Math.PI) * (dxRobotHeight * CIRCLE_FACTOR / 2));
 
             float xOffset1 = (float)(Math.Cos(((sideAngle1) / 180) * Math.PI) * ARROW_LENGTH);
             float yOffset1 = (float)(Math.Sin(((sideAngle1) / 180) * Math.PI) * ARROW_LENGTH);
