@@ -154,8 +154,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
         {
             // The config is read in the static constructor, before logging is available. Its
             // errors are reported here, once per service start.
-            string[] erroru = XMLConfig.XMLConfig.GetErrors();
-            foreach (string error in erroru)
+            foreach (string error in XMLConfig.XMLConfig.GetErrors())
             {
                 LogWarning(LogGroups.Console, error);
             }
@@ -639,15 +638,13 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
         /// </summary>
         private void MSHttpPostSuccess(HttpPost httpPost)
         {
-            HttpResponseType response = new HttpResponseType(HttpStatusCode.OK, _msdriveState, _msTransform);
-            httpPost.ResponsePort.Post(response);
+            httpPost.ResponsePort.Post(new HttpResponseType(HttpStatusCode.OK, _msdriveState, _msTransform));
         }
 
         private static void MSHttpPostFailure(HttpPost httpPost, string failureReason)
         {
             // Failures use status 417 with just the reason text, and no state.
-            HttpResponseType response = new HttpResponseType(HttpStatusCode.ExpectationFailed, failureReason);
-            httpPost.ResponsePort.Post(response);
+            httpPost.ResponsePort.Post(new HttpResponseType(HttpStatusCode.ExpectationFailed, failureReason));
         }
 
         /// <summary>
@@ -890,11 +887,11 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
                 yield break;
             }
 
-            double leftkp, leftki, leftkd;      // loop parameters for motors
+            double kp, ki, kd;      // loop parameters for motors
             float leftpower, rightpower;
             double timeslice = 0;
 
-            leftkp = 0; leftki = 0; leftkd = 0;
+            kp = 0; ki = 0; kd = 0;
             leftpower = 0; rightpower = 0;
             // Elapsed seconds since the previous tick. They are used to scale the integral and the
             // derivative, and as the denominator of the measured speed.
@@ -906,7 +903,7 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
                 case Microsoft.Robotics.Services.Drive.Proxy.DriveState.DistanceBusy:
                     LeftError = LeftWheelTargetRotations - _entity.LeftFrontWheel.Rotations;
                     RightError = RightWheelTargetRotations - _entity.RightFrontWheel.Rotations;
-                    leftkp = DD_Kp; leftki = DD_Ki; leftkd = DD_Kd;
+                    kp = DD_Kp; ki = DD_Ki; kd = DD_Kd;
                     break;
                 case Microsoft.Robotics.Services.Drive.Proxy.DriveState.RawPowerBusy:
                     // Raw power bypasses the PID. The requested powers are applied as torque
@@ -929,17 +926,17 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
                     }
                     lastleftdistance = thisleftdistance;
                     lastrightdistance = thisrightdistance;
-                    leftkp = DS_Kp; leftki = DS_Ki; leftkd = DS_Kd;
+                    kp = DS_Kp; ki = DS_Ki; kd = DS_Kd;
                     break;
                 case Microsoft.Robotics.Services.Drive.Proxy.DriveState.RotateDegreesBusy:
                     LeftError = LeftWheelTargetRotations - _entity.LeftFrontWheel.Rotations;
                     RightError = RightWheelTargetRotations - _entity.RightFrontWheel.Rotations;
-                    leftkp = RD_Kp; leftki = RD_Ki; leftkd = RD_Kd;
+                    kp = RD_Kp; ki = RD_Ki; kd = RD_Kd;
                     break;
                 default:
                     LeftError = LeftWheelTargetRotations - _entity.LeftFrontWheel.Rotations;
                     RightError = RightWheelTargetRotations - _entity.RightFrontWheel.Rotations;
-                    leftkp = DD_Kp; leftki = DD_Ki; leftkd = DD_Kd;
+                    kp = DD_Kp; ki = DD_Ki; kd = DD_Kd;
                     break;
             }
 
@@ -953,18 +950,18 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
                  LeftI = 0;
                  RightI = 0;
                  timeslice = 1;
-                 leftki = 0; leftkd = 0;
+                 ki = 0; kd = 0;
              }
              if (UsePID == true)
              {
                  double leftP, rightP, leftD, rightD;
 
-                 leftP = leftkp * LeftError;
-                 rightP = leftkp * RightError;
-                 LeftI = LeftI + leftki * LeftError * timeslice;
-                 RightI = RightI + leftki * RightError * timeslice;
-                 leftD = leftkd / timeslice * (LeftError - LeftPreviousError);
-                 rightD = leftkd / timeslice * (RightError - RightPreviousError);
+                 leftP = kp * LeftError;
+                 rightP = kp * RightError;
+                 LeftI = LeftI + ki * LeftError * timeslice;
+                 RightI = RightI + ki * RightError * timeslice;
+                 leftD = kd / timeslice * (LeftError - LeftPreviousError);
+                 rightD = kd / timeslice * (RightError - RightPreviousError);
                  leftpower = (float)(leftP + LeftI  + leftD);
                  rightpower = (float)(rightP + RightI  + rightD);
 
@@ -972,10 +969,10 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive
                  // The PID output is clamped first to [-1, 1] and then to plus or minus |power
                  // cap|. Example: an output of 1.7 with cap 0.4 becomes 1 and then 0.4. The sign
                  // of the cap is ignored, so direction comes only from the error.
-                 leftpower = (float)Math.Min(leftpower, 1);
-                 leftpower = (float)Math.Max(leftpower, -1);
-                 rightpower = (float)Math.Min(rightpower, 1);
-                 rightpower = (float)Math.Max(rightpower, -1);
+                 leftpower = Math.Min(leftpower, 1);
+                 leftpower = Math.Max(leftpower, -1);
+                 rightpower = Math.Min(rightpower, 1);
+                 rightpower = Math.Max(rightpower, -1);
 
                  leftpower = (float)Math.Min(leftpower, Math.Abs(LeftPowerCap));
                  leftpower = (float)Math.Max(leftpower, -Math.Abs(LeftPowerCap));
