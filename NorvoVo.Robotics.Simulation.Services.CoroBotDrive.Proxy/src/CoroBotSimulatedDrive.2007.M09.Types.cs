@@ -35,8 +35,8 @@ namespace NorvoVo.Robotics.Simulation.Services.CoroBotDrive.Proxy
         // service model export method
         public static System.Collections.Generic.List<Microsoft.Dss.Services.ContractModel.ServiceSummary> ServiceModel()
         {
-            ServiceSummaryLoader l = new ServiceSummaryLoader();
-            return l.GetServiceSummaries(typeof(Contract).Assembly);
+            ServiceSummaryLoader loader = new ServiceSummaryLoader();
+            return loader.GetServiceSummaries(typeof(Contract).Assembly);
         }
         #endregion
         
