@@ -16,13 +16,13 @@ namespace Dss.Transforms.TransformCoroBotSimulatedDrive {
         {
             global::NorvoVo.Robotics.Simulation.Services.CoroBotDrive.WaitToRespond  transformTo =
                 new global::NorvoVo.Robotics.Simulation.Services.CoroBotDrive.WaitToRespond ();
-            global::NorvoVo.Robotics.Simulation.Services.CoroBotDrive.Proxy.WaitToRespond opsTransformFrom =
+            global::NorvoVo.Robotics.Simulation.Services.CoroBotDrive.Proxy.WaitToRespond source =
                 (transformFrom as global::NorvoVo.Robotics.Simulation.Services.CoroBotDrive.Proxy.WaitToRespond);
             // A null reply port stays null instead of being replaced by a new empty port set; any
             // non-null port is swapped for a fresh one through the port set transform below.
-            transformTo.RespondTo = opsTransformFrom.RespondTo == null ? null : (global::Microsoft.Ccr.Core.PortSet<global::Microsoft.Dss.ServiceModel.Dssp.DefaultUpdateResponseType, global::W3C.Soap.Fault>)Transform_Microsoft_Ccr_Core_PortSet_Of_Microsoft_Dss_ServiceModel_Dssp_DefaultUpdateResponseType_AND_W3C_Soap_Fault__TO_Microsoft_Ccr_Core_PortSet_Of_Microsoft_Dss_ServiceModel_Dssp_DefaultUpdateResponseType_AND_W3C_Soap_Fault(opsTransformFrom.RespondTo);
+            transformTo.RespondTo = source.RespondTo == null ? null : (global::Microsoft.Ccr.Core.PortSet<global::Microsoft.Dss.ServiceModel.Dssp.DefaultUpdateResponseType, global::W3C.Soap.Fault>)Transform_Microsoft_Ccr_Core_PortSet_Of_Microsoft_Dss_ServiceModel_Dssp_DefaultUpdateResponseType_AND_W3C_Soap_Fault__TO_Microsoft_Ccr_Core_PortSet_Of_Microsoft_Dss_ServiceModel_Dssp_DefaultUpdateResponseType_AND_W3C_Soap_Fault(source.RespondTo);
             // The command number is a plain value and is copied unchanged.
-            transformTo.CommandNumber = opsTransformFrom.CommandNumber;
+            transformTo.CommandNumber = source.CommandNumber;
             return transformTo;
         }
         
@@ -34,12 +34,12 @@ namespace Dss.Transforms.TransformCoroBotSimulatedDrive {
         {
             global::NorvoVo.Robotics.Simulation.Services.CoroBotDrive.Proxy.WaitToRespond transformTo =
                 new global::NorvoVo.Robotics.Simulation.Services.CoroBotDrive.Proxy.WaitToRespond();
-            global::NorvoVo.Robotics.Simulation.Services.CoroBotDrive.WaitToRespond opsTransformFrom =
+            global::NorvoVo.Robotics.Simulation.Services.CoroBotDrive.WaitToRespond source =
                 (transformFrom as global::NorvoVo.Robotics.Simulation.Services.CoroBotDrive.WaitToRespond);
             // Same rule as in the proxy-to-service direction, so a reply port is handled alike
             // whichever way the command travels.
-            transformTo.RespondTo = opsTransformFrom.RespondTo == null ? null : (global::Microsoft.Ccr.Core.PortSet<global::Microsoft.Dss.ServiceModel.Dssp.DefaultUpdateResponseType, global::W3C.Soap.Fault>)Transform_Microsoft_Ccr_Core_PortSet_Of_Microsoft_Dss_ServiceModel_Dssp_DefaultUpdateResponseType_AND_W3C_Soap_Fault__TO_Microsoft_Ccr_Core_PortSet_Of_Microsoft_Dss_ServiceModel_Dssp_DefaultUpdateResponseType_AND_W3C_Soap_Fault(opsTransformFrom.RespondTo);
-            transformTo.CommandNumber = opsTransformFrom.CommandNumber;
+            transformTo.RespondTo = source.RespondTo == null ? null : (global::Microsoft.Ccr.Core.PortSet<global::Microsoft.Dss.ServiceModel.Dssp.DefaultUpdateResponseType, global::W3C.Soap.Fault>)Transform_Microsoft_Ccr_Core_PortSet_Of_Microsoft_Dss_ServiceModel_Dssp_DefaultUpdateResponseType_AND_W3C_Soap_Fault__TO_Microsoft_Ccr_Core_PortSet_Of_Microsoft_Dss_ServiceModel_Dssp_DefaultUpdateResponseType_AND_W3C_Soap_Fault(source.RespondTo);
+            transformTo.CommandNumber = source.CommandNumber;
             return transformTo;
         }
         
@@ -51,9 +51,7 @@ namespace Dss.Transforms.TransformCoroBotSimulatedDrive {
             // The input is never read: every call returns a new, empty port set of the same type,
             // so the result shares no pending messages or receivers with the port it was made
             // from.
-            global::Microsoft.Ccr.Core.PortSet<global::Microsoft.Dss.ServiceModel.Dssp.DefaultUpdateResponseType, global::W3C.Soap.Fault> transformTo =
-                new global::Microsoft.Ccr.Core.PortSet<global::Microsoft.Dss.ServiceModel.Dssp.DefaultUpdateResponseType, global::W3C.Soap.Fault>();
-            return transformTo;
+            return new global::Microsoft.Ccr.Core.PortSet<global::Microsoft.Dss.ServiceModel.Dssp.DefaultUpdateResponseType, global::W3C.Soap.Fault>();
         }
         
         // Register Transforms
