@@ -250,9 +250,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                 // Pre-increment so the message carries the new sequence number, which is also left
                 // in state as the last one sent.
                 ikmessage.InSequenceNumber = ++_state.LastIKArmMoveSequenceNumber;
-                ikProxy.AbsoluteGripperMove move = new ikProxy.AbsoluteGripperMove(ikmessage);
-
-                _ikarmPort.Post(move);
+                _ikarmPort.Post(new ikProxy.AbsoluteGripperMove(ikmessage));
             }
 
             yield break;
@@ -269,7 +267,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
             }
 
             // Button 0 acts as a dead-man switch that enables driving only while pressed.
-            _state.DriveEnable = update.Body.Pressed[0];
+            _state.DriveEnable = update.Body.Pressed[DRIVE_ENABLE_BUTTON];
             if (!_state.DriveEnable)
             {
                 // Releasing the button sends an explicit zero translation and rotation with drive
@@ -315,7 +313,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
             }
             // Buttons 2 and 3 turn the wrist left and right; each is cleared when its button is
             // released, independent of the Z axis.
-            if (update.Body.Pressed[2])
+            if (update.Body.Pressed[WRIST_LEFT_BUTTON])
             {
                 _state.WristTurningLeft = true;
                 if (!_state.TimerActive)
@@ -328,7 +326,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
             {
                 _state.WristTurningLeft = false;
             }
-            if (update.Body.Pressed[3])
+            if (update.Body.Pressed[WRIST_RIGHT_BUTTON])
             {
                 _state.WristTurningRight = true;
                 if (!_state.TimerActive)
