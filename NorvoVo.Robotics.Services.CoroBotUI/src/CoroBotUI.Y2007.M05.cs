@@ -87,7 +87,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                 return;
             bool commandProcessed = false;
             int iDelayForNextTimerTicks = 1000;
-            double iNewWristRotationTarget = 0.0;
+            double newRotationTarget = 0.0;
             bool bNewOutwardTargetReceived = false;
             double metersNewOutwardTarget = 0.200;
             bool bNewUpwardTargetReceived = false;
@@ -96,8 +96,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
             int msecSmoothArmMovement = 1000;
             double metersNewSmoothArmUpwardTarget = 0.200;
             double metersNewSmoothArmOutwardTarget = 0.200;
-            double metersOriginSmoothArmTargetUpward = 0.200;
-            double metersOriginSmoothArmTargetOutward = 0.200;
+            double metersOriginSmoothArmUpward = 0.200;
+            double metersOriginSmoothArmOutward = 0.200;
             double radOriginSmoothArmWrist = 0.0;
             double radNewSmoothArmWrist = 0.0;
             bool bNewGripperWidthReceived = false;
@@ -150,7 +150,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                     {
                         bNewForwardTargetReceived = true;
                         metersNewForwardTarget = 0; // Forward command set to zero
-                        iNewWristRotationTarget = 0; // Rotate command set to zero
+                        newRotationTarget = 0; // Rotate command set to zero
                         _iScriptReadPointer+=1;
                     }                    
                     // REPEAT resets the pointer without consuming a DELAY, so a script made of
@@ -170,7 +170,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         try
                         {
                             bNewForwardTargetReceived = true; // Uses the same integrated drive command as forward
-                            iNewWristRotationTarget = double.Parse(_strParsedScript[_iScriptReadPointer + 1]);
+                            newRotationTarget = double.Parse(_strParsedScript[_iScriptReadPointer + 1]);
                             _iScriptReadPointer += 2;
                         }
                         catch
@@ -253,7 +253,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         }
                         try
                         {
-                            metersOriginSmoothArmTargetUpward = double.Parse(_strParsedScript[_iScriptReadPointer + 2]);
+                            metersOriginSmoothArmUpward = double.Parse(_strParsedScript[_iScriptReadPointer + 2]);
                         }
                         catch
                         {
@@ -261,7 +261,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         }
                         try
                         {
-                            metersOriginSmoothArmTargetOutward = double.Parse(_strParsedScript[_iScriptReadPointer + 3]);
+                            metersOriginSmoothArmOutward = double.Parse(_strParsedScript[_iScriptReadPointer + 3]);
                         }
                         catch
                         {
@@ -309,8 +309,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                         _metersDemoSmoothArmTargetUpward = metersNewSmoothArmUpwardTarget;
                         _metersDemoSmoothArmTargetOutward = metersNewSmoothArmOutwardTarget;
 
-                        _metersDemoSmoothArmOriginUpward = metersOriginSmoothArmTargetUpward;
-                        _metersDemoSmoothArmOriginOutward = metersOriginSmoothArmTargetOutward;
+                        _metersDemoSmoothArmOriginUpward = metersOriginSmoothArmUpward;
+                        _metersDemoSmoothArmOriginOutward = metersOriginSmoothArmOutward;
 
                         _radDemoSmoothArmOriginWrist = radOriginSmoothArmWrist;
                         _radDemoSmoothArmTargetWrist = radNewSmoothArmWrist;
@@ -384,7 +384,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI {
                 {
                     // Now, reassign the drive states based on the values stored in local variables
                     NorvoVo.Robotics.Services.CoroBotDrive.Proxy.Replace driveReplaceMessageDemo = new NorvoVo.Robotics.Services.CoroBotDrive.Proxy.Replace();
-                    driveReplaceMessageDemo.Body.Rotation = iNewWristRotationTarget;
+                    driveReplaceMessageDemo.Body.Rotation = newRotationTarget;
                     driveReplaceMessageDemo.Body.Translation = metersNewForwardTarget;
                     driveReplaceMessageDemo.Body.DriveEnable = true;
                     // Just to be extra safe, use a different InSequenceNumber for each new Drive command
