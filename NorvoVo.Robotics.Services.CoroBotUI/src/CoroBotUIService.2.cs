@@ -9,7 +9,7 @@ using Microsoft.Dss.ServiceModel.DsspServiceBase;
 using NorvoVo.Robotics.Services.CoroBotArm.Proxy;
 using NorvoVo.Robotics.Services.CoroBotBattery.Proxy;
 using NorvoVo.Robotics.Services.CoroBotCamera.Proxy;
-using Hw = NorvoVo.Robotics.Services.CoroBotDrive.Proxy;
+using drive = NorvoVo.Robotics.Services.CoroBotDrive.Proxy;
 using NorvoVo.Robotics.Services.CoroBotGripperSensor.Proxy;
 using NorvoVo.Robotics.Services.QuaveZa.Proxy;
 using NorvoVo.Robotics.Services.CoroBotIR.Proxy;
@@ -28,8 +28,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
             // Configuration errors are only logged. Startup continues with whatever configuration
             // was loaded.
-            string[] errors = XMLConfig.XMLConfig.GetErrors();
-            foreach (string e in errors)
+            foreach (string e in XMLConfig.XMLConfig.GetErrors())
                 LogError(e);
             // The interval is set here, but the timer only starts once RestartDriveTimer gets a
             // nonzero command.
@@ -97,7 +96,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
         /// </summary>
         private void DriveTimerElapsed(Object sender, System.Timers.ElapsedEventArgs e)
         {
-            Hw.Replace request = new Hw.Replace();
+            drive.Replace request = new drive.Replace();
             request.Body.Translation = this._lastTrans;
             request.Body.Rotation = this._lastRot;
             request.Body.DriveEnable = true;

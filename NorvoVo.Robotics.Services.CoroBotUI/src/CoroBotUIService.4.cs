@@ -11,7 +11,7 @@ using dssp = Microsoft.Dss.ServiceModel.Dssp;
 using drive = NorvoVo.Robotics.Services.CoroBotDrive.Proxy;
 using gripforce = NorvoVo.Robotics.Services.CoroBotGripperSensor.Proxy;
 using camera = NorvoVo.Robotics.Services.CoroBotCamera.Proxy;
-using ircamera = NorvoVo.Robotics.Services.CoroBotIR.Proxy;
+using irsensor = NorvoVo.Robotics.Services.CoroBotIR.Proxy;
 using joystick = Microsoft.Robotics.Services.GameController.Proxy;
 using battery = NorvoVo.Robotics.Services.CoroBotBattery.Proxy;
 
