@@ -127,10 +127,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                 // lookup targets that remote node rather than the local one.
                 DirectoryPort directoryPort
 				= ServiceForwarder<DirectoryPort>(serviceToConnect);
-            ServiceInfoType serviceInfo1 = new ServiceInfoType(
-                        CoroBotDrive.Contract.Identifier);
 
-                Query query = new Query(new QueryRequestType(serviceInfo1));
+                Query query = new Query(new QueryRequestType(new ServiceInfoType(CoroBotDrive.Contract.Identifier)));
                 directoryPort.Post(query);
 
                 // The response is handled asynchronously. Another tick may fire and post a second
@@ -171,10 +169,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
 				DirectoryPort directoryPort
 				= ServiceForwarder<DirectoryPort>(serviceToConnect);
-				ServiceInfoType serviceInfo1 = new ServiceInfoType(
-							CoroBotArm.Contract.Identifier);
 
-				Query query = new Query(new QueryRequestType(serviceInfo1));
+				Query query = new Query(new QueryRequestType(new ServiceInfoType(CoroBotArm.Contract.Identifier)));
 				directoryPort.Post(query);
 
 				Activate(Arbiter.Choice(query.ResponsePort,
@@ -209,10 +205,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
 				DirectoryPort directoryPort
 				= ServiceForwarder<DirectoryPort>(serviceToConnect);
-				ServiceInfoType serviceInfo1 = new ServiceInfoType(
-							QuaveZa.Contract.Identifier);
 
-				Query query = new Query(new QueryRequestType(serviceInfo1));
+				Query query = new Query(new QueryRequestType(new ServiceInfoType(QuaveZa.Contract.Identifier)));
 				directoryPort.Post(query);
 
 				Activate(Arbiter.Choice(query.ResponsePort,
@@ -245,10 +239,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
                 DirectoryPort directoryPort
 				= ServiceForwarder<DirectoryPort>(serviceToConnect);
-            ServiceInfoType serviceInfo1 = new ServiceInfoType(
-                        CoroBotIR.Contract.Identifier);
 
-                Query query = new Query(new QueryRequestType(serviceInfo1));
+                Query query = new Query(new QueryRequestType(new ServiceInfoType(CoroBotIR.Contract.Identifier)));
                 directoryPort.Post(query);
 
                 Activate(Arbiter.Choice(query.ResponsePort,
@@ -283,10 +275,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
                 DirectoryPort directoryPort
 				= ServiceForwarder<DirectoryPort>(serviceToConnect);
-            ServiceInfoType serviceInfo1 = new ServiceInfoType(
-                        CoroBotBattery.Contract.Identifier);
 
-                Query query = new Query(new QueryRequestType(serviceInfo1));
+                Query query = new Query(new QueryRequestType(new ServiceInfoType(CoroBotBattery.Contract.Identifier)));
                 directoryPort.Post(query);
 
                 Activate(Arbiter.Choice(query.ResponsePort,
@@ -321,10 +311,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
 				DirectoryPort directoryPort
 				= ServiceForwarder<DirectoryPort>(serviceToConnect);
-				ServiceInfoType serviceInfo1 = new ServiceInfoType(
-							CoroBotGripperSensor.Contract.Identifier);
 
-				Query query = new Query(new QueryRequestType(serviceInfo1));
+				Query query = new Query(new QueryRequestType(new ServiceInfoType(CoroBotGripperSensor.Contract.Identifier)));
 				directoryPort.Post(query);
 
 				Activate(Arbiter.Choice(query.ResponsePort,
@@ -360,10 +348,8 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
 
                 DirectoryPort directoryPort
 				= ServiceForwarder<DirectoryPort>(serviceToConnect);
-            ServiceInfoType serviceInfo1 = new ServiceInfoType(
-                        CoroBotCamera.Contract.Identifier);
 
-                Query query = new Query(new QueryRequestType(serviceInfo1));
+                Query query = new Query(new QueryRequestType(new ServiceInfoType(CoroBotCamera.Contract.Identifier)));
                 directoryPort.Post(query);
 
                 Activate(Arbiter.Choice(query.ResponsePort,
