@@ -140,7 +140,7 @@ namespace NorvoVo.Robotics.Services.CoroBotUI
                     {
                         Console.WriteLine( "Camera Reconfigure Failed" );
                         LogError( "Camera Reconfigure Failed (DeviceNumber = " + ccm.DeviceNumber + ", DeviceWidth = " + ccm.DeviceWidth + ", DeviceHeight = " + ccm.DeviceHeight + ", DeviceBPP = " + ccm.DeviceBitsPerPixel + ")" );
-                        m_mainUIForm.UpdateImage( (byte[])null );
+                        m_mainUIForm.UpdateImage( null );
                     } ) );
             }
             yield break;
