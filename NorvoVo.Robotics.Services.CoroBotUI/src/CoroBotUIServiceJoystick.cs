@@ -18,7 +18,6 @@ using Microsoft.Dss.ServiceModel.Dssp;
 using submgr = Microsoft.Dss.Services.SubscriptionManager;
 
 using Microsoft.Ccr.Core;
-using W3C.Soap;
 
 using drive = NorvoVo.Robotics.Services.CoroBotDrive.Proxy;
 
